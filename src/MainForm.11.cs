@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using myMenuStripToolStripContextMenuStrip;
 
 namespace ValviLix
 {

@@ -6,21 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using ValviLix.AddonsClass;
-using ValviLix.InterlinkSDK;
-using ValviLix.InterlinkSDK.Enums;
 
-using myUpDown = ValviLix.StyleClass.myNumericUpDown;
-using myButton = ValviLix.StyleClass.myButton;
-using label = ValviLix.StyleClass.myLabel;
-using comboBox = ValviLix.StyleClass.myComboBox;
-using radioButton = ValviLix.StyleClass.myRadioButton;
-using progressBar = ValviLix.StyleClass.myProgressBar;
 using System.Windows.Forms.ComponentModel.Com2Interop;
-using ValviLix.TranslationClass;
-using ValviLix.WindowsAPICodePackLocal.Shell;
-using ToolStrip = ValviLix.StyleClass.myToolStrip;
-using ValviLix.StyleClass;
 using ValviLix.Properties;
 
 #endregion

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using LeftRightDevTools;
 using Microsoft.Win32;
 using ValviLix.Properties;
 

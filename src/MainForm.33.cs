@@ -1,10 +1,5 @@
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ICSharpCode.SharpZipLib.GZip;
-using ICSharpCode.SharpZipLib.Zip;
-using RenmeRio.myCode;
-using ValviLix.Generic;
-using Shortcut = Banshee.HotkeysUtils.Shortcut;
 
 namespace ValviLix
 {

@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.IO;
 using ValviLix.Properties;
-using IWshRuntimeLibrary;
 using Microsoft.Win32;
 using System.Security.Principal;
 using System.Media;

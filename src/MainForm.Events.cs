@@ -5,11 +5,8 @@ using ValviLix.Properties;
 using System.IO.Ports;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using ValviLix.GammaMonitor;
 using System.Collections.Generic;
-using ValviLix.GammaMonitor.DDC;
 using Microsoft.VisualBasic;
-using ValviLix.GammaMonitor.WIN;
 
 namespace ValviLix
 {

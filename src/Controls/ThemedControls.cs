@@ -1,0 +1,150 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace ValviLix
+{
+    // The themed controls of the forms. Each takes the current theme colours when it is built;
+    // MainForm.applySelectedTheme colours them again whenever a theme is applied.
+
+    public enum TabStyle
+    {
+        Default
+    }
+
+    public class myTabControl : TabControl
+    {
+        public TabStyle DisplayStyle { get; set; }
+    }
+
+    public class myButton : Button
+    {
+        private bool mouseIsOver, mouseIsDown;
+
+        public myButton()
+        {
+            BackColor = ThemedColors.BackColor;
+            ForeColor = ThemedColors.ForeColor;
+        }
+
+        /// <summary>When set, the button draws itself with the colours of CustomAppearance.</summary>
+        public bool EnableCustomAppearance { get; set; }
+
+        public CustomButtonUIAppearance CustomAppearance { get; set; }
+
+        protected override void OnMouseEnter(System.EventArgs e) { mouseIsOver = true; base.OnMouseEnter(e); Invalidate(); }
+        protected override void OnMouseLeave(System.EventArgs e) { mouseIsOver = false; base.OnMouseLeave(e); Invalidate(); }
+        protected override void OnMouseDown(MouseEventArgs e) { mouseIsDown = true; base.OnMouseDown(e); Invalidate(); }
+        protected override void OnMouseUp(MouseEventArgs e) { mouseIsDown = false; base.OnMouseUp(e); Invalidate(); }
+
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            CustomButtonUIAppearance look = CustomAppearance;
+            if (!EnableCustomAppearance || look == null)
+            {
+                base.OnPaint(pevent);
+                return;
+            }
+            Color back = look.BackColor, border = look.BorderColor, fore = ForeColor;
+            if (mouseIsDown)
+            {
+                back = look.MouseDownBackColor; border = look.MouseDownBorderColor; fore = look.MouseDownForeColor;
+            }
+            else if (mouseIsOver)
+            {
+                back = look.MouseHoverBackColor; border = look.MouseHoverBorderColor; fore = look.MouseHoverForeColor;
+            }
+            else if (Focused)
+            {
+                back = look.CheckedBackColor; border = look.CheckedBorderColor; fore = look.CheckedForeColor;
+            }
+            Graphics g = pevent.Graphics;
+            g.SmoothingMode = look.EnableAntiAlias ? SmoothingMode.AntiAlias : SmoothingMode.Default;
+            using (var brush = new SolidBrush(back))
+                g.FillRectangle(brush, ClientRectangle);
+            using (var pen = new Pen(border, look.BorderThicness))
+                g.DrawRectangle(pen, look.BorderThicness / 2, look.BorderThicness / 2, Width - look.BorderThicness, Height - look.BorderThicness);
+            TextRenderer.DrawText(g, Text, Font, ClientRectangle, Enabled ? fore : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+        }
+    }
+
+    /// <summary>The colours of a myButton in each of its states.</summary>
+    public class CustomButtonUIAppearance
+    {
+        private readonly myButton owner;
+
+        public CustomButtonUIAppearance(myButton owner)
+        {
+            this.owner = owner;
+            BorderThicness = 1;
+        }
+
+        public bool EnableAntiAlias { get; set; }
+        public int BorderThicness { get; set; }
+        public Color BackColor { get; set; }
+        public Color BorderColor { get; set; }
+        public Color CheckedBackColor { get; set; }
+        public Color CheckedBorderColor { get; set; }
+        public Color CheckedForeColor { get; set; }
+        public Color MouseDownBackColor { get; set; }
+        public Color MouseDownBorderColor { get; set; }
+        public Color MouseDownForeColor { get; set; }
+        public Color MouseHoverBackColor { get; set; }
+        public Color MouseHoverBorderColor { get; set; }
+        public Color MouseHoverForeColor { get; set; }
+    }
+
+    public class myNumericUpDown : NumericUpDown
+    {
+        public myNumericUpDown() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+    }
+
+    public class myComboBox : ComboBox
+    {
+        public myComboBox() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+    }
+
+    public class myCheckBox : CheckBox
+    {
+        public myCheckBox() { ForeColor = ThemedColors.LabelColor; }
+    }
+
+    public class myPanel : Panel
+    {
+        public myPanel() { BackColor = ThemedColors.BackColor; ForeColor = ThemedColors.ForeColor; }
+    }
+
+    public class textBox : TextBox
+    {
+        public textBox() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+    }
+
+    public class richTextBox : RichTextBox
+    {
+        public richTextBox() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+    }
+
+    public class listView : ListView
+    {
+        public listView() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+    }
+
+    public class listBox : ListBox
+    {
+        public listBox() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+    }
+
+    public class dataGridView : DataGridView
+    {
+        public dataGridView()
+        {
+            BackgroundColor = ThemedColors.WindowColor;
+            GridColor = ThemedColors.GridColor;
+            DefaultCellStyle.BackColor = ThemedColors.WindowColor;
+            DefaultCellStyle.ForeColor = ThemedColors.WindowTextColor;
+            DefaultCellStyle.SelectionBackColor = ThemedColors.SelectionColor;
+            DefaultCellStyle.SelectionForeColor = ThemedColors.SelectionForeColor;
+        }
+    }
+}
