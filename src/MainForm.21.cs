@@ -26,6 +26,7 @@ namespace ValviLix {
 			string[] Strings_MountString = new string[1];
 			byte StringMultiPointer = 0;
 			int Index_Int32 = 0;
+			string mount;
 			
 			// This flag is cleared while drives are re-added and set again only at the end. An
 			// exception escaping this method leaves it false.
@@ -1134,8 +1135,7 @@ namespace ValviLix {
 				}
 				
 				MountCount++;
-				// mount is a field, not a local. It is cleared so that no command text stays in it
-				// after the loop.
+				// mount is cleared so that no command text stays in it after the loop.
 				mount = string.Empty;
 			}
 			

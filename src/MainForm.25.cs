@@ -12,7 +12,7 @@ namespace ValviLix
 {
 	public partial class MainForm : myForm // START Main Form
 	{
-		public static string[] StringToBeTranslated;
+		public static string[] StringToBeTranslated = new string[187];
 		
 		
 		#region Initialize Main Form

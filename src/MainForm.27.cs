@@ -442,12 +442,12 @@ namespace ValviLix
 			{
 				if (c == x)
 				{
-                    new ShowMessage().Show(this.StringToBeTranslated[158], "Message Box", enumMessageButton.OK, enumMessageIcon.Information);
+                    new ShowMessage().Show(StringToBeTranslated[158], "Message Box", enumMessageButton.OK, enumMessageIcon.Information);
 				}
 			}
 			else
 			{
-                new ShowMessage().Show(this.StringToBeTranslated[159], "Message Box", enumMessageButton.OK, enumMessageIcon.Information);
+                new ShowMessage().Show(StringToBeTranslated[159], "Message Box", enumMessageButton.OK, enumMessageIcon.Information);
 			}
 		}
 

@@ -252,19 +252,19 @@ namespace ValviLix
             switch (TrackBar_PROFILE_SDL_priority_active.Value)
             {
                 case 0:
-                Label_PROFILE_SDL_priority_active.Text = base.StringToBeTranslated[56];
+                Label_PROFILE_SDL_priority_active.Text = StringToBeTranslated[56];
                 return;
                 case 1:
-                Label_PROFILE_SDL_priority_active.Text = base.StringToBeTranslated[57];
+                Label_PROFILE_SDL_priority_active.Text = StringToBeTranslated[57];
                 return;
                 case 2:
-                Label_PROFILE_SDL_priority_active.Text = base.StringToBeTranslated[58];
+                Label_PROFILE_SDL_priority_active.Text = StringToBeTranslated[58];
                 return;
                 case 3:
-                Label_PROFILE_SDL_priority_active.Text = base.StringToBeTranslated[59];
+                Label_PROFILE_SDL_priority_active.Text = StringToBeTranslated[59];
                 return;
                 case 4:
-                Label_PROFILE_SDL_priority_active.Text = base.StringToBeTranslated[60];
+                Label_PROFILE_SDL_priority_active.Text = StringToBeTranslated[60];
                 return;
             }
         }
@@ -277,29 +277,29 @@ namespace ValviLix
             switch (TrackBar_PROFILE_SDL_priority_minimized.Value)
             {
                 case 0:
-                Label_PROFILE_SDL_priority_minimized.Text = base.StringToBeTranslated[61];
+                Label_PROFILE_SDL_priority_minimized.Text = StringToBeTranslated[61];
                 return;
                 case 1:
-                Label_PROFILE_SDL_priority_minimized.Text = base.StringToBeTranslated[56];
+                Label_PROFILE_SDL_priority_minimized.Text = StringToBeTranslated[56];
                 return;
                 case 2:
-                Label_PROFILE_SDL_priority_minimized.Text = base.StringToBeTranslated[57];
+                Label_PROFILE_SDL_priority_minimized.Text = StringToBeTranslated[57];
                 return;
                 case 3:
-                Label_PROFILE_SDL_priority_minimized.Text = base.StringToBeTranslated[58];
+                Label_PROFILE_SDL_priority_minimized.Text = StringToBeTranslated[58];
                 return;
                 case 4:
-                Label_PROFILE_SDL_priority_minimized.Text = base.StringToBeTranslated[59];
+                Label_PROFILE_SDL_priority_minimized.Text = StringToBeTranslated[59];
                 return;
                 case 5:
-                Label_PROFILE_SDL_priority_minimized.Text = base.StringToBeTranslated[60];
+                Label_PROFILE_SDL_priority_minimized.Text = StringToBeTranslated[60];
                 return;
             }
         }
         private void TrackBar_PROFILE_SDL_sensitivity_Scroll(object sender, EventArgs e)
         {
             // The label shows translated string 55 as a prefix, followed by the current value.
-            Label_PROFILE_SDL_sensitivity.Text = base.StringToBeTranslated[55] + TrackBar_PROFILE_SDL_sensitivity.Value;
+            Label_PROFILE_SDL_sensitivity.Text = StringToBeTranslated[55] + TrackBar_PROFILE_SDL_sensitivity.Value;
         }
         /// <summary>
         /// Right-clicking the left bar copies its value to the right bar, bringing the two channels

@@ -8,7 +8,7 @@ namespace ValviLix
     {
         public static MainForm module_TranslationRef
         {
-            get { return Module_TranslationRef; }
+            get { return MainFormRef; }
         }
 
         private void applyTreeViewText(TreeView TempTreeView, string TempNodeName, string TempString)

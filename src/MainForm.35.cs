@@ -21,7 +21,7 @@ namespace ValviLix
 			{
 				// The last four characters are cut off, which removes the ".ini" extension so only
 				// the language name is listed.
-				this.ListBox_OPTIONS_Languages.Items.Add(Strings.Left(MainForm.GetFileNameFromPath(text), Strings.Len(MainForm.GetFileNameFromPath(text)) - 4));
+				this.ListBox_OPTIONS_Languages.Items.Add(Strings.Left(GetFileNameFromPath(text), Strings.Len(GetFileNameFromPath(text)) - 4));
 			}
 			this.ListBox_OPTIONS_Languages.Sorted = true;
 		}

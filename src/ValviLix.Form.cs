@@ -574,7 +574,7 @@ namespace ValviLix
 							PreparationToReadFromGconf();
 							// If reading or saving fails, no shortcut is created and no message is
 							// shown.
-							SaveAll(OS, false, true, false, false);
+							SaveAll(os, false, true, false, false);
 						}
 						catch {
 							return;

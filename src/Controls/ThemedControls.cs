@@ -146,5 +146,20 @@ namespace ValviLix
             DefaultCellStyle.SelectionBackColor = ThemedColors.SelectionColor;
             DefaultCellStyle.SelectionForeColor = ThemedColors.SelectionForeColor;
         }
+
+        /// <summary>
+        /// Mono's DataGridView computes a row header width below its own minimum of 4 while the
+        /// grid has no rows, and throws; the width then stays as it is.
+        /// </summary>
+        public new void AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode rowHeadersWidthSizeMode)
+        {
+            try
+            {
+                base.AutoResizeRowHeadersWidth(rowHeadersWidthSizeMode);
+            }
+            catch (System.ArgumentOutOfRangeException)
+            {
+            }
+        }
     }
 }
