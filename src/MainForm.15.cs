@@ -123,7 +123,7 @@ namespace ValviLix
       if (string.IsNullOrEmpty(RelativePath)) { return RelativePath; }
 
       //WSIST RelativePath EINE RELATIVE BEZEICHNUNG, ALSO OHNE DEN LAUFWERKSBUCHSTABEN (BEISPIEL: "\GAMES.F\")?
-      if (!RelativePath.Contains(":"))
+      if (!RelativePath.Contains(":") && !RelativePath.StartsWith("/"))
       {
         //WSIST DAS ANFANGS-BACKSLASH VORANDEN?
         if (Strings.Left(RelativePath, 1) != @"\")
@@ -167,7 +167,7 @@ namespace ValviLix
       if (FullPath.ToLower() == DefaultGameDirectory.ToLower()) { return @"\"; }
 
       //Eine relative Angabe?
-      if (!FullPath.Contains(":"))
+      if (!FullPath.Contains(":") && !FullPath.StartsWith("/"))
       {
         if (Strings.Left(FullPath, 1) != @"\")
         {

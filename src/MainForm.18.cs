@@ -344,7 +344,7 @@ namespace ValviLix
 		}
 
 		/// <summary>
-		/// Same layout as the default.ini listing, but reads information.ini into the information
+		/// Same layout as the default.ini listing, but reads Information.ini into the information
 		/// page.
 		/// </summary>
 		private void ProgramInitialization_LoadInformation_Ini()
@@ -352,7 +352,7 @@ namespace ValviLix
 			string line = string.Empty;
 			string trimmedLine = string.Empty;
 			string section = string.Empty;
-			string fileName = "information.ini";
+			string fileName = "Information.ini";
 			listView listView = ListView_OPTIONS_Information_InformationLEFT;
 			Encoding encoding = Encoding.Default;
 			if (FileIsEncodedInUTF8(ApplicationDirectory + "\\" + fileName) == true)

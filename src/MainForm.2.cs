@@ -288,10 +288,10 @@ namespace ValviLix
 				return RelativePath;
 			}
 
-			// Any ":" is taken to mean an absolute path with a drive letter. Without one, the text
-			// is appended to ApplicationDirectory, so "Games\" becomes ApplicationDirectory +
-			// "\Games".
-			if (Strings.InStr(RelativePath, ":") <= 0)
+			// Any ":" (a drive letter) or a leading "/" (a Unix root) is taken to mean an absolute
+			// path. Without one, the text is appended to ApplicationDirectory, so "Games\"
+			// becomes ApplicationDirectory + "\Games".
+			if (Strings.InStr(RelativePath, ":") <= 0 && !RelativePath.StartsWith("/"))
 			{
 				if (Strings.Left(RelativePath, 1) != "\\") RelativePath = "\\" + RelativePath;
 				return RemoveBackSlashFromPathEnd(ApplicationDirectory + RelativePath);
@@ -588,8 +588,8 @@ namespace ValviLix
 				return @"\";
 			}
 
-			//no drive letter: already relative, make it begin with "\"
-			if (LongPath.Contains(":") == false)
+			//no drive letter and no Unix root: already relative, make it begin with "\"
+			if (LongPath.Contains(":") == false && !LongPath.StartsWith("/"))
 			{
 				if (LongPath.StartsWith(@"\") == false)
 				{

@@ -26,7 +26,7 @@ namespace ValviLix
 			const uint MF_DISABLED = 0x2;
 			EnableMenuItem(SysMenu, SC_CLOSE, MF_DISABLED);
 
-			string ConfPath = ProfilesDirectory + "\\" + "Conf";
+			string ConfPath = ProfilesDirectory + "\\" + "conf";
 			string SetupPath = ProfilesDirectory + "\\" + "setup_conf";
 			string UninstallPath = ProfilesDirectory + "\\" + "uninstall_conf";
 
@@ -70,7 +70,7 @@ namespace ValviLix
 			// Each config depends on the one before it succeeding: run, then setup, then
 			// uninstall. An uninstall that runs in Windows gets no emulator config.
 			if (((Strings.UCase(OS) != "WINDOWS") && (Strings.UCase(OS) != "WIN")) && gconSaved) {
-				confSaved = SaveGconf(ProfilesDirectory + "\\" + "Conf", Filename + ".conf", ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, OS);
+				confSaved = SaveGconf(ProfilesDirectory + "\\" + "conf", Filename + ".conf", ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, OS);
 
 				if (confSaved && (!string.IsNullOrEmpty(ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Text))) {
 					// Setup and uninstall configs are always written with DOS32A off. The user's
@@ -87,7 +87,7 @@ namespace ValviLix
 				}
 			} else if (SaveGcon == false) {
 				if (SaveConf) {
-					SaveGconf(ProfilesDirectory + "\\" + "Conf", Filename + ".conf", ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, OS);
+					SaveGconf(ProfilesDirectory + "\\" + "conf", Filename + ".conf", ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, OS);
 				}
 				
 				if (SaveSetup && (!string.IsNullOrEmpty(ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Text))) {

@@ -857,9 +857,9 @@ namespace ValviLix
         {
             if (new ShowMessage().Show(StringToBeTranslated[155], "ValviLix", enumMessageButton.YesNo, enumMessageIcon.Information) == DialogResult.Yes)
             {
-                // Default.ini is overwritten with the embedded copy. A write failure is ignored
+                // default.ini is overwritten with the embedded copy. A write failure is ignored
                 // and the file on disk is then reloaded anyway.
-                try { File.WriteAllBytes(ApplicationDirectory + "\\Default.ini", Properties.Resources.Default_ini); } catch { }
+                try { File.WriteAllBytes(ApplicationDirectory + "\\default.ini", Properties.Resources.Default_ini); } catch { }
 
                 // The TextChanged handler is detached before clearing, so the clear does not
                 // trigger an edit. Reattaching it is left to the load routine; if that never

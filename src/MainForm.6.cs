@@ -256,7 +256,7 @@ namespace ValviLix
 		private void ChangeFileExtensionsOfProfileFilesToTemporary(string ProfileFileName, bool MakeTemporaryExtension = true)
 		{
 			bool MakeTemp = true;
-			string profiles_Folder = ProfilesDirectory + @"\Conf";
+			string profiles_Folder = ProfilesDirectory + @"\conf";
 			string setupProfiles_Folder = ProfilesDirectory + @"\setup_conf";
 			string uninstallProfiles_Folder = ProfilesDirectory + @"\uninstall_conf";
 			string file_Old_Extension_gcon_gconTMP = ".gcon";
