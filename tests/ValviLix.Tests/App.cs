@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ValviLix.Tests
+{
+    /// <summary>
+    /// Starts the program's main form as Main does, on a fresh data folder under $HOME, and runs a
+    /// test body on it once the start-up has finished; closing the form ends the session as the
+    /// user's closing does.
+    /// </summary>
+    internal static class App
+    {
+        public static string DataDirectory
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ValviLix"); }
+        }
+
+        /// <summary>The DOSBox folder the sessions are pointed at: the stand-in launcher of stubs/.</summary>
+        public static string DOSBoxDirectory
+        {
+            get { return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "dosbox")); }
+        }
+
+        /// <summary>The program's own default settings with the DOSBox folder set, as a user leaves them.</summary>
+        public static void WriteSettings(params string[] keyValues)
+        {
+            string ini;
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.ValviLix.ini"))
+            using (var reader = new StreamReader(stream))
+                ini = reader.ReadToEnd();
+            ini = SetKey(ini, "DOSBoxDirectory", DOSBoxDirectory);
+            for (int i = 0; i + 1 < keyValues.Length; i += 2)
+                ini = SetKey(ini, keyValues[i], keyValues[i + 1]);
+            File.WriteAllText(Path.Combine(DataDirectory, "ValviLix.ini"), ini);
+        }
+
+        private static string SetKey(string ini, string key, string value)
+        {
+            var lines = ini.Split('\n').ToList();
+            int at = lines.FindIndex(l => l.StartsWith(key + "=", StringComparison.OrdinalIgnoreCase));
+            if (at < 0)
+                lines.Add(key + "=" + value);
+            else
+                lines[at] = key + "=" + value;
+            return string.Join("\n", lines);
+        }
+
+        /// <summary>Removes the data folder and writes the settings: the next session starts as a first start.</summary>
+        public static void Reset()
+        {
+            if (Directory.Exists(DataDirectory))
+                Directory.Delete(DataDirectory, true);
+            Directory.CreateDirectory(DataDirectory);
+            WriteSettings();
+        }
+
+        /// <summary>
+        /// Runs one session: builds the main form, lets the program start up, runs the body, then
+        /// closes the form. Exceptions of the body fail the test.
+        /// </summary>
+        public static void Run(Action<MainForm> body)
+        {
+            Exception failure = null;
+            var form = new MainForm();
+            var started = DateTime.Now;
+            // Answers the dialogs the session opens: each open form other than the main one is
+            // offered to the answer that the test set; a dialog still open after a minute fails
+            // the test and is closed, so that a forgotten dialog cannot hang the run.
+            var watchdog = new Timer { Interval = 200 };
+            watchdog.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (open == form || !open.Visible || open is SplashScreen)
+                        continue;
+                    if (Answer != null && Answer(open))
+                        continue;
+                    if ((DateTime.Now - started).TotalSeconds > 60)
+                    {
+                        failure = failure ?? new TimeoutException("A dialog stayed open: " + open.Text);
+                        open.Close();
+                    }
+                }
+            };
+            watchdog.Start();
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Application.Idle -= idle;
+                try
+                {
+                    Pump();
+                    body(form);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                form.Close();
+            };
+            Application.Idle += idle;
+            Application.Run(form);
+            watchdog.Dispose();
+            Answer = null;
+            if (failure != null)
+                throw new TargetInvocationException(failure);
+        }
+
+        /// <summary>
+        /// Called for each dialog the session opens; returns true when it answered the dialog
+        /// (for example by setting its DialogResult). Cleared after each session.
+        /// </summary>
+        public static Func<Form, bool> Answer;
+
+        /// <summary>Lets queued window messages and background work finish.</summary>
+        public static void Pump(int milliseconds = 200)
+        {
+            var until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Reads a private member of the main form (state the program keeps but shows nowhere).</summary>
+        public static T Get<T>(MainForm form, string name)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+            var field = typeof(MainForm).GetField(name, flags);
+            if (field != null)
+                return (T)field.GetValue(form);
+            return (T)typeof(MainForm).GetProperty(name, flags).GetValue(form);
+        }
+    }
+}
