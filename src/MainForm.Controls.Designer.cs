@@ -7036,6 +7036,7 @@ namespace ValviLix
             Panel_OPTIONS_MainList.AutoScroll = true;
             Panel_OPTIONS_Languages.AutoScroll = true;
             Panel_OPTIONS_Themes.AutoScroll = true;
+            // properties the code relies on
             this.Controls.Add(TabControl_MAIN);
             this.Controls.Add(StatusStrip_MAIN);
 

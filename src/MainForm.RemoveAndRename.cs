@@ -2,24 +2,9 @@ using System;
 
 namespace ValviLix
 {
-    // Members whose own issue is still open: declared with the signatures their callers need.
+    // Removes and renames profiles and groups. (pending: their issue is still open)
     public partial class MainForm
     {
-        private void ReadContentOfGconfFiles(string gconFileWithPath)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void RunDOSBOX(string conf, string arguments, string programToRun = null)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void RunWindowsApplication(string fileWithPath, string arguments, bool useAssociatedProgram)
-        {
-            throw new NotImplementedException();
-        }
-
         private void RemoveProgramFromList(bool askAndRemoveFiles)
         {
             throw new NotImplementedException();
@@ -46,16 +31,6 @@ namespace ValviLix
         }
 
         private void RemoveNewProfileTemplateMenuItems(string profileFileName)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void RenameTemplate()
-        {
-            throw new NotImplementedException();
-        }
-
-        private void RemoveTemplate()
         {
             throw new NotImplementedException();
         }
