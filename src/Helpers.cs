@@ -36,8 +36,9 @@ namespace ValviLix
     }
 
     /// <summary>
-    /// Sorts the filter trees: the top-level categories keep the order they were added in, the
-    /// values under them are sorted by their text.
+    /// Sorts the filter trees: the top-level categories keep the order they were added in (their
+    /// Names, "0", "1", then column numbers, rise in that order), the values under them are sorted
+    /// by their text.
     /// </summary>
     public class NodeSorter : IComparer
     {
@@ -45,7 +46,7 @@ namespace ValviLix
         {
             TreeNode a = (TreeNode)x, b = (TreeNode)y;
             if (a.Parent == null && b.Parent == null)
-                return a.Index - b.Index;
+                return Convert.ToInt32(a.Name) - Convert.ToInt32(b.Name);
             return string.Compare(a.Text, b.Text, StringComparison.CurrentCultureIgnoreCase);
         }
     }

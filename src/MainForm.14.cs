@@ -413,6 +413,8 @@ namespace ValviLix
             ListView_MAIN_LIST.BeginUpdate();
             DataGridView_MAIN_LIST.Rows.Clear();
             ListView_MAIN_LIST.Items.Clear();
+            ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.Items.Clear();
+            ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_WINDOWS.Items.Clear();
             ImageList_MAIN_List_Large.Images.Clear();
             ImageList_MAIN_List_Small.Images.Clear();
             // Icon arrays are cleared here and then grown by one slot per profile below.

@@ -320,7 +320,7 @@ namespace ValviLix
 
 			try
 			{
-				DataGridView_MAIN_Groups.Rows[0].Cells[0].Selected = true;
+				DataGridView_MAIN_Groups.CurrentCell = DataGridView_MAIN_Groups.Rows[0].Cells[0];
 			}
 			catch
 			{}
@@ -339,7 +339,7 @@ namespace ValviLix
 					// rows are filled with.
 					if (Convert.ToString(b.Cells[0].Value) == activeGrp)
 					{
-						b.Cells[0].Selected = true;
+						DataGridView_MAIN_Groups.CurrentCell = b.Cells[0];
 					}
 				}
 
@@ -755,6 +755,9 @@ namespace ValviLix
 			TreeView_MainFilter.BeginUpdate();
 			TreeView_ProfileFilter.BeginUpdate();
 
+			// Without a selection to lose, Mono selects no root as the new roots are added.
+			TreeView_MainFilter.SelectedNode = null;
+			TreeView_ProfileFilter.SelectedNode = null;
 			TreeView_MainFilter.Nodes.Clear();
 			TreeView_ProfileFilter.Nodes.Clear();
 

@@ -13,6 +13,7 @@ namespace ValviLix
         /// </summary>
         private void ToolStripMenuItem_RenameProfile_Click(object sender, EventArgs e)
         {
+            PreparationToReadFromGconf();
             Dialog_Rename.dialog_RenameRef.TextBox1.Text = GetProfileNameFrom_MAIN_LIST_Column2();
             // The new name is written only on OK. Cancel leaves the profile untouched, even if the
             // text box was edited.

@@ -59,10 +59,10 @@ namespace ValviLix
 
                                         EXPLORER_AddImages(file);
 
-                                        // The displayed name is the text after the last backslash,
-                                        // and the full path is the image key. For example,
-                                        // "C:\p\x.icm" shows as "x.icm".
-                                        ListViewItem item = new ListViewItem(file.Substring(file.LastIndexOf(@"\") + 1), file);
+                                        // The displayed name is the file name, and the full path
+                                        // is the image key. For example, "C:\p\x.icm" shows as
+                                        // "x.icm".
+                                        ListViewItem item = new ListViewItem(GetFileNameFromPath(file), file);
 
 
                                         item.SubItems.Add(FileExtension + " File");

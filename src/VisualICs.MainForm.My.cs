@@ -289,9 +289,7 @@ namespace ValviLix {
         }
 
         private void ExitProgramToolStripMenuItem_Click(object sender, EventArgs e) {
-            // Ends the process right away. Environment.Exit does not run the normal form closing
-            // sequence.
-            Environment.Exit(0);
+            System.Windows.Forms.Application.Exit();
         }
 
         /// <summary>
@@ -302,9 +300,7 @@ namespace ValviLix {
         private void EXPLORER_AddAllFolders(System.Windows.Forms.TreeNode TNode, string FolderPath) {
             try {
                 foreach (string aFolder in Directory.GetDirectories(FolderPath)) {
-                    // The node text is the part after the last backslash. A path without a
-                    // backslash is kept whole, because LastIndexOf then returns -1.
-                    System.Windows.Forms.TreeNode myTreeNode = TNode.Nodes.Add(aFolder.Substring((aFolder.LastIndexOf('\\') + 1)));
+                    System.Windows.Forms.TreeNode myTreeNode = TNode.Nodes.Add(GetFileNameFromPath(aFolder));
                     myTreeNode.Tag = aFolder;
                     myTreeNode.Nodes.Add(StringToBeTranslated[168]);
                 }
@@ -593,7 +589,7 @@ namespace ValviLix {
             // Items are removed from the list only when the deletion reports success, which
             // includes the user choosing Ignore.
             foreach (System.Windows.Forms.ListViewItem RemoveItem in currentListViewSender.SelectedItems) {
-                if (DeleteFileOrFolderToRecycleBin(GetCapturesDirectoryFrom_MAIN_LIST_Column28() + "\\" + RemoveItem.Text)) {
+                if (DeleteFileOrFolderToRecycleBin(Convert.ToString(RemoveItem.Tag))) {
                     currentListViewSender.Items.Remove(RemoveItem);
                 }
             }

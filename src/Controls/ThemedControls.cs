@@ -161,5 +161,15 @@ namespace ValviLix
             {
             }
         }
+
+        /// <summary>
+        /// A CurrentCellChanged handler that makes a row current while Mono's Rows.Clear runs
+        /// leaves a current cell whose row is gone (column -1); Mono throws when that cell is left.
+        /// </summary>
+        protected override void OnCellLeave(DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex >= 0)
+                base.OnCellLeave(e);
+        }
     }
 }

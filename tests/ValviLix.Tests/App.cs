@@ -51,9 +51,28 @@ namespace ValviLix.Tests
             return string.Join("\n", lines);
         }
 
+        /// <summary>
+        /// Writes Profiles\&lt;name&gt;.gcon from the program's DOS default profile with GameName=name
+        /// and the given keys changed or added (key, value, key, value...).
+        /// </summary>
+        public static void WriteProfile(string name, params string[] keyValues)
+        {
+            string gcon;
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.dosbox_conf.dte"))
+            using (var reader = new StreamReader(stream))
+                gcon = reader.ReadToEnd().Replace("# NewProfile #", "# " + name + " #");
+            gcon = SetKey(gcon, "GameName", name);
+            for (int i = 0; i + 1 < keyValues.Length; i += 2)
+                gcon = SetKey(gcon, keyValues[i], keyValues[i + 1]);
+            Directory.CreateDirectory(Path.Combine(DataDirectory, "Profiles"));
+            File.WriteAllText(Path.Combine(DataDirectory, "Profiles", name + ".gcon"), gcon);
+        }
+
         /// <summary>Removes the data folder and writes the settings: the next session starts as a first start.</summary>
         public static void Reset()
         {
+            // A session's file dialogs may have left the current directory inside the old data folder.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             if (Directory.Exists(DataDirectory))
                 Directory.Delete(DataDirectory, true);
             Directory.CreateDirectory(DataDirectory);
@@ -102,7 +121,9 @@ namespace ValviLix.Tests
                 {
                     failure = ex;
                 }
-                form.Close();
+                // The body may have ended the program itself (File > Exit).
+                if (!form.IsDisposed)
+                    form.Close();
             };
             Application.Idle += idle;
             Application.Run(form);

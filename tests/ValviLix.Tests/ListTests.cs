@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ValviLix.Tests
+{
+    public class ListTests
+    {
+        /// <summary>The names of the profiles the list shows, in its order.</summary>
+        internal static string[] Names(MainForm form)
+        {
+            return form.DataGridView_MAIN_LIST.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => (string)r.Cells[2].Value).ToArray();
+        }
+
+        internal static string Current(MainForm form)
+        {
+            return (string)form.DataGridView_MAIN_LIST.CurrentRow.Cells[2].Value;
+        }
+
+        /// <summary>A click on the profile's row.</summary>
+        internal static void Select(MainForm form, string name)
+        {
+            form.DataGridView_MAIN_LIST.CurrentCell = form.DataGridView_MAIN_LIST.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[2].Value == name).Cells[2];
+            App.Pump();
+        }
+
+        /// <summary>Raises a control's event as the mouse or a drop does (its protected On... method).</summary>
+        internal static void Raise(object control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+            App.Pump();
+        }
+
+        /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
+        internal static string MessageText(Form dialog)
+        {
+            var field = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return field == null ? null : (string)field.GetValue(dialog);
+        }
+
+        internal static string Gcon(string name)
+        {
+            return File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"));
+        }
+
+        internal static string Setting(string key)
+        {
+            return File.ReadAllLines(Path.Combine(App.DataDirectory, "ValviLix.ini")).First(l => l.StartsWith(key + "="));
+        }
+
+        [Fact]
+        public void ListShowsTheProfilesAndNextPreviousAndThePreviewFollowTheSelection()
+        {
+            App.Reset();
+            App.WriteSettings("CycleScreenshotsTime", "1");
+            App.WriteProfile("Alpha");
+            App.WriteProfile("Beta", "captures", @"Capture\Beta");
+            string captures = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Capture", "Beta")).FullName;
+            new Bitmap(8, 8).Save(Path.Combine(captures, "1.png"));
+            new Bitmap(9, 9).Save(Path.Combine(captures, "2.png"));
+            App.Run(form =>
+            {
+                Assert.Equal(new[] { "Alpha", "Beta" }, Names(form));
+                form.button_MAIN_Next.PerformClick();
+                Assert.Equal("Beta", Current(form));
+                var shown = new HashSet<int>();
+                for (int i = 0; i < 12 && !shown.IsSupersetOf(new[] { 8, 9 }); i++)
+                {
+                    App.Pump(400);
+                    shown.Add(form.PictureBox_MAIN_LIST_Left.Image.Width);
+                }
+                Assert.Contains(8, shown);
+                Assert.Contains(9, shown);
+                form.button_MAIN_Previous.PerformClick();
+                Assert.Equal("Alpha", Current(form));
+            });
+        }
+
+        [Fact]
+        public void ViewMenuChangesTheListViewAndKeepsTheDetailsOptions()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_MAIN_View_Icons.PerformClick();
+                Assert.True(form.ListView_MAIN_LIST.Visible);
+                Assert.Equal(View.LargeIcon, form.ListView_MAIN_LIST.View);
+                Assert.Same(form.ImageList_MAIN_List_Small, form.ListView_MAIN_LIST.LargeImageList);
+                form.ToolStripMenuItem_MAIN_View_Tile.PerformClick();
+                Assert.Equal(View.Tile, form.ListView_MAIN_LIST.View);
+                form.ToolStripMenuItem_MAIN_View_Details.PerformClick();
+                Assert.False(form.ListView_MAIN_LIST.Visible);
+                form.ToolStripMenuItem_MAIN_showLineNumbersInDetails.PerformClick();
+                form.ToolStripMenuItem_MAIN_View_Thumbnails.PerformClick();
+                Assert.Equal(View.LargeIcon, form.ListView_MAIN_LIST.View);
+                Assert.Same(form.ImageList_MAIN_List_Large, form.ListView_MAIN_LIST.LargeImageList);
+            });
+            Assert.Equal("View_MAINLIST=3", Setting("View_MAINLIST"));
+            Assert.Equal("View_ShowGridInDetails=True", Setting("View_ShowGridInDetails"));
+            Assert.Equal("View_ShowLineNumbersInDetails=True", Setting("View_ShowLineNumbersInDetails"));
+        }
+
+        [Fact]
+        public void SortMenuAndHeaderClickOrderTheList()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Year", "1995");
+            App.WriteProfile("Beta", "Year", "1990");
+            App.WriteProfile("Gamma", "Year", "1993");
+            App.Run(form =>
+            {
+                Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Names(form));
+                form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
+                Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
+                Raise(form.DataGridView_MAIN_LIST, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(14, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
+            });
+            Assert.Equal("MainListSortOrder=Descending", Setting("MainListSortOrder"));
+        }
+
+        [Fact]
+        public void FilterTreeShowsOnlyTheMatchingProfiles()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Genre", "Puzzle", "Favorite", "true");
+            App.WriteProfile("Beta", "Genre", "Action");
+            App.WriteProfile("Gamma", "Genre", "Action");
+            App.Run(form =>
+            {
+                var roots = form.TreeView_MainFilter.Nodes.Cast<TreeNode>().ToList();
+                Assert.Equal(new[] { "List", "Favorite", "OS", "Year", "Genre" }, roots.Take(5).Select(n => n.Text));
+                form.TreeView_MainFilter.SelectedNode = roots[1];
+                Assert.Equal(new[] { "Alpha" }, Names(form));
+                form.TreeView_MainFilter.SelectedNode = roots[4].Nodes.Cast<TreeNode>().First(n => n.Text == "Action");
+                Assert.Equal(new[] { "Beta", "Gamma" }, Names(form));
+                Assert.Equal(new[] { "Beta", "Gamma" }, form.ListView_MAIN_LIST.Items.Cast<ListViewItem>().Select(i => i.Text));
+                form.TreeView_MainFilter.SelectedNode = roots[0];
+                Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Names(form));
+            });
+        }
+
+        [Fact]
+        public void RenameGivesTheSelectedProfileItsNewName()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.WriteProfile("Beta");
+            App.Answer = dialog =>
+            {
+                Dialog_Rename.dialog_RenameRef.TextBox1.Text = "Delta";
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            };
+            App.Run(form =>
+            {
+                Select(form, "Beta");
+                form.ToolStripButton_MAIN_Rename.PerformClick();
+                Assert.Equal(new[] { "Alpha", "Delta" }, Names(form));
+            });
+            Assert.Contains("GameName=Delta", Gcon("Beta"));
+            Assert.Contains("GameName=Alpha", Gcon("Alpha"));
+            Assert.Equal(new[] { "Alpha.gcon", "Beta.gcon" }, Directory.GetFiles(Path.Combine(App.DataDirectory, "Profiles"), "*.gcon").Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void RemoveProfileAsksThenDeletesItsFilesAndOnlyOnYesItsCaptures()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "captures", @"Capture\Alpha");
+            App.WriteProfile("Beta", "captures", @"Capture\Beta");
+            foreach (string name in new[] { "Alpha", "Beta" })
+            {
+                Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Capture", name));
+                Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Profiles", "conf"));
+                File.WriteAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", name + ".conf"), "[sdl]");
+            }
+            var asked = new List<string>();
+            var answers = new Queue<DialogResult>(new[] { DialogResult.No, DialogResult.Yes, DialogResult.No, DialogResult.Yes, DialogResult.Yes });
+            App.Answer = dialog =>
+            {
+                asked.Add(MessageText(dialog));
+                dialog.DialogResult = answers.Dequeue();
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.ToolStripButton_MAIN_RemoveProfile.PerformClick();
+                Assert.Equal(new[] { "Alpha", "Beta" }, Names(form));
+                form.ToolStripButton_MAIN_RemoveProfile.PerformClick();
+                Assert.Equal(new[] { "Beta" }, Names(form));
+                Assert.Equal("Beta", Current(form));
+                form.ToolStripButton_MAIN_RemoveProfile.PerformClick();
+                Assert.Empty(Names(form));
+                Assert.Empty(form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.Items);
+            });
+            Assert.StartsWith("Do you really want to remove the profile 'Alpha'", asked[0]);
+            Assert.Contains("remove the capture directory", asked[2]);
+            Assert.Equal(5, asked.Count);
+            Assert.Empty(Directory.GetFiles(Path.Combine(App.DataDirectory, "Profiles"), "*", SearchOption.AllDirectories));
+            Assert.Equal(new[] { "Alpha" }, Directory.GetDirectories(Path.Combine(App.DataDirectory, "Capture")).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void ExeDroppedOnTheListStartsTheWizardWithIt()
+        {
+            App.Reset();
+            string exe = Path.Combine(Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Doom")).FullName, "DOOM.EXE");
+            File.WriteAllText(exe, "MZ");
+            App.Run(form =>
+            {
+                Raise(form.DataGridView_MAIN_LIST, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { exe }), 0, 1, 1, DragDropEffects.All, DragDropEffects.All));
+                Assert.Same(form.TabPage_WIZARD, form.TabControl_MAIN.SelectedTab);
+                Assert.EndsWith("DOOM.EXE", form.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName.Text);
+                Assert.Equal("Doom", form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text);
+            });
+        }
+
+        /// <summary>Answers the save dialog: file name, type (0 TXT, 1 CSV, 2 HTML), Save.</summary>
+        private static void SaveAs(Form dialog, string file, int type)
+        {
+            var name = dialog.Controls.OfType<ComboBox>().First(b => b.Text == "List");
+            dialog.Controls.OfType<ComboBox>().First(b => b != name).SelectedIndex = type;
+            name.Text = file;
+            dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+        }
+
+        [Fact]
+        public void ExportListWritesTheShownRowsAsTextCsvAndHtml()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Genre", "Puzzle");
+            App.WriteProfile("Beta", "Genre", "Action");
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Export")).FullName;
+            int type = 0;
+            App.Answer = dialog =>
+            {
+                SaveAs(dialog, Path.Combine(folder, "list" + type + new[] { ".txt", ".csv", ".html" }[type]), type);
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.TreeView_MainFilter.SelectedNode = form.TreeView_MainFilter.Nodes.Cast<TreeNode>().First(n => n.Text == "Genre").Nodes.Cast<TreeNode>().First(n => n.Text == "Puzzle");
+                for (type = 0; type < 3; type++)
+                    form.ToolsToolStripMenuItem_MAINMENU_File_ExportList.PerformClick();
+            });
+            string text = File.ReadAllText(Path.Combine(folder, "list0.txt"));
+            Assert.Contains("Game Name: Alpha", text);
+            Assert.DoesNotContain("Beta", text);
+            string[] csv = File.ReadAllLines(Path.Combine(folder, "list1.csv"));
+            Assert.StartsWith("Game Name;", csv[0]);
+            Assert.StartsWith("Alpha;", csv[1]);
+            Assert.Equal(2, csv.Length);
+            string html = File.ReadAllText(Path.Combine(folder, "list2.html"));
+            Assert.Contains("SIZE=2>Alpha</FONT>", html);
+            Assert.DoesNotContain("Beta", html);
+        }
+
+        [Fact]
+        public void ImportProfilesAddsTheProfilesOfAFolderToTheList()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Other")).FullName;
+            File.WriteAllText(Path.Combine(folder, "Alpha.gcon"), Gcon("Alpha").Replace("GameName=Alpha", "GameName=Other Alpha"));
+            File.WriteAllText(Path.Combine(folder, "Beta.gcon"), Gcon("Alpha").Replace("GameName=Alpha", "GameName=Beta"));
+            var prompts = new List<string>();
+            App.Answer = dialog =>
+            {
+                prompts.AddRange(dialog.Controls.OfType<Label>().Select(l => l.Text));
+                var tree = dialog.Controls.OfType<TreeView>().First();
+                tree.GetType().GetProperty("SelectedPath").SetValue(tree, folder);
+                dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.ToolsToolStripMenuItem_MAINMENU_File_ImportProfiles.PerformClick();
+                Assert.Equal(new[] { "Alpha", "Beta", "Other Alpha" }, Names(form));
+                Assert.Equal(3, form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.Items.Count);
+                form.button_MAIN_Next.PerformClick();
+                Assert.Equal("Beta", Current(form));
+            });
+            Assert.Contains("Select directory with profiles:", prompts);
+            Assert.Contains("GameName=Other Alpha", Gcon("Alpha (1)"));
+        }
+
+        [Fact]
+        public void ExitFromTheFileMenuOrTheTraySavesTheSettings()
+        {
+            foreach (bool tray in new[] { false, true })
+            {
+                App.Reset();
+                App.Run(form =>
+                {
+                    form.ToolStripMenuItem_MAIN_View_Icons.PerformClick();
+                    (tray ? form.ToolStripMenuItem_NotifyIcon_Exit : form.ExitProgramToolStripMenuItem).PerformClick();
+                    Assert.True(form.IsDisposed);
+                });
+                Assert.Equal("View_MAINLIST=1", Setting("View_MAINLIST"));
+            }
+        }
+
+        [Fact]
+        public void CreateShortcutMakesTheConfAndCapturesFolderAndGoesOnWithoutTheShellObject()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "captures", @"Capture\Alpha");
+            App.Answer = dialog =>
+            {
+                Dialog_CreateShortcut.dialog_CreateShortcutRef.CheckBox1.Checked = true;
+                Dialog_CreateShortcut.dialog_CreateShortcutRef.OK_Button.PerformClick();
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.ToolStripButton_MAIN_CreateShortCut.PerformClick();
+                Assert.True(form.Visible);
+            });
+            Assert.True(File.Exists(Path.Combine(App.DataDirectory, "Profiles", "conf", "Alpha.conf")));
+            Assert.True(Directory.Exists(Path.Combine(App.DataDirectory, "Capture", "Alpha")));
+        }
+    }
+}
