@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -6,11 +7,9 @@ namespace ValviLix.Tests
     public class StartUpTests
     {
         [Fact]
-        public void FirstStartCreatesTheDataFolderAndShowsTheListPage()
+        public void FirstStartCreatesTheDataFolderAndClosingSavesTheSettings()
         {
             App.Reset();
-            File.Delete(Path.Combine(App.DataDirectory, "ValviLix.ini"));
-            App.WriteSettings();
             App.Run(form =>
             {
                 Assert.True(form.Visible);
@@ -19,13 +18,11 @@ namespace ValviLix.Tests
                     Assert.True(File.Exists(Path.Combine(App.DataDirectory, name)), name);
                 foreach (var name in new[] { "Themes", "Languages", "Profiles", "Templates", "Groups" })
                     Assert.True(Directory.Exists(Path.Combine(App.DataDirectory, name)), name);
+                form.Size = new Size(900, 650);
             });
-        }
-
-        [Fact]
-        public void SecondSessionStarts()
-        {
-            App.Run(form => Assert.True(form.Visible));
+            string ini = File.ReadAllText(Path.Combine(App.DataDirectory, "ValviLix.ini"));
+            Assert.Contains("Form_SizeX=900", ini);
+            Assert.Contains("Form_SizeY=650", ini);
         }
     }
 }

@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace ValviLix.Tests
+{
+    public class DesignerTests
+    {
+        [Fact]
+        public void MenuItemClickReachesItsHandler()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_MAIN_View_Tile.PerformClick();
+                Assert.Equal(View.Tile, form.ListView_MAIN_LIST.View);
+                form.ToolStripMenuItem_MAIN_View_Details.PerformClick();
+                Assert.False(form.ListView_MAIN_LIST.Visible);
+            });
+        }
+    }
+}
