@@ -28,9 +28,7 @@ namespace ValviLix
             StringToWriteOnFile = StringToWriteOnFile + "Language=" + this.ListBox_OPTIONS_Languages.SelectedItem + System.Environment.NewLine;
 
             // STORE THE BOOLEANS (TRUE/FALSE) STATUSES OF THE CHECKBOXES
-            Dialog_DOSBoxWasNotFound DOSBoxWasNotFoundReport = new Dialog_DOSBoxWasNotFound();
-            // The value comes from a newly constructed dialog instance, not from one the user has
-            // interacted with, so it reflects that instance's initial checkbox state.
+            Dialog_DOSBoxWasNotFound DOSBoxWasNotFoundReport = Dialog_DOSBoxWasNotFound.dialog_DOSBoxWasNotFoundRef;
             StringToWriteOnFile = StringToWriteOnFile + "DoNotShowDialogDOSBoxPathIsMissing=" + DOSBoxWasNotFoundReport.CheckBox1.Checked.ToString() + System.Environment.NewLine;
             StringToWriteOnFile = StringToWriteOnFile + "DOSBoxDirectory=" + this.TextBox_OPTIONS_ApplicationPaths_DosBoxDirectory.Text + System.Environment.NewLine;
             StringToWriteOnFile = StringToWriteOnFile + "DefaultGameDirectory=" + this.TextBox_OPTIONS_ApplicationPaths_DefaultGameDirectory.Text + System.Environment.NewLine;

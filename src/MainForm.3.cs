@@ -518,8 +518,8 @@ namespace ValviLix
         {
             foreach (DataGridViewRow Row in DataGridViewl_OPTIONS_MainList_ColumnsVisibilty.Rows)
             {
-                DataGridView_MAIN_LIST.Columns[(string) Row.Cells[1].Value].DisplayIndex =
-                    (int) Strings.Val(Row.Cells[2].Value);
+                SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(string) Row.Cells[1].Value],
+                    (int) Strings.Val(Row.Cells[2].Value));
                 var chkBxCell = new DataGridViewCheckBoxCell();
                 chkBxCell = (DataGridViewCheckBoxCell) DataGridViewl_OPTIONS_MainList_ColumnsVisibilty[0, Row.Index];
                 // EditedFormattedValue also counts a checkbox change that has not been committed

@@ -7557,6 +7557,9 @@ namespace ValviLix
             TrackBar_PROFILE_SOUNDS_MIXER_SoundBlasterLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_SoundBlasterLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_cdaudioLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_cdaudioLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT_MouseRightClick;
+            ToolStripButton_OPTIONS_Save.Click += ToolStripButton_OPTIONS_Save_Click;
+            ToolStripButton_OPTIONS_Restore.Click += ToolStripButton_OPTIONS_Restore_Click;
+            ToolStripButton_OPTIONS_DefaultSettings.Click += ToolStripButton_OPTIONS_DefaultSettings_Click;
         }
 
         /// <summary>The check-state images of the multi-edit tree: 1 partly checked, 2 checked, 3 unchecked.</summary>

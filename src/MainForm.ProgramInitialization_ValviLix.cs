@@ -478,10 +478,11 @@ namespace ValviLix
 
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.InStr("DoNotShowDialogDOSBoxPathIsMissing=", "="))) == Strings.LCase("DoNotShowDialogDOSBoxPathIsMissing="))
                     {
-                        // Stored only as text and tested for "true" in the DOSBoxDirectory branch.
-                        // It has an effect only if this line comes before DOSBoxDirectory in the
-                        // file.
+                        // Tested for "true" in the DOSBoxDirectory branch and shown in the dialog's
+                        // check box, which the save writes back. It has an effect only if this line
+                        // comes before DOSBoxDirectory in the file.
                         DoNotShowDialogDosBoxPathIsMissing = Strings.RTrim(Strings.Right(VarTemporary, Strings.Len(VarTemporary) - Strings.InStr("DoNotShowDialogDOSBoxPathIsMissing=", "=")));
+                        Dialog_DOSBoxWasNotFound.dialog_DOSBoxWasNotFoundRef.CheckBox1.Checked = Strings.LCase(DoNotShowDialogDosBoxPathIsMissing) == "true";
                         goto Start;
                     }
 
@@ -1481,7 +1482,7 @@ namespace ValviLix
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column2DisplayIndex=")));
                         // The number in a ColumnN key maps to a fixed MAIN_LIST.COLUMN member;
                         // here 2 is NAME. Strings.Val of non-numeric text gives 0.
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.NAME].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.NAME], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1499,7 +1500,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column3DisplayIndex="))) == Strings.LCase("Column3DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column3DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column3DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.OS].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.OS], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1515,7 +1516,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column10DisplayIndex="))) == Strings.LCase("Column10DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column10DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column10DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.PATH].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.PATH], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1531,7 +1532,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column14DisplayIndex="))) == Strings.LCase("Column14DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column14DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column14DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.YEAR].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.YEAR], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1547,7 +1548,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column15DisplayIndex="))) == Strings.LCase("Column15DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column15DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column15DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.GENRE].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.GENRE], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1563,7 +1564,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column16DisplayIndex="))) == Strings.LCase("Column16DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column16DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column16DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.LANGUAGE].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.LANGUAGE], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1579,7 +1580,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column17DisplayIndex="))) == Strings.LCase("Column17DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column17DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column17DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.RATING].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.RATING], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1595,7 +1596,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column18DisplayIndex="))) == Strings.LCase("Column18DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column18DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column18DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.DEVELOPER].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.DEVELOPER], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1611,7 +1612,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column19DisplayIndex="))) == Strings.LCase("Column19DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column19DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column19DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.PUBLISHER].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.PUBLISHER], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1627,7 +1628,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column20DisplayIndex="))) == Strings.LCase("Column20DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column20DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column20DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.FAVORITE].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.FAVORITE], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1643,7 +1644,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column21DisplayIndex="))) == Strings.LCase("Column21DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column21DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column21DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.WWW].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.WWW], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
@@ -1659,7 +1660,7 @@ namespace ValviLix
                     if (Strings.LCase(Strings.Left(VarTemporary, Strings.Len("Column22DisplayIndex="))) == Strings.LCase("Column22DisplayIndex=") && Strings.Len((VarTemporary)) - Strings.Len(("Column22DisplayIndex=")) > 0)
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("Column22DisplayIndex=")));
-                        DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.LOCATION].DisplayIndex = (int)Strings.Val(saveTemporaryVariable);
+                        SetColumnDisplayIndex(DataGridView_MAIN_LIST.Columns[(int)MAIN_LIST.COLUMN.LOCATION], (int)Strings.Val(saveTemporaryVariable));
                         saveTemporaryVariable = null;
                         goto Start;
                     }
