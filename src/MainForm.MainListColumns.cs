@@ -7,26 +7,24 @@ namespace ValviLix
 {
     public partial class MainForm
     {
+        private readonly Dictionary<DataGridViewColumn, int> ColumnsPlaced = new Dictionary<DataGridViewColumn, int>();
+
         /// <summary>
-        /// Gives a main-list column a new display index as .NET does: the columns between its old
-        /// and new place move one step aside. Mono's DataGridView only sorts the columns by their
-        /// display index, so the column and the one that held the index tie and come out in either
-        /// order; there every column is sent in turn to the end, past the last index, in the new order.
+        /// Places a main-list column: the placed columns come first, in the order of the display
+        /// indexes they were given, so the saved indexes give back the saved order in whatever
+        /// order they are read. Mono's DataGridView does not move the other columns aside when a
+        /// display index is set (two columns then share it and come out in either order), so there
+        /// each column is sent in turn past the last index.
         /// </summary>
         private void SetColumnDisplayIndex(DataGridViewColumn column, int displayIndex)
         {
-            if (Type.GetType("Mono.Runtime") == null)
+            ColumnsPlaced[column] = displayIndex;
+            List<DataGridViewColumn> columns = ColumnsPlaced.OrderBy(c => c.Value).Select(c => c.Key).ToList();
+            columns.AddRange(DataGridView_MAIN_LIST.Columns.Cast<DataGridViewColumn>().Except(columns).OrderBy(c => c.DisplayIndex));
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            for (int i = 0; i < columns.Count; i++)
             {
-                column.DisplayIndex = displayIndex;
-                return;
-            }
-
-            List<DataGridViewColumn> columns = DataGridView_MAIN_LIST.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
-            columns.Remove(column);
-            columns.Insert(displayIndex, column);
-            foreach (DataGridViewColumn c in columns)
-            {
-                c.DisplayIndex = columns.Count;
+                columns[i].DisplayIndex = mono ? columns.Count : i;
             }
         }
     }

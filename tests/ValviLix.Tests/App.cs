@@ -92,6 +92,10 @@ namespace ValviLix.Tests
             EventHandler idle = null;
             idle = (s, e) =>
             {
+                // A modal dialog of the start-up (the DOSBox-path dialog) idles too; the body
+                // waits until the start-up has shown the form.
+                if (!form.Visible)
+                    return;
                 Application.Idle -= idle;
                 try
                 {
