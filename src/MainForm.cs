@@ -2,6 +2,7 @@ using Microsoft.Win32;
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Resources;
 using System.Security.Principal;
 using System.Windows.Forms;
@@ -21,6 +22,10 @@ namespace ValviLix
 			// Guarantee one instance only:
 			string thisprocessname = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
 			System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(thisprocessname);
+			// Under Mono every other program's process is named after the runtime, so the copies
+			// of this program are found by their command line there.
+			if (Type.GetType("Mono.Runtime") != null)
+				processes = System.Diagnostics.Process.GetProcesses().Where(p => CommandLineOf(p.Id).Contains(thisprocessname + ".exe")).ToArray();
 			// GetProcessesByName includes this process, so more than one match means another copy
 			// is already running. The match is by process name only, so an unrelated program with
 			// the same executable name also stops this one from starting.
@@ -30,6 +35,18 @@ namespace ValviLix
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Application.Run(new MainForm());
+		}
+
+		private static string CommandLineOf(int processId)
+		{
+			try
+			{
+				return File.ReadAllText("/proc/" + processId + "/cmdline");
+			}
+			catch (IOException)
+			{
+				return string.Empty;
+			}
 		}
 
 		protected void ShowSplashScreen()

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using Xunit;
@@ -23,6 +24,27 @@ namespace ValviLix.Tests
             string ini = File.ReadAllText(Path.Combine(App.DataDirectory, "ValviLix.ini"));
             Assert.Contains("Form_SizeX=900", ini);
             Assert.Contains("Form_SizeY=650", ini);
+        }
+    
+        [Fact]
+        public void SecondStartWhileOneRunsExitsAtOnce()
+        {
+            App.Reset();
+            string exe = typeof(MainForm).Assembly.Location;
+            using (var first = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    System.Threading.Thread.Sleep(8000);
+                    Assert.False(first.HasExited);
+                    using (var second = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+                        Assert.True(second.WaitForExit(15000));
+                }
+                finally
+                {
+                    first.Kill();
+                }
+            }
         }
     }
 }
