@@ -7550,6 +7550,8 @@ namespace ValviLix
             ToolStripMenuItem_GROUPS_AddAll.Click += ToolStripMenuItem_GROUPS_AddAllProfilesToGroup_Click;
             ToolStripMenuItem_GROUPS_AddProfile.Click += ToolStripMenuItem_GROUPS_AddProfileToGroup_Click;
             ToolStripMenuItem_GROUPS_RemoveFromGroup1.Click += ToolStripMenuItem_GROUPS_RemoveProfileFromGroup_Click;
+            ListBox_OPTIONS_Languages.Click += ListBox_OPTIONS_Languages_Click;
+            listBox_OPTIONS_Themes.Click += listBox_OPTIONS_Themes_Click;
             TrackBar_PROFILE_SOUNDS_MIXER_DisneySoundSourceLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_DisneySoundSourceLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_GravisUltrasoundLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_GravisUltrasoundLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT_MouseRightClick;

@@ -81,6 +81,11 @@ namespace ValviLix
                     applySelectedThemeTo(child);
             }
         }
+
+        private void listBox_OPTIONS_Themes_Click(object sender, EventArgs e)
+        {
+            applyTheme(themesDirectory + "\\" + (string)listBox_OPTIONS_Themes.SelectedItem + ".ini");
+        }
         #endregion Theme
     }
 }

@@ -129,6 +129,12 @@ namespace ValviLix.Tests
             }
         }
 
+        /// <summary>Raises the control's Click as the user's mouse click on it does (list boxes have no PerformClick).</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         /// <summary>Reads a private member of the main form (state the program keeps but shows nowhere).</summary>
         public static T Get<T>(MainForm form, string name)
         {
