@@ -844,11 +844,11 @@ namespace ValviLix
 								do
 								{
 									// A word counts as a path if its second character is ':' or it
-									// starts with '\'. Such a word is made relative to the default
-									// game directory where possible and written in double quotes.
-									// Other words, such as the drive letter or switches, are
-									// copied as they are.
-									if (Operators.CompareString(Strings.Mid(array[(int)b2], 2, 1), ":", false) == 0 || Operators.CompareString(Strings.Left(array[(int)b2], 1), "\\", false) == 0)
+									// starts with '\' or '/' (a Unix root). Such a word is made
+									// relative to the default game directory where possible and
+									// written in double quotes. Other words, such as the drive
+									// letter or switches, are copied as they are.
+									if (Operators.CompareString(Strings.Mid(array[(int)b2], 2, 1), ":", false) == 0 || Operators.CompareString(Strings.Left(array[(int)b2], 1), "\\", false) == 0 || Operators.CompareString(Strings.Left(array[(int)b2], 1), "/", false) == 0)
 									{
 										text = text + Conversions.ToString('"') + MakePathRelativeOrFull_To_DefaultGameDirectory(array[(int)b2]) + "\" ";
 									}

@@ -1,0 +1,123 @@
+using System.IO;
+using Xunit;
+
+namespace ValviLix.Tests
+{
+    public class ProfileTests
+    {
+        private static string Gcon(string name)
+        {
+            return File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"));
+        }
+
+        /// <summary>Brings the pages holding the control to the front, as the user's clicks on their tabs do.</summary>
+        private static void Show(System.Windows.Forms.Control control)
+        {
+            for (var page = control.Parent; page != null; page = page.Parent)
+                if (page is System.Windows.Forms.TabPage)
+                    ((System.Windows.Forms.TabControl)page.Parent).SelectedTab = (System.Windows.Forms.TabPage)page;
+        }
+
+        private static void Select(System.Windows.Forms.ComboBox comboBox, string item)
+        {
+            comboBox.SelectedIndex = comboBox.FindStringExact(item);
+        }
+
+        [Fact]
+        public void ASavedProfileReadBackAndSavedAgainGivesTheSameFile()
+        {
+            App.Reset();
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "My Game")).FullName;
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                App.Pump();
+
+                // Values away from the DOSBox default on every page.
+                form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
+                Select(form.ComboBox_PROFILE_SDL_output, "opengl");
+                form.NumericUpDown_PROFILE_SDL_max_sensitivity.Value = 200;
+                form.TrackBar_PROFILE_SDL_sensitivity.Value = 150;
+                form.TrackBar_PROFILE_SDL_priority_active.Value = 0;
+                form.TrackBar_PROFILE_SDL_priority_minimized.Value = 0;
+                form.CheckBox_PROFILE_SDL_mapperfile.Checked = true;
+                form.TextBox_PROFILE_SDL_mapperfile.Text = @"maps\game.map";
+                Select(form.ComboBox_PROFILE_DOSBOX_machine, "vgaonly");
+                Select(form.ComboBox_PROFILE_DOSBOX_memsize, "63");
+                Select(form.ComboBox_PROFILE_RENDER_frameskip, "2");
+                Select(form.ComboBox_PROFILE_RENDER_scaler, "hq2x");
+                form.TrackBar_PROFILE_CPU_core.Value = 3;
+                Select(form.ComboBox_PROFILE_CPU_cputype, "486_slow");
+                form.CheckBox_PROFILE_CPU_AdvancedSetup.Checked = true;
+                Select(form.ComboBox_PROFILE_CPU_RMStartCycles, "3000");
+                form.NumericUpDown_PROFILE_CPU_PMStartPercentMAX.Value = 50;
+                Select(form.ComboBox_PROFILE_CPU_cycles_value, "20000");
+                form.NumericUpDown_PROFILE_CPU_cycleUP.Value = 500;
+                Select(form.ComboBox_PROFILE_MIXER_rate, "22050");
+                form.CheckBox_PROFILE_MIDI_mpu401_none.Checked = false;
+                Select(form.ComboBox_PROFILE_SBLASTER_sbtype, "sbpro2");
+                Select(form.ComboBox_PROFILE_SBLASTER_irq, "5");
+                form.CheckBox_PROFILE_GUS_gus.Checked = true;
+                form.TextBox_PROFILE_GUS_ultradir.Text = @"D:\Ultra Snd";
+                form.CheckBox_PROFILE_SPEAKER_tandy_auto.Checked = false;
+                form.CheckBox_PROFILE_JOYSTICK_joysticktype_none.Checked = false;
+                Select(form.ComboBox_PROFILE_SERIAL1_serial1, "nullmodem");
+                Select(form.ComboBox_PROFILE_SERIAL1_irq, "4");
+                form.RadioButton_PROFILE_SERIAL1_nullmodem_server_name.Checked = true;
+                form.TextBox_PROFILE_SERIAL1_nullmodem_server.Text = "host";
+                form.CheckBox_PROFILE_SERIAL1_nullmodem_transparent.Checked = true;
+                form.CheckBox_PROFILE_SERIAL1_nullmodem_telnet.Checked = true;
+                Select(form.ComboBox_PROFILE_SERIAL2_serial2, "modem");
+                form.CheckBox_PROFILE_SERIAL2_modem_listentoconnections.Checked = true;
+                form.NumericUpDown_PROFILE_SERIAL2_modem_listenport.Value = 5000;
+                form.CheckBox_PROFILE_SERIAL3_serial3_disabled.Checked = true;
+                Select(form.ComboBox_PROFILE_SERIAL3_serial3, "directserial");
+                Select(form.ComboBox_PROFILE_SERIAL3_directserial_realport, "COM2");
+                form.NumericUpDown_PROFILE_SERIAL3_directserial_RXdelay.Value = 50;
+                Select(form.ComboBox_PROFILE_DOS_keyboardlayout, "German");
+                form.CheckBox_PROFILE_KEYBOARD_UseDefaultCodePage.Checked = true;
+                Select(form.ComboBox_PROFILE_DOS_codepage_code, "850");
+                form.CheckBox_PROFILE_IPX_ipx.Checked = true;
+                form.CheckBox_PROFILE_NETWORK_EstablishIpxConnection.Checked = true;
+                form.RadioButton_PROFILE_NETWORK_EstablishIpxConnection_CLIENT.Checked = true;
+                form.TextBox_PROFILE_NETWORK_EstablishIpxConnection_CLIENTaddress.Text = "10.0.0.1";
+                form.CheckBox_PROFILE_MEMORY_LoadFIX.Checked = true;
+                form.CheckBox_PROFILE_MEMORY_DOS32A.Checked = true;
+                form.CheckBox_PROFILE_DOSBOX_CloseOnExit.Checked = false;
+                form.TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT.Value = 80;
+                form.TrackBar_PROFILE_SOUNDS_MIXER_cdaudioRIGHT.Value = 30;
+                form.richTextBox_PROFILE_CustomDosboxParameters.Text = "[render]\nscaler=none";
+                form.TextBox_PROFILE_DOSBOX_AUTOEXEC_DOSVariables.Text = "SET X=1";
+                form.TextBox_PROFILE_DOSBOX_AUTOEXEC_Autoexec.Text = "echo hi\r\ncls";
+                form.TextBox_PROFILE_DOSBOX_AUTOEXEC_AtTheEnd.Text = "echo bye";
+                form.TextBox_DRIVES_HARDDRIVE_MountedFolder.Text = folder;
+                form.TextBox_DRIVES_HARDDRIVE_DriveLabel.Text = "GAME";
+                Show(form.Button_PROFILE_DRIVES_AddToList);
+                form.TabControl_PROFILE_DRIVES_MountingType.SelectedTab = form.TabPage_DRIVES_Harddrive;
+                form.Button_PROFILE_DRIVES_AddToList.PerformClick();
+                form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text = @"GAME\GAME.EXE";
+                form.TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text = "-x";
+                form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text = "Action";
+                form.NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Value = 1993;
+                form.CheckBox_PROFILE_PROFILESETUP_Information_Favourite.Checked = true;
+                form.richTextBox_PROFILE_PROFILESETUP_Information_Comment.Text = "first line\nsecond line";
+                Select(form.ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS, "DOS 6.22");
+                form.ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityWINDOWS.SelectedIndex = 2;
+                form.CheckBox_PROFILE_PROFILESETUP_Misc_Compatibility256Colors.Checked = true;
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                string saved = Gcon("NewProfile");
+
+                // Another new profile fills the editor with the defaults; selecting the first one reads it back.
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.DataGridView_MAIN_LIST.CurrentCell = form.DataGridView_MAIN_LIST[2, 0];
+                Assert.Equal("NewProfile.gcon", form.DataGridView_MAIN_LIST[1, 0].Value);
+                Assert.True(form.CheckBox_PROFILE_SDL_fullscreen.Checked);
+                Assert.Equal(1, form.ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count);
+                File.Delete(Path.Combine(App.DataDirectory, "Profiles", "NewProfile.gcon"));
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Equal(saved, Gcon("NewProfile"));
+            });
+        }
+    }
+}
