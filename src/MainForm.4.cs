@@ -662,7 +662,7 @@ namespace ValviLix
             // It is set back to true after the loop.
             TemporaryDoNotLoadGconFile = false;
 
-            foreach (DataGridViewRow ThisRow in DataGridView_MAIN_LIST.Rows)
+            foreach (DataGridViewRow ThisRow in new System.Collections.ArrayList(DataGridView_MAIN_LIST.Rows))
             {
                 // Moving the current cell selects each row in turn. PreparationToReadFromGconf
                 // then loads that row's profile into the form before it is saved.
