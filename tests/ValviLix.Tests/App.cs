@@ -93,8 +93,8 @@ namespace ValviLix.Tests
             idle = (s, e) =>
             {
                 // A modal dialog of the start-up (the DOSBox-path dialog) idles too; the body
-                // waits until the start-up has shown the form.
-                if (!form.Visible)
+                // waits until the start-up has shown the form (at most a minute).
+                if (!form.Visible && (DateTime.Now - started).TotalSeconds < 60)
                     return;
                 Application.Idle -= idle;
                 try
