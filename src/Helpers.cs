@@ -36,16 +36,18 @@ namespace ValviLix
     }
 
     /// <summary>
-    /// Sorts the filter trees: the top-level categories keep the order they were added in, the
-    /// values under them are sorted by their text.
+    /// Sorts the filter trees: the top-level categories keep the order of their keys (MainForm
+    /// names them "0", "1" and then by main-list column, in the order it adds them), the values
+    /// under them are sorted by their text.
     /// </summary>
     public class NodeSorter : IComparer
     {
         public int Compare(object x, object y)
         {
             TreeNode a = (TreeNode)x, b = (TreeNode)y;
-            if (a.Parent == null && b.Parent == null)
-                return a.Index - b.Index;
+            int keyA, keyB;
+            if (a.Parent == null && b.Parent == null && int.TryParse(a.Name, out keyA) && int.TryParse(b.Name, out keyB))
+                return keyA - keyB;
             return string.Compare(a.Text, b.Text, StringComparison.CurrentCultureIgnoreCase);
         }
     }

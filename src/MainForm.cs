@@ -25,7 +25,7 @@ namespace ValviLix
 			// Under Mono every other program's process is named after the runtime, so the copies
 			// of this program are found by their command line there.
 			if (Type.GetType("Mono.Runtime") != null)
-				processes = System.Diagnostics.Process.GetProcesses().Where(p => CommandLineOf(p.Id).Contains(thisprocessname + ".exe")).ToArray();
+				processes = System.Diagnostics.Process.GetProcesses().Where(p => RunsUnderMono(p.Id, thisprocessname + ".exe")).ToArray();
 			// GetProcessesByName includes this process, so more than one match means another copy
 			// is already running. The match is by process name only, so an unrelated program with
 			// the same executable name also stops this one from starting.
@@ -37,15 +37,17 @@ namespace ValviLix
 			Application.Run(new MainForm());
 		}
 
-		private static string CommandLineOf(int processId)
+		/// <summary>True when the process is the Mono runtime running the given program.</summary>
+		private static bool RunsUnderMono(int processId, string program)
 		{
 			try
 			{
-				return File.ReadAllText("/proc/" + processId + "/cmdline");
+				string[] arguments = File.ReadAllText("/proc/" + processId + "/cmdline").Split('\0');
+				return Path.GetFileName(arguments[0]).StartsWith("mono") && arguments.Any(a => Path.GetFileName(a) == program);
 			}
 			catch (IOException)
 			{
-				return string.Empty;
+				return false;
 			}
 		}
 

@@ -148,6 +148,18 @@ namespace ValviLix
         }
 
         /// <summary>
+        /// .NET makes the first cell current when rows come into a grid that has none; Mono leaves
+        /// the grid without a current row, which the program's code reads (CurrentRow).
+        /// </summary>
+        protected override void OnRowsAdded(DataGridViewRowsAddedEventArgs e)
+        {
+            base.OnRowsAdded(e);
+            DataGridViewColumn first = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<DataGridViewColumn>(Columns), c => c.Visible);
+            if (CurrentCell == null && first != null)
+                CurrentCell = Rows[0].Cells[first.Index];
+        }
+
+        /// <summary>
         /// Mono's DataGridView computes a row header width below its own minimum of 4 while the
         /// grid has no rows, and throws; the width then stays as it is.
         /// </summary>
