@@ -148,14 +148,15 @@ namespace ValviLix
         }
 
         /// <summary>
-        /// .NET makes the first cell current when rows come into a grid that has none; Mono leaves
-        /// the grid without a current row, which the program's code reads (CurrentRow).
+        /// A grid on a page not yet shown gets its first cell as the current one when rows come
+        /// in, as on .NET; Mono leaves it without a current row, which the program's code reads
+        /// (the start-up reads the group grid's CurrentRow before the list is loaded).
         /// </summary>
         protected override void OnRowsAdded(DataGridViewRowsAddedEventArgs e)
         {
             base.OnRowsAdded(e);
             DataGridViewColumn first = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<DataGridViewColumn>(Columns), c => c.Visible);
-            if (CurrentCell == null && first != null)
+            if (CurrentCell == null && first != null && !IsHandleCreated)
                 CurrentCell = Rows[0].Cells[first.Index];
         }
 
