@@ -25,7 +25,7 @@ namespace ValviLix
 
             // A return value of 32 or less is an error code, so the caller gets an "Error: (n)"
             // string instead of a path and has to check for that prefix.
-            if (lngReturnValue >= 32L)
+            if (lngReturnValue > 32L)
                 return objResultBuffer.ToString();
             else
                 return string.Format("Error: ({0})", lngReturnValue);

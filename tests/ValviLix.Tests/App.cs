@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -30,14 +31,27 @@ namespace ValviLix.Tests
         /// <summary>The program's own default settings with the DOSBox folder set, as a user leaves them.</summary>
         public static void WriteSettings(params string[] keyValues)
         {
-            string ini;
-            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.ValviLix.ini"))
-            using (var reader = new StreamReader(stream))
-                ini = reader.ReadToEnd();
-            ini = SetKey(ini, "DOSBoxDirectory", DOSBoxDirectory);
+            string ini = SetKey(Resource("ValviLix.ini"), "DOSBoxDirectory", DOSBoxDirectory);
             for (int i = 0; i + 1 < keyValues.Length; i += 2)
                 ini = SetKey(ini, keyValues[i], keyValues[i + 1]);
             File.WriteAllText(Path.Combine(DataDirectory, "ValviLix.ini"), ini);
+        }
+
+        /// <summary>Writes Profiles\&lt;name&gt;.gcon: the program's DOS profile template with the keys given.</summary>
+        public static void WriteProfile(string name, params string[] keyValues)
+        {
+            string gcon = Resource("dosbox_conf.dte");
+            for (int i = 0; i + 1 < keyValues.Length; i += 2)
+                gcon = SetKey(gcon, keyValues[i], keyValues[i + 1]);
+            Directory.CreateDirectory(Path.Combine(DataDirectory, "Profiles"));
+            File.WriteAllText(Path.Combine(DataDirectory, "Profiles", name + ".gcon"), gcon);
+        }
+
+        private static string Resource(string name)
+        {
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources." + name))
+            using (var reader = new StreamReader(stream))
+                return reader.ReadToEnd();
         }
 
         private static string SetKey(string ini, string key, string value)
@@ -108,6 +122,7 @@ namespace ValviLix.Tests
             Application.Run(form);
             watchdog.Dispose();
             Answer = null;
+            EndPrograms(0);
             if (failure != null)
                 throw new TargetInvocationException(failure);
         }
@@ -127,6 +142,68 @@ namespace ValviLix.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+        }
+
+        /// <summary>The programs this process started and their descendants, still running: pid and command line.</summary>
+        public static Dictionary<int, string> Programs()
+        {
+            var parents = new Dictionary<int, int>();
+            var commands = new Dictionary<int, string>();
+            foreach (string dir in Directory.GetDirectories("/proc"))
+            {
+                int pid;
+                if (!int.TryParse(Path.GetFileName(dir), out pid))
+                    continue;
+                try
+                {
+                    string stat = File.ReadAllText(dir + "/stat");
+                    string[] fields = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');
+                    if (fields[0] == "Z")
+                        continue;
+                    parents[pid] = int.Parse(fields[1]);
+                    commands[pid] = File.ReadAllText(dir + "/cmdline").Replace('\0', ' ').Trim();
+                }
+                catch (Exception)
+                {
+                }
+            }
+            var result = new Dictionary<int, string>();
+            int self = System.Diagnostics.Process.GetCurrentProcess().Id;
+            foreach (int pid in parents.Keys)
+                for (int p = parents[pid]; parents.ContainsKey(p) || p == self; p = parents[p])
+                    if (p == self)
+                    {
+                        result[pid] = commands[pid];
+                        break;
+                    }
+            return result;
+        }
+
+        /// <summary>Waits up to the seconds given for a started program whose command line holds the text; gives its pid, or 0.</summary>
+        public static int WaitForProgram(string text, int seconds = 20)
+        {
+            for (var until = DateTime.Now.AddSeconds(seconds); DateTime.Now < until; Pump())
+                foreach (var program in Programs())
+                    if (program.Value.Contains(text))
+                        return program.Key;
+            return 0;
+        }
+
+        /// <summary>Waits up to the seconds given for the started programs to end; kills those left. True when they all ended by themselves.</summary>
+        public static bool EndPrograms(int seconds)
+        {
+            for (var until = DateTime.Now.AddSeconds(seconds); DateTime.Now < until && Programs().Count > 0; )
+                Pump();
+            var left = Programs();
+            foreach (int pid in left.Keys)
+                try
+                {
+                    System.Diagnostics.Process.GetProcessById(pid).Kill();
+                }
+                catch (Exception)
+                {
+                }
+            return left.Count == 0;
         }
 
         /// <summary>Reads a private member of the main form (state the program keeps but shows nowhere).</summary>
