@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using Xunit;
 
@@ -6,11 +8,9 @@ namespace ValviLix.Tests
     public class StartUpTests
     {
         [Fact]
-        public void FirstStartCreatesTheDataFolderAndShowsTheListPage()
+        public void FirstStartCreatesTheDataFolderAndClosingSavesTheSettings()
         {
             App.Reset();
-            File.Delete(Path.Combine(App.DataDirectory, "ValviLix.ini"));
-            App.WriteSettings();
             App.Run(form =>
             {
                 Assert.True(form.Visible);
@@ -19,13 +19,32 @@ namespace ValviLix.Tests
                     Assert.True(File.Exists(Path.Combine(App.DataDirectory, name)), name);
                 foreach (var name in new[] { "Themes", "Languages", "Profiles", "Templates", "Groups" })
                     Assert.True(Directory.Exists(Path.Combine(App.DataDirectory, name)), name);
+                form.Size = new Size(900, 650);
             });
+            string ini = File.ReadAllText(Path.Combine(App.DataDirectory, "ValviLix.ini"));
+            Assert.Contains("Form_SizeX=900", ini);
+            Assert.Contains("Form_SizeY=650", ini);
         }
-
+    
         [Fact]
-        public void SecondSessionStarts()
+        public void SecondStartWhileOneRunsExitsAtOnce()
         {
-            App.Run(form => Assert.True(form.Visible));
+            App.Reset();
+            string exe = typeof(MainForm).Assembly.Location;
+            using (var first = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    System.Threading.Thread.Sleep(8000);
+                    Assert.False(first.HasExited);
+                    using (var second = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+                        Assert.True(second.WaitForExit(15000));
+                }
+                finally
+                {
+                    first.Kill();
+                }
+            }
         }
     }
 }
