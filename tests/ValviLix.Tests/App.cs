@@ -31,27 +31,14 @@ namespace ValviLix.Tests
         /// <summary>The program's own default settings with the DOSBox folder set, as a user leaves them.</summary>
         public static void WriteSettings(params string[] keyValues)
         {
-            string ini = SetKey(Resource("ValviLix.ini"), "DOSBoxDirectory", DOSBoxDirectory);
+            string ini;
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.ValviLix.ini"))
+            using (var reader = new StreamReader(stream))
+                ini = reader.ReadToEnd();
+            ini = SetKey(ini, "DOSBoxDirectory", DOSBoxDirectory);
             for (int i = 0; i + 1 < keyValues.Length; i += 2)
                 ini = SetKey(ini, keyValues[i], keyValues[i + 1]);
             File.WriteAllText(Path.Combine(DataDirectory, "ValviLix.ini"), ini);
-        }
-
-        /// <summary>Writes Profiles\&lt;name&gt;.gcon: the program's DOS profile template with the keys given.</summary>
-        public static void WriteProfile(string name, params string[] keyValues)
-        {
-            string gcon = Resource("dosbox_conf.dte");
-            for (int i = 0; i + 1 < keyValues.Length; i += 2)
-                gcon = SetKey(gcon, keyValues[i], keyValues[i + 1]);
-            Directory.CreateDirectory(Path.Combine(DataDirectory, "Profiles"));
-            File.WriteAllText(Path.Combine(DataDirectory, "Profiles", name + ".gcon"), gcon);
-        }
-
-        private static string Resource(string name)
-        {
-            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources." + name))
-            using (var reader = new StreamReader(stream))
-                return reader.ReadToEnd();
         }
 
         private static string SetKey(string ini, string key, string value)
@@ -63,6 +50,23 @@ namespace ValviLix.Tests
             else
                 lines[at] = key + "=" + value;
             return string.Join("\n", lines);
+        }
+
+        /// <summary>
+        /// Writes Profiles\&lt;name&gt;.gcon from the program's DOS default profile with GameName=name
+        /// and the given keys changed or added (key, value, key, value...).
+        /// </summary>
+        public static void WriteProfile(string name, params string[] keyValues)
+        {
+            string gcon;
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.dosbox_conf.dte"))
+            using (var reader = new StreamReader(stream))
+                gcon = reader.ReadToEnd().Replace("# NewProfile #", "# " + name + " #");
+            gcon = SetKey(gcon, "GameName", name);
+            for (int i = 0; i + 1 < keyValues.Length; i += 2)
+                gcon = SetKey(gcon, keyValues[i], keyValues[i + 1]);
+            Directory.CreateDirectory(Path.Combine(DataDirectory, "Profiles"));
+            File.WriteAllText(Path.Combine(DataDirectory, "Profiles", name + ".gcon"), gcon);
         }
 
         /// <summary>Removes the data folder and writes the settings: the next session starts as a first start.</summary>

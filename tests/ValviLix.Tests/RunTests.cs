@@ -18,29 +18,13 @@ namespace ValviLix.Tests
             return folder;
         }
 
-        // INTERIM until the profile reader is on main: the start-up's list load stops at it.
-        private static void Reload(MainForm form)
-        {
-            try
-            {
-                typeof(MainForm).GetMethod("MainListItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, null);
-            }
-            catch (System.Exception)
-            {
-            }
-            typeof(MainForm).GetMethod("ProgramInitialization_EnableOrDisableMenuItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance| System.Reflection.BindingFlags.Public).Invoke(form, null);
-        }
-
         [Fact]
         public void RunningADosProfileRunsItsProgramInDOSBox()
         {
             App.Reset();
-            App.WriteSettings("DefaultGameDirectory", "Games", "SaveProfilesBeforeLaunching", "False");
+            App.WriteSettings("DefaultGameDirectory", "Games");
             string game = Game("Hello", "RUN.BAT", "echo hi > OUT.TXT\r\n");
-            App.WriteProfile("Hello", "GameName", "Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT");
-            Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Profiles", "conf"));
-            File.WriteAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", "Hello.conf"),
-                "[autoexec]\r\nMOUNT C \"" + App.DataDirectory + "\\Games\\Hello\" -t dir\r\nC:\r\ncall RUN.BAT\r\nEXIT\r\n");
+            App.WriteProfile("Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT");
             bool hinted = false;
             App.Answer = f =>
             {
@@ -52,7 +36,6 @@ namespace ValviLix.Tests
             };
             App.Run(form =>
             {
-                Reload(form);
                 form.ToolStripMenuItem_RunGame.PerformClick();
                 Assert.True(App.EndPrograms(30), "DOSBox did not end by itself");
             });
@@ -66,15 +49,44 @@ namespace ValviLix.Tests
             App.Reset();
             App.WriteSettings("DefaultGameDirectory", "Games");
             string game = Game("Win", "GAME.EXE", "#!/bin/sh\necho \"$@\" > ARGS.TXT\n", true);
-            App.WriteProfile("Win", "OS", "WINDOWS", "GameName", "Win", "GamePath", "Win", "GameExe", "Win\\GAME.EXE", "GameParameters", "-x 1");
+            App.WriteProfile("Win", "OS", "WINDOWS", "GamePath", "Win", "GameExe", "Win\\GAME.EXE", "GameParameters", "-x 1");
             App.Run(form =>
             {
-                Reload(form);
                 form.ToolStripMenuItem_RunGame.PerformClick();
-                System.Console.WriteLine("WS " + form.WindowState + form.CheckBox_OPTIONS_AdvancedOptions_MinimizeValviLix.Checked);
                 Assert.True(App.EndPrograms(10));
             });
             Assert.Equal("-x 1", File.ReadAllText(Path.Combine(game, "ARGS.TXT")).Trim());
+        }
+
+        [Fact]
+        public void RunningTheSetupOfADosProfileRunsItInDOSBox()
+        {
+            App.Reset();
+            App.WriteSettings("DefaultGameDirectory", "Games");
+            string game = Game("Hello", "SETUP.BAT", "echo set > SETUP.TXT\r\n");
+            App.WriteProfile("Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT", "GameSetup", "Hello\\SETUP.BAT");
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_RunSetup.PerformClick();
+                Assert.True(App.EndPrograms(30), "DOSBox did not end by itself");
+            });
+            Assert.Equal("set", File.ReadAllText(Path.Combine(game, "SETUP.TXT")).Trim());
+        }
+
+        [Fact]
+        public void AnUninstallerThatRunsInWindowsStartsOutsideDOSBoxWithItsParameters()
+        {
+            App.Reset();
+            App.WriteSettings("DefaultGameDirectory", "Games");
+            string game = Game("Hello", "UNINST.EXE", "#!/bin/sh\necho \"$@\" > ARGS.TXT\n", true);
+            App.WriteProfile("Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT", "GameUninstall", "Hello\\UNINST.EXE",
+                "GameUninstall_RunInWindows", "true", "GameUninstallParameters", "/s");
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_Uninstall.PerformClick();
+                Assert.True(App.EndPrograms(10));
+            });
+            Assert.Equal("/s", File.ReadAllText(Path.Combine(game, "ARGS.TXT")).Trim());
         }
 
         [Fact]
@@ -87,15 +99,11 @@ namespace ValviLix.Tests
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_EXPLORER;
                 App.Pump();
-                System.Console.WriteLine("drives=" + form.ComboBox_EXPLORER_Drives.SelectedIndex + " nodes=" + form.TreeView_EXPLORER_FolderList.Nodes.Count);
                 TreeNode root = form.TreeView_EXPLORER_FolderList.Nodes[0];
-                System.Console.WriteLine("root=" + root.Tag + " kids=" + root.Nodes.Count);
                 form.TreeView_EXPLORER_FolderList.SelectedNode = root.Nodes[0];
                 App.Pump(1000);
-                System.Console.WriteLine("items=" + form.ListView_EXPLORER_FolderFiles.Items.Count + " " + form.ComboBox_EXPLORER_ExecutableFilesRunIn.SelectedIndex + form.ComboBox_EXPLORER_CPUPower.SelectedIndex + form.ComboBox_EXPLORER_Mode.SelectedIndex + form.ComboBox_EXPLORER_WhenProgramEnds.SelectedIndex);
                 form.ListView_EXPLORER_FolderFiles.Items[0].Selected = true;
                 App.Pump();
-                System.Console.WriteLine("launch=" + form.ToolStripMenuItem_EXPLORER_Launch.Enabled);
                 form.ToolStripMenuItem_EXPLORER_Launch.PerformClick();
                 Assert.True(App.EndPrograms(30), "DOSBox did not end by itself");
             });
@@ -109,11 +117,9 @@ namespace ValviLix.Tests
             App.WriteSettings("DefaultGameDirectory", "Games", "ReadmeViewerType", "2");
             string game = Game("Hello", "notepad.exe", "#!/bin/sh\necho \"$@\" > NOTEPAD.TXT\n", true);
             File.WriteAllText(Path.Combine(game, "README.TXT"), "read me");
-            App.WriteProfile("Hello", "GameName", "Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT", "ReadMeFile", "Hello\\README.TXT");
+            App.WriteProfile("Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT", "ReadMeFile", "Hello\\README.TXT");
             App.Run(form =>
             {
-                Reload(form);
-                System.Console.WriteLine("enabled=" + form.ToolStripMenuItem_ShowReadMeFile.Enabled);
                 form.ToolStripMenuItem_ShowReadMeFile.PerformClick();
                 Assert.True(App.EndPrograms(10));
             });
