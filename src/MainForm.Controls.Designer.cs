@@ -7054,6 +7054,10 @@ namespace ValviLix
             Panel_OPTIONS_Languages.AutoScroll = true;
             Panel_OPTIONS_Themes.AutoScroll = true;
             // properties the code relies on
+            ToolStripMenuItem_Graphics.Checked = true;
+            ToolStripMenuItem_CPU.Checked = true;
+            ToolStripMenuItem_Memory.Checked = true;
+            ToolStripMenuItem_Enviroment.Checked = true;
             Panel_WIZARD_Buttons.FlowDirection = FlowDirection.RightToLeft;
             Panel_WIZARD_Buttons.Height = 38;
             this.Controls.Add(TabControl_MAIN);
@@ -7550,6 +7554,8 @@ namespace ValviLix
             ToolStripMenuItem_GROUPS_AddAll.Click += ToolStripMenuItem_GROUPS_AddAllProfilesToGroup_Click;
             ToolStripMenuItem_GROUPS_AddProfile.Click += ToolStripMenuItem_GROUPS_AddProfileToGroup_Click;
             ToolStripMenuItem_GROUPS_RemoveFromGroup1.Click += ToolStripMenuItem_GROUPS_RemoveProfileFromGroup_Click;
+            ListBox_OPTIONS_Languages.Click += ListBox_OPTIONS_Languages_Click;
+            listBox_OPTIONS_Themes.Click += listBox_OPTIONS_Themes_Click;
             TrackBar_PROFILE_SOUNDS_MIXER_DisneySoundSourceLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_DisneySoundSourceLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_GravisUltrasoundLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_GravisUltrasoundLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT_MouseRightClick;
