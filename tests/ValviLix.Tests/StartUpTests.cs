@@ -39,10 +39,12 @@ namespace ValviLix.Tests
                     Assert.False(first.HasExited);
                     using (var second = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
                         Assert.True(second.WaitForExit(15000));
+                    Assert.False(first.HasExited, "first exited with " + (first.HasExited ? first.ExitCode : 0));
                 }
                 finally
                 {
-                    first.Kill();
+                    if (!first.HasExited)
+                        first.Kill();
                 }
             }
         }
