@@ -87,6 +87,30 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void ApplyToAllProfilesSavesEveryProfileWithTheNewPathOptions()
+        {
+            App.Reset();
+            string[] profiles = { Path.Combine(App.DataDirectory, "Profiles", "NewProfile.gcon"), Path.Combine(App.DataDirectory, "Profiles", "NewProfile (1).gcon") };
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                for (int i = 0; i < 2; i++)
+                {
+                    form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                    form.ToolStripButton_PROFILE_Save.PerformClick();
+                }
+                Assert.All(profiles, gcon => Assert.Contains("captures=\\capture" + Environment.NewLine, File.ReadAllText(gcon)));
+
+                OpenSettings(form, "Node_OPTIONS_ApplicationPaths");
+                form.CheckBox_OPTIONS_ApplicationPaths_MakeRelativePathsToApplicationDirectoryIfPossible.Checked = false;
+                App.Answer = AnswerYes;
+                form.Button_OPTIONS_ApplicationPaths_ApplyToAllProfiles.PerformClick();
+                Dialog_MultiprofileSavingProgress.dialog_MultiprofileSavingProgressRef.Cancel_Button.PerformClick();
+                Assert.All(profiles, gcon => Assert.Contains("captures=" + form.ApplicationDirectory + "\\capture" + Environment.NewLine, File.ReadAllText(gcon)));
+            });
+        }
+
+        [Fact]
         public void AdvancedAndReadmeViewerOptionsAreSavedAndKeptAfterARestart()
         {
             App.Reset();
