@@ -225,29 +225,29 @@ namespace ValviLix
         MobyGames.mobyGamesRef.TextBox_GetInfoFromMobyGames_Searchbox.Text = TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text;
       }
 
+      //DEN FILTER DES GETINFOFROMMOBYGAMES-FENSTERS NACH DEM BETRIEBSSYSTEM DES PROFILS SETZEN
+      if (TabControl_MAIN.SelectedTab.Name != TabPage_WIZARD.Name)
+      {
+        // Maps the profile's OS to the dialog filter: 1 for DOS, 2 for Windows, and 0 for
+        // anything else.
+        switch (GetOSVersionFrom_MAIN_LIST_Column3())
+        {
+          case "WIN":
+          case "WINDOWS":
+            MobyGames.mobyGamesRef.ComboBox_GetInfoFromMobyGames_Filter.SelectedIndex = 2;
+            break;
+          case "DOS":
+            MobyGames.mobyGamesRef.ComboBox_GetInfoFromMobyGames_Filter.SelectedIndex = 1;
+            break;
+          default:
+            MobyGames.mobyGamesRef.ComboBox_GetInfoFromMobyGames_Filter.SelectedIndex = 0;
+            break;
+        }
+      }
+
       //WENN DAS GETINFOFROMMOBYGAMES-FENSTER MIT OK GESCHLOSSEN WURDE, DANN...
       if (MobyGames.mobyGamesRef.ShowDialog() == DialogResult.OK)
       {
-        //DEN FILTER DES GETINFOFROMMOBYGAMES-FENSTERS NACH DEM BETRIEBSSYSTEM DES PROFILS SETZEN
-        if (TabControl_MAIN.SelectedTab.Name != TabPage_WIZARD.Name)
-        {
-          // Maps the profile's OS to the dialog filter: 1 for Windows, 2 for DOS, and 0 for
-          // anything else.
-          switch (GetOSVersionFrom_MAIN_LIST_Column3())
-          {
-            case "WIN":
-            case "WINDOWS":
-              MobyGames.mobyGamesRef.ComboBox_GetInfoFromMobyGames_Filter.SelectedIndex = 1;
-              break;
-            case "DOS":
-              MobyGames.mobyGamesRef.ComboBox_GetInfoFromMobyGames_Filter.SelectedIndex = 2;
-              break;
-            default:
-              MobyGames.mobyGamesRef.ComboBox_GetInfoFromMobyGames_Filter.SelectedIndex = 0;
-              break;
-          }
-        }
-
         // The name is taken only if it is not blank, so a profile never ends up with an empty
         // name.
         if (MobyGames.mobyGamesRef.TextBox_GetInfoFromMobyGames_GameName.Enabled

@@ -242,6 +242,7 @@ namespace ValviLix
             // Saved so that the grid can scroll back to the same first visible row on the next
             // start.
             StringToWriteOnFile = StringToWriteOnFile + "FirstDisplayedProfileIndex=" + FirstDisplayedProfileIndex + System.Environment.NewLine;
+            StringToWriteOnFile = StringToWriteOnFile + "MobyGamesAddress=" + MobyGames.Address + System.Environment.NewLine;
 
             StringToWriteOnFile = StringToWriteOnFile + "UseFirstImageFromCapturesDirectory=" + this.checkBox_OPTIONS_AdvancedOptions_UseFirstImageFromCapturesDirectory.Checked.ToString() + System.Environment.NewLine;
 

@@ -354,6 +354,12 @@ namespace ValviLix
                         goto Start;
                     }
 
+                    if (Strings.Left(VarTemporary, Strings.Len("MobyGamesAddress=")) == "MobyGamesAddress=")
+                    {
+                        MobyGames.Address = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("MobyGamesAddress=")));
+                        goto Start;
+                    }
+
                     if (Strings.Left(VarTemporary, Strings.Len("ShowCloseDosboxShortcutWhenProfileStarts=")) == "ShowCloseDosboxShortcutWhenProfileStarts=")
                     {
                         saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("ShowCloseDosboxShortcutWhenProfileStarts=")));
