@@ -444,6 +444,7 @@ namespace ValviLix
             StringToWriteOnFile = StringToWriteOnFile + "ActiveGroup=" + ActiveGroup + System.Environment.NewLine;
 
             StringToWriteOnFile = StringToWriteOnFile + "CenterDOSBox=" + this.checkBox_OPTIONS_AdvancedOptions_CenterDOSBox.Checked.ToString() + System.Environment.NewLine;
+            StringToWriteOnFile = StringToWriteOnFile + "AutoSaveOptions=" + this.CheckBox_OPTIONS_AutoSaveOptions.Checked.ToString() + System.Environment.NewLine;
 
             StringToWriteOnFile = StringToWriteOnFile + "ShowCloseDosboxShortcutWhenProfileStarts=" + ShowCloseDosboxShortcutWhenProfileStarts.ToString() + System.Environment.NewLine;
 

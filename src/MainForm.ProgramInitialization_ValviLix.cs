@@ -2249,6 +2249,14 @@ namespace ValviLix
                         goto Start;
                     }
 
+                    if (Strings.Left(VarTemporary, Strings.Len("AutoSaveOptions=")) == "AutoSaveOptions=")
+                    {
+                        saveTemporaryVariable = Strings.Trim(Strings.Right(TemporaryVariable, Strings.Len(TemporaryVariable) - Strings.Len("AutoSaveOptions=")));
+                        CheckBox_OPTIONS_AutoSaveOptions.Checked = Convert.ToBoolean(saveTemporaryVariable);
+                        saveTemporaryVariable = null;
+                        goto Start;
+                    }
+
                     // Also the path for lines that match no key, so unknown keys are ignored.
                     if (!sr.EndOfStream)
                         goto Start;

@@ -167,6 +167,7 @@ namespace ValviLix.Tests
                 center.Checked = true;
                 form.TabControl_MAIN.SelectedTab = form.TabPage_All_Games;
                 Assert.True(center.Checked);
+                Assert.Contains("AutoSaveOptions=True", File.ReadAllText(Path.Combine(App.DataDirectory, "ValviLix.ini")));
 
                 OpenSettings(form, "Node_OPTIONS_AdvancedOptions");
                 App.Answer = AnswerYes;
