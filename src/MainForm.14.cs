@@ -583,13 +583,13 @@ namespace ValviLix
                                 tempReadMeFile = Strings.Right(trimmedtext, Strings.Len(trimmedtext) - Strings.InStr("ReadMeFile=", "="));
                                 tempReadMeFile = MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(tempReadMeFile);
                             }
-                            else if (Strings.Left(trimmedtext.ToLower(), Strings.Len("WinCompatibilty=")) == "wincompatibilty=")
+                            else if (Strings.Left(trimmedtext.ToLower(), Strings.Len("WinCompatibility=")) == "wincompatibility=")
                             {
-                                tempWinCompatibilty = Strings.Right(trimmedtext, Strings.Len(trimmedtext) - Strings.InStr("WinCompatibilty=", "="));
+                                tempWinCompatibilty = Strings.Right(trimmedtext, Strings.Len(trimmedtext) - Strings.InStr("WinCompatibility=", "="));
                             }
-                            else if (Strings.Left(trimmedtext.ToLower(), Strings.Len("DosCompatibilty=")) == "doscompatibilty=")
+                            else if (Strings.Left(trimmedtext.ToLower(), Strings.Len("DosCompatibility=")) == "doscompatibility=")
                             {
-                                tempDosCompatibilty = Strings.Right(trimmedtext, Strings.Len(trimmedtext) - Strings.InStr("DosCompatibilty=", "="));
+                                tempDosCompatibilty = Strings.Right(trimmedtext, Strings.Len(trimmedtext) - Strings.InStr("DosCompatibility=", "="));
                             }
                             else if (Strings.Left(trimmedtext.ToLower(), Strings.Len("GamePicture=")) == "gamepicture=")
                             {

@@ -703,7 +703,7 @@ namespace ValviLix
 							PreparationToReadFromGconf();
 
 					string ct = string.Empty;
-					if (((string)ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem).ToLower() != "dos default") {
+					if (ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedIndex != 0) {
 						// Strips the leading "DOS " from the selected compatibility entry. For
 						// example, "DOS 6.22" gives "6.22".
 						ct = Strings.Right(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem), Strings.Len(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem)) - Strings.Len("DOS "));

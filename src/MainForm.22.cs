@@ -105,9 +105,9 @@ namespace ValviLix
 
 			if (gconSaved) {
 				string strOS = string.Empty;
-				// Turns an item such as "DOS 6.22" into "6.22" by dropping the "DOS " prefix. "DOS
-				// Default" becomes "default".
-				if (Strings.LCase(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem)) != "dos default")
+				// Turns an item such as "DOS 6.22" into "6.22" by dropping the "DOS " prefix. Item 0
+				// becomes "default".
+				if (ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedIndex != 0)
 					strOS = Strings.Right((Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem)), (Strings.Len((Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem))) - (Strings.Len("DOS "))));
 				else
 					strOS = "default";
@@ -189,9 +189,8 @@ namespace ValviLix
 		}
 
 		/// <summary>
-		/// Builds the autoexec body: the drive mounts, then the user's autoexec text and the
-		/// program-start block. The VER, IPXNET, KEYB, MIXER and LOADFIX lines collect in
-		/// strIPXNET, which is never part of the return value.
+		/// Builds the autoexec body: the VER, IPXNET, KEYB, MIXER and LOADFIX lines collected in
+		/// strIPXNET, the drive mounts, then the user's autoexec text and the program-start block.
 		/// </summary>
 		private string SaveConf_Mounting(bool IsPreview, string ExeFileWithPath, string ExeParameters = null)
 		{
@@ -444,7 +443,7 @@ namespace ValviLix
 				}
 			}
 
-			return strMounts;
+			return strIPXNET + strMounts;
 		}
 	}
 }

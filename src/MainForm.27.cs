@@ -211,22 +211,22 @@ namespace ValviLix
 
 		private void ToolStripMenuItem_CPU_Click(object sender, EventArgs e)
 		{
-			if (ToolStripMenuItem_CPU.Checked)
+			if (!ToolStripMenuItem_CPU.Checked)
 			{
 				try
 				{
 					// Removing a page that is not in the control is wrapped in try so a repeated
 					// click does nothing.
-					TabControl_PROFILE_ProfileParameters.TabPages.Remove(TabPage_CPU);
+					TabControl_PROFILE_Hardware.TabPages.Remove(TabPage_CPU);
 				}
 				catch
 				{
 				}
 			}
-			else if (TabControl_PROFILE_ProfileParameters.Contains(TabPage_CPU))
+			else if (!TabControl_PROFILE_Hardware.Contains(TabPage_CPU))
 			{
-				TabControl_PROFILE_ProfileParameters.TabPages.Add(TabPage_CPU);
-				TabControl_PROFILE_ProfileParameters.TabIndex = 2;
+				TabControl_PROFILE_Hardware.TabPages.Add(TabPage_CPU);
+				TabControl_PROFILE_Hardware.TabIndex = 2;
 			}
 			// Environment groups Graphics, CPU and Memory. It shows Indeterminate if any of them
 			// is unchecked and Checked when all three are.
@@ -643,17 +643,17 @@ namespace ValviLix
 				{
 					// Removing a page that is not in the control is wrapped in try, so repeated
 					// clicks do nothing.
-					TabControl_PROFILE_ProfileParameters.TabPages.Remove(TabPage_Graphics);
+					TabControl_PROFILE_Hardware.TabPages.Remove(TabPage_Graphics);
 				}
 				catch
 				{
 				}
 			}
-			else if (!(TabControl_PROFILE_ProfileParameters.Contains(TabPage_Graphics)))
+			else if (!(TabControl_PROFILE_Hardware.Contains(TabPage_Graphics)))
 			{
 				// The page is added only when it is missing, so it never appears twice.
-				TabControl_PROFILE_ProfileParameters.TabPages.Add(TabPage_Graphics);
-				TabControl_PROFILE_ProfileParameters.TabIndex = 0;
+				TabControl_PROFILE_Hardware.TabPages.Add(TabPage_Graphics);
+				TabControl_PROFILE_Hardware.TabIndex = 0;
 			}
 			if (((!ToolStripMenuItem_Graphics.Checked || !ToolStripMenuItem_CPU.Checked) || !ToolStripMenuItem_Memory.Checked))
 			{

@@ -779,15 +779,15 @@ namespace ValviLix {
 		// ========================================================================
 		private void ToolStripMenuItem_Memory_Click(object sender, EventArgs e) {
 			// ---------
-			if (ToolStripMenuItem_Memory.Checked) {
+			if (!ToolStripMenuItem_Memory.Checked) {
 				try {
-					TabControl_PROFILE_ProfileParameters.TabPages.Remove(TabPage_Memory);
+					TabControl_PROFILE_Hardware.TabPages.Remove(TabPage_Memory);
 				} catch {}
 			} else {
 				// The tab is added only if it is absent, so it is never shown twice.
-				if (!TabControl_PROFILE_ProfileParameters.Contains(TabPage_Memory)) {
-					TabControl_PROFILE_ProfileParameters.TabPages.Add(TabPage_Memory);
-					TabControl_PROFILE_ProfileParameters.TabIndex=1;
+				if (!TabControl_PROFILE_Hardware.Contains(TabPage_Memory)) {
+					TabControl_PROFILE_Hardware.TabPages.Add(TabPage_Memory);
+					TabControl_PROFILE_Hardware.TabIndex=1;
 				}
 			}
 			// ---------

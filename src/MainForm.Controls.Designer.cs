@@ -7054,6 +7054,10 @@ namespace ValviLix
             Panel_OPTIONS_Languages.AutoScroll = true;
             Panel_OPTIONS_Themes.AutoScroll = true;
             // properties the code relies on
+            ToolStripMenuItem_Graphics.Checked = true;
+            ToolStripMenuItem_CPU.Checked = true;
+            ToolStripMenuItem_Memory.Checked = true;
+            ToolStripMenuItem_Enviroment.Checked = true;
             Panel_WIZARD_Buttons.FlowDirection = FlowDirection.RightToLeft;
             Panel_WIZARD_Buttons.Height = 38;
             this.Controls.Add(TabControl_MAIN);

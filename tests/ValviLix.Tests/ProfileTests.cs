@@ -119,5 +119,24 @@ namespace ValviLix.Tests
                 Assert.Equal(saved, Gcon("NewProfile"));
             });
         }
+    
+        [Fact]
+        public void PanelsMenuHidesAPageAndShowsItAgain()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                foreach (var item in new[] { form.ToolStripMenuItem_Graphics, form.ToolStripMenuItem_CPU, form.ToolStripMenuItem_Memory })
+                {
+                    var page = item == form.ToolStripMenuItem_Graphics ? form.TabPage_Graphics : item == form.ToolStripMenuItem_CPU ? form.TabPage_CPU : form.TabPage_Memory;
+                    item.PerformClick();
+                    Assert.False(form.TabControl_PROFILE_Hardware.TabPages.Contains(page), item.Text);
+                    item.PerformClick();
+                    Assert.True(form.TabControl_PROFILE_Hardware.TabPages.Contains(page), item.Text);
+                }
+            });
+        }
     }
 }
