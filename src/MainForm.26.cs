@@ -638,7 +638,6 @@ namespace ValviLix
 
 			if ((load_template.ShowDialog()== DialogResult.OK))
 			{
-				ShowTemplateDialog();
 				try
 				{
 					// Throws if no template is selected in the list. The exception is swallowed
@@ -680,7 +679,6 @@ namespace ValviLix
 
 			if ((load_template.ShowDialog() == DialogResult.OK))
 			{
-                ShowTemplateDialog();
 				try
 				{
 					// The template path comes from the selected item's Tag. With nothing selected

@@ -1,10 +1,47 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace ValviLix.Tests
 {
     public class ProfileTests
     {
+        /// <summary>Writes Profiles\name.gcon: the DOSBox default template with the given keys replaced.</summary>
+        private static void WriteProfile(string name, params string[] keyValues)
+        {
+            string text;
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.dosbox_conf.dte"))
+            using (var reader = new StreamReader(stream))
+                text = reader.ReadToEnd();
+            text = text.Replace("GameName=NewProfile", "GameName=" + name);
+            for (int i = 0; i + 1 < keyValues.Length; i += 2)
+                text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + keyValues[i] + "=.*$", keyValues[i] + "=" + keyValues[i + 1]);
+            Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Profiles"));
+            File.WriteAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"), text);
+        }
+
+        /// <summary>
+        /// Lists the profiles of the data folder: a double click on the groups grid's "all
+        /// profiles" row, as the start-up does not list them yet under Mono (its group grid has no
+        /// current row).
+        /// </summary>
+        private static void ListProfiles(MainForm form)
+        {
+            form.DataGridView_MAIN_Groups.CurrentCell = form.DataGridView_MAIN_Groups[0, 0];
+            typeof(MainForm).GetMethod("DataGridView_MAIN_Groups_MouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(form, new object[] { form.DataGridView_MAIN_Groups, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 2, 0, 0, 0) });
+        }
+
+        /// <summary>Answers a file dialog as the user does: types the path into its file-name box and clicks its Open/Save button.</summary>
+        private static bool AnswerFileDialog(System.Windows.Forms.Form dialog, string path)
+        {
+            foreach (var box in dialog.Controls.OfType<System.Windows.Forms.ComboBox>())
+                if (box.DropDownStyle != System.Windows.Forms.ComboBoxStyle.DropDownList)
+                    box.Text = path;
+            ((System.Windows.Forms.Button)dialog.AcceptButton).PerformClick();
+            return true;
+        }
+
         private static string Gcon(string name)
         {
             return File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"));
@@ -136,6 +173,83 @@ namespace ValviLix.Tests
                     item.PerformClick();
                     Assert.True(form.TabControl_PROFILE_Hardware.TabPages.Contains(page), item.Text);
                 }
+            });
+        }
+    
+        [Fact]
+        public void EditingAProfileAndSavingWritesItsFilesAndUpdatesTheListRow()
+        {
+            App.Reset();
+            WriteProfile("Doom", "GameExe", @"\Doom\DOOM.EXE", "GameSetup", @"\Doom\SETUP.EXE", "GameUninstall", @"\Doom\UNINST.EXE", "Genre", "Action");
+            App.Run(form =>
+            {
+                ListProfiles(form);
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Assert.Equal("Action", form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text);
+                Assert.Equal(@"\Doom\DOOM.EXE", form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text);
+                form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text = "Shooter";
+                form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("Genre=Shooter", Gcon("Doom"));
+                string profiles = Path.Combine(App.DataDirectory, "Profiles");
+                foreach (var conf in new[] { @"conf/Doom.conf", @"setup_conf/setup_Doom.conf", @"uninstall_conf/uninstall_Doom.conf" })
+                    Assert.Contains("fullscreen=true", File.ReadAllText(Path.Combine(profiles, conf)));
+                Assert.Equal("Shooter", form.DataGridView_MAIN_LIST[15, 0].Value);
+            });
+        }
+    
+        [Fact]
+        public void RestoreSavedDiscardsTheEdits()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text = "Shooter";
+                form.TrackBar_PROFILE_CPU_core.Value = 2;
+                form.ToolStripButton_PROFILE_RestoreSaved.PerformClick();
+                Assert.Equal("", form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text);
+                Assert.Equal(0, form.TrackBar_PROFILE_CPU_core.Value);
+            });
+        }
+
+        [Fact]
+        public void SaveAsWritesTheProfileWhereTheUserChooses()
+        {
+            App.Reset();
+            string target = Path.Combine(App.DataDirectory, "Exported.gcon");
+            App.Answer = dialog => AnswerFileDialog(dialog, target);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
+                form.ToolStripButton_PROFILE_SaveAs.PerformClick();
+                Assert.Contains("fullscreen=true", File.ReadAllText(target));
+                Assert.Contains("fullscreen=false", Gcon("NewProfile"));
+            });
+        }
+
+        [Fact]
+        public void ViewDosboxConfOpensTheGeneratedConfInTheReadmeViewer()
+        {
+            App.Reset();
+            string viewer = Path.Combine(App.DataDirectory, "viewer.sh");
+            string viewed = Path.Combine(App.DataDirectory, "viewed.conf");
+            File.WriteAllText(viewer, "#!/bin/sh\ncp \"$1\" '" + viewed + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            App.WriteSettings("ReadmeViewerType", "3", "ReadmeViewerType3_ProgramPathName", viewer);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
+                form.ToolStripButton_PROFILE_ViewDosBoxConfFile.PerformClick();
+                for (int i = 0; i < 50 && !File.Exists(viewed); i++)
+                    App.Pump(100);
+                Assert.Contains("fullscreen=true", File.ReadAllText(viewed));
+                Assert.Contains("[autoexec]", File.ReadAllText(viewed));
             });
         }
     }
