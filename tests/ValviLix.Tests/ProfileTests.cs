@@ -6,6 +6,13 @@ namespace ValviLix.Tests
 {
     public class ProfileTests
     {
+        private static string Template(string cycles)
+        {
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.dosbox_conf.dte"))
+            using (var reader = new StreamReader(stream))
+                return reader.ReadToEnd().Replace("cycles=auto", "cycles=" + cycles);
+        }
+
         /// <summary>Writes Profiles\name.gcon: the DOSBox default template with the given keys replaced.</summary>
         private static void WriteProfile(string name, params string[] keyValues)
         {
@@ -250,6 +257,86 @@ namespace ValviLix.Tests
                     App.Pump(100);
                 Assert.Contains("fullscreen=true", File.ReadAllText(viewed));
                 Assert.Contains("[autoexec]", File.ReadAllText(viewed));
+            });
+        }
+    
+        [Fact]
+        public void NewProfileFromTheWindowsDefaultIsAWindowsProfile()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_WINDOWSDefault.PerformClick();
+                Assert.Contains("OS=WINDOWS", Gcon("NewProfile"));
+                Assert.DoesNotContain("[sdl]", Gcon("NewProfile"));
+                Assert.Equal("WINDOWS", form.DataGridView_MAIN_LIST[3, form.DataGridView_MAIN_LIST.CurrentCell.RowIndex].Value);
+            });
+        }
+
+        [Fact]
+        public void NewProfileFromTheTemplatePickedInTheDialog()
+        {
+            App.Reset();
+            Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Templates"));
+            File.WriteAllText(Path.Combine(App.DataDirectory, "Templates", "A fast.dte"), Template("max"));
+            File.WriteAllText(Path.Combine(App.DataDirectory, "Templates", "B slow.dte"), Template("3000"));
+            App.Answer = dialog =>
+            {
+                var load = (Dialog_LoadTemplate)dialog;
+                load.ListView1.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "B slow").Selected = true;
+                load.TextBox1.Text = "Slow game";
+                load.OK_Button.PerformClick();
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.ToolStripButton_PROFILE_NewProfile_SelectTemplate.PerformClick();
+                Assert.Contains("cycles=3000", Gcon("Slow game"));
+                Assert.Contains("GameName=Slow game", Gcon("Slow game"));
+            });
+        }
+
+        [Fact]
+        public void CopyOfTheCurrentProfileAndNewProfileFromIt()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text = "Doom";
+                form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text = "Shooter";
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                form.ToolStripButton_PROFILE_NewProfile_CopyProfile.PerformClick();
+                Assert.Contains("GameName=Doom", Gcon("Doom"));
+                Assert.Contains("Genre=Shooter", Gcon("Doom"));
+                form.ToolStripButton_PROFILE_NewProfile_FromProfile_CurrentProfile.PerformClick();
+                Assert.Contains("GameName=NewProfile (1)", Gcon("NewProfile (1)"));
+                Assert.Contains("Genre=Shooter", Gcon("NewProfile (1)"));
+            });
+        }
+
+        [Fact]
+        public void NewProfileFromAFileChosenInTheBrowser()
+        {
+            App.Reset();
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Keen")).FullName;
+            File.WriteAllText(Path.Combine(folder, "KEEN.EXE"), "MZ");
+            App.Answer = message => { message.Close(); return true; };
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_EXPLORER;
+                var node = new System.Windows.Forms.TreeNode("Keen") { Tag = folder };
+                form.TreeView_EXPLORER_FolderList.Nodes.Add(node);
+                form.TreeView_EXPLORER_FolderList.SelectedNode = node;
+                for (int i = 0; i < 50 && form.ListView_EXPLORER_FolderFiles.Items.Count == 0; i++)
+                    App.Pump(100);
+                form.ListView_EXPLORER_FolderFiles.Items[0].Selected = true;
+                form.ComboBox_EXPLORER_CPUPower.SelectedIndex = 3;
+                form.ToolStripMenuItem_EXPLORER_NewProfile_AddProfileFromCurrentFile.PerformClick();
+                Assert.Contains("cycles=max", Gcon("Keen"));
+                Assert.Contains("KEEN.EXE", Gcon("Keen"));
             });
         }
     }
