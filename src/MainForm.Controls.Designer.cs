@@ -7554,6 +7554,9 @@ namespace ValviLix
             ToolStripMenuItem_GROUPS_AddAll.Click += ToolStripMenuItem_GROUPS_AddAllProfilesToGroup_Click;
             ToolStripMenuItem_GROUPS_AddProfile.Click += ToolStripMenuItem_GROUPS_AddProfileToGroup_Click;
             ToolStripMenuItem_GROUPS_RemoveFromGroup1.Click += ToolStripMenuItem_GROUPS_RemoveProfileFromGroup_Click;
+            ComboBox_WIZARD_AddNewProfileStep2_QuickSetup_CPUPower.SelectedIndexChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
+            CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_StartInFullScreen.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
+            CheckBox_WIZARD_AddNewProfileStep2_CloseDOSBoxWhenProgramEnds.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
             TrackBar_PROFILE_SOUNDS_MIXER_DisneySoundSourceLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_DisneySoundSourceLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_GravisUltrasoundLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_GravisUltrasoundLEFT_MouseRightClick;
             TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT_MouseRightClick;

@@ -339,5 +339,68 @@ namespace ValviLix.Tests
                 Assert.Contains("KEEN.EXE", Gcon("Keen"));
             });
         }
+    
+        [Fact]
+        public void LoadATemplateIntoTheProfileAndSaveTheSettingsAsANewTemplate()
+        {
+            App.Reset();
+            Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Templates"));
+            File.WriteAllText(Path.Combine(App.DataDirectory, "Templates", "Fast.dte"), Template("max"));
+            string mine = Path.Combine(App.DataDirectory, "Templates", "Mine.dte");
+            App.Answer = dialog =>
+            {
+                var load = dialog as Dialog_LoadTemplate;
+                if (load == null)
+                    return AnswerFileDialog(dialog, mine);
+                load.ListView1.Items[0].Selected = true;
+                load.OK_Button.PerformClick();
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text = @"\Doom\DOOM.EXE";
+                form.ToolStripMenuItem_LoadTemplate.PerformClick();
+                Assert.True(form.RadioButton_PROFILE_CPU_cycles_max.Checked);
+                Assert.Equal(@"\Doom\DOOM.EXE", form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text);
+                form.NumericUpDown_PROFILE_CPU_cycleUP.Value = 123;
+                form.ToolStripMenuItem_SaveSettingsAsNewTemplate.PerformClick();
+                string template = File.ReadAllText(mine);
+                Assert.Contains("cycles=max", template);
+                Assert.Contains("cycleup=123", template);
+                Assert.Contains("GameExe=\n", template.Replace("\r", ""));
+            });
+        }
+
+        [Fact]
+        public void TheWizardEndsInASavedProfile()
+        {
+            App.Reset();
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Doom")).FullName;
+            File.WriteAllText(Path.Combine(folder, "DOOM.EXE"), "MZ");
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                Assert.Same(form.TabPage_WIZARD, form.TabControl_MAIN.SelectedTab);
+                form.ComboBox_WIZARD_AddNewProfileStep1_SelectOS.SelectedIndex = 0;
+                form.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName.Text = Path.Combine(folder, "DOOM.EXE");
+                form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text = "Doom";
+                form.Button_WIZARD_Next.PerformClick();
+                form.RadioButton_WIZARD_AddNewProfileStep2_QuickConfig.Checked = true;
+                form.ComboBox_WIZARD_AddNewProfileStep2_QuickSetup_CPUPower.SelectedIndex = 3;
+                form.Button_WIZARD_Next.PerformClick();
+                form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text = "Shooter";
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_PROFILE_DRIVES_CreateDefault.PerformClick();
+                form.Button_WIZARD_Save.PerformClick();
+                string gcon = Gcon("Doom");
+                Assert.Contains("cycles=max", gcon);
+                Assert.Contains("Genre=Shooter", gcon);
+                Assert.Contains("DOOM.EXE", gcon);
+                Assert.Contains("mount=MOUNT", gcon);
+                Assert.Equal("Doom.gcon", form.DataGridView_MAIN_LIST[1, form.DataGridView_MAIN_LIST.CurrentCell.RowIndex].Value);
+            });
+        }
     }
 }
