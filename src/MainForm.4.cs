@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -662,7 +663,9 @@ namespace ValviLix
             // It is set back to true after the loop.
             TemporaryDoNotLoadGconFile = false;
 
-            foreach (DataGridViewRow ThisRow in DataGridView_MAIN_LIST.Rows)
+            // The rows are walked from a copy: saving re-sorts the grid, and Mono's row
+            // enumerator does not survive that.
+            foreach (DataGridViewRow ThisRow in new List<DataGridViewRow>(DataGridView_MAIN_LIST.Rows.Cast<DataGridViewRow>()))
             {
                 // Moving the current cell selects each row in turn. PreparationToReadFromGconf
                 // then loads that row's profile into the form before it is saved.

@@ -49,6 +49,16 @@ namespace ValviLix.Tests
             return true;
         }
 
+        /// <summary>Clicks the button of a message box or dialog that carries the given text ("&Yes" counts as "Yes").</summary>
+        private static bool Click(System.Windows.Forms.Form dialog, string text)
+        {
+            var button = dialog.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
+            if (button == null)
+                return false;
+            button.PerformClick();
+            return true;
+        }
+
         private static string Gcon(string name)
         {
             return File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"));
@@ -400,6 +410,56 @@ namespace ValviLix.Tests
                 Assert.Contains("DOOM.EXE", gcon);
                 Assert.Contains("mount=MOUNT", gcon);
                 Assert.Equal("Doom.gcon", form.DataGridView_MAIN_LIST[1, form.DataGridView_MAIN_LIST.CurrentCell.RowIndex].Value);
+            });
+        }
+    
+        [Fact]
+        public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
+        {
+            App.Reset();
+            WriteProfile("Doom", "Genre", "Shooter");
+            WriteProfile("Keen", "Genre", "Platform");
+            App.Answer = dialog =>
+            {
+                var progress = dialog as Dialog_MultiprofileSavingProgress;
+                if (progress == null || progress.ProgressBar__Dialog_MultiprofileSavingProgress.Value < progress.ProgressBar__Dialog_MultiprofileSavingProgress.Maximum)
+                    return false;
+                progress.OK_Button.PerformClick();
+                return true;
+            };
+            App.Run(form =>
+            {
+                ListProfiles(form);
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.CheckBox_MultiEdit.Checked = true;
+                form.TreeView_MultiEditCategories.Nodes.Find("Node_MULTIEDIT_Display_StartDOSBoxInFullscreen", true)[0].Checked = true;
+                form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
+                foreach (System.Windows.Forms.DataGridViewRow row in form.DataGridView_MAIN_LIST.Rows)
+                    row.Selected = true;
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("fullscreen=true", Gcon("Doom"));
+                Assert.Contains("fullscreen=true", Gcon("Keen"));
+                Assert.Contains("Genre=Shooter", Gcon("Doom"));
+                Assert.Contains("Genre=Platform", Gcon("Keen"));
+            });
+        }
+
+        [Fact]
+        public void ApplyToAllProfilesSavesEveryProfileWithTheNewPathSettings()
+        {
+            App.Reset();
+            WriteProfile("Doom");
+            WriteProfile("Keen");
+            App.Answer = dialog => Click(dialog, "Yes") || dialog is Dialog_MultiprofileSavingProgress;
+            App.Run(form =>
+            {
+                ListProfiles(form);
+                form.TabControl_MAIN.SelectedTab = form.TabPage_SETTINGS;
+                form.TreeView_OPTIONS_OptionCategories.SelectedNode = form.TreeView_OPTIONS_OptionCategories.Nodes.Find("Node_OPTIONS_ApplicationPaths", true)[0];
+                form.CheckBox_OPTIONS_ApplicationPaths_MakeRelativePathsToApplicationDirectoryIfPossible.Checked = false;
+                form.Button_OPTIONS_ApplicationPaths_ApplyToAllProfiles.PerformClick();
+                foreach (var name in new[] { "Doom", "Keen" })
+                    Assert.Contains("captures=" + App.Get<string>(form, "ApplicationDirectory") + "\\capture\n", Gcon(name));
             });
         }
     }
