@@ -252,20 +252,15 @@ namespace ValviLix {
 		private void ToolStripMenuItem_MAIN_Comment_EDIT_Redo_Click(object sender, EventArgs e) {
 			// ---------
 			RichTextBox richTextbox=null;
-			// Only these two comment boxes use this redo; any other selected box ends the command
-			// at once.
+			// Only the main comment box uses this redo; the profile comment box has its own.
 			if (SelectedCommentTextBox==richTextBox_MAIN_Comment.Name) {
 				richTextbox=richTextBox_MAIN_Comment;
-			} else if (SelectedCommentTextBox==richTextBox_PROFILE_PROFILESETUP_Information_Comment.Name) {
-				richTextbox=richTextBox_PROFILE_PROFILESETUP_Information_Comment;
 			} else return;
 			// ---------
 			richTextbox.TextChanged-=TextBox_Comment_TextChanged;
 			SetFocusToSelectedTextbox();
 			// ---------
 			if (Textbox_Comment_MAIN_Redo.Length!=0) {
-				// Both boxes read from the MAIN redo and undo lists, so the profile comment box
-				// shares this history when it is selected.
 				richTextbox.Text=Textbox_Comment_MAIN_Redo[0];
 				// add this change to the undo list again
 				Array.Resize<string>(ref Textbox_Comment_MAIN_Undo, Textbox_Comment_MAIN_Undo.Length+1);
@@ -376,8 +371,6 @@ namespace ValviLix {
 			if (SelectedCommentTextBox!=richTextBox_MAIN_Comment.Name) return;
 			// ---------
 			RichTextBox richTextbox=richTextBox_MAIN_Comment;
-			// Undo in this handler works only on the main comment box; the redo handler above also
-			// accepts the profile comment box.
 			richTextbox.TextChanged-=TextBox_Comment_TextChanged;
 			SetFocusToSelectedTextbox();
 			// ---------

@@ -61,6 +61,15 @@ namespace ValviLix
         #endregion Main list: capture slideshow
 
         #region Comment boxes
+        /// <summary>
+        /// The comment box the user works in (the list's, the profile's or the custom DOSBox
+        /// parameters) is the one the comment menus act on.
+        /// </summary>
+        private void TextBox_Comment_Enter(object sender, EventArgs e)
+        {
+            SelectedCommentTextBox = ((Control)sender).Name;
+        }
+
         private void TextBox_Comment_PROFILE_TextChanged(object sender, EventArgs e)
         {
             // Changes are recorded only while the profile comment box is the active one.

@@ -508,14 +508,33 @@ namespace ValviLix
             }
 
             TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileFileNAME.Text = GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1());
+            // The text boxes' undo histories start again at the text read, which is not an edit.
+            richTextBox_PROFILE_PROFILESETUP_Information_Comment.TextChanged -= TextBox_Comment_PROFILE_TextChanged;
             richTextBox_PROFILE_PROFILESETUP_Information_Comment.Text = string.Join(Environment.NewLine, comment);
+            richTextBox_PROFILE_PROFILESETUP_Information_Comment.TextChanged += TextBox_Comment_PROFILE_TextChanged;
+            Textbox_Comment_PROFILE_Undo = new[] { richTextBox_PROFILE_PROFILESETUP_Information_Comment.Text };
+            Textbox_Comment_PROFILE_Redo = new string[0];
+            richTextBox_PROFILE_CustomDosboxParameters.TextChanged -= TextBox_CustomDosboxParameters_TextChanged;
             richTextBox_PROFILE_CustomDosboxParameters.Text = string.Join(Environment.NewLine, customParameters);
-            TextBox_PROFILE_DOSBOX_AUTOEXEC_DOSVariables.Text = string.Join(Environment.NewLine, autoexecStart);
-            TextBox_PROFILE_DOSBOX_AUTOEXEC_Autoexec.Text = string.Join(Environment.NewLine, autoexec);
-            TextBox_PROFILE_DOSBOX_AUTOEXEC_AtTheEnd.Text = string.Join(Environment.NewLine, autoexecFinally);
+            richTextBox_PROFILE_CustomDosboxParameters.TextChanged += TextBox_CustomDosboxParameters_TextChanged;
+            Textbox_CustomDosboxParameters_Undo = new[] { richTextBox_PROFILE_CustomDosboxParameters.Text };
+            Textbox_CustomDosboxParameters_Redo = new string[0];
+            ReadContentOfGconfFiles_Autoexec(TextBox_PROFILE_DOSBOX_AUTOEXEC_DOSVariables, autoexecStart, ref UndoOrRedoIsUpdatingText_DosVariables, ref UndoIndex_DosVariables, ref UndoText_DosVariables);
+            ReadContentOfGconfFiles_Autoexec(TextBox_PROFILE_DOSBOX_AUTOEXEC_Autoexec, autoexec, ref UndoOrRedoIsUpdatingText_Autoexec, ref UndoIndex_Autoexec, ref UndoText_Autoexec);
+            ReadContentOfGconfFiles_Autoexec(TextBox_PROFILE_DOSBOX_AUTOEXEC_AtTheEnd, autoexecFinally, ref UndoOrRedoIsUpdatingText_AtTheEnd, ref UndoIndex_AtTheEnd, ref UndoText_AtTheEnd);
             // The mount reader stops at the first empty entry.
             mounts.Add(null);
             ReadContentOfGconFiles_Mount(0, mounts.ToArray());
+        }
+
+        private void ReadContentOfGconfFiles_Autoexec(TextBox textBox, List<string> lines, ref bool undoOrRedoIsUpdatingText, ref int undoIndex, ref string[] undoText)
+        {
+            undoOrRedoIsUpdatingText = true;
+            textBox.Text = string.Join(Environment.NewLine, lines);
+            undoOrRedoIsUpdatingText = false;
+            undoIndex = 1;
+            undoText = new string[54];
+            undoText[1] = textBox.Text;
         }
 
         private void ReadContentOfGconfFiles_SelectItem(ComboBox comboBox, string item)

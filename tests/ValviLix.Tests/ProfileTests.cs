@@ -22,7 +22,10 @@ namespace ValviLix.Tests
                 text = reader.ReadToEnd();
             text = text.Replace("GameName=NewProfile", "GameName=" + name);
             for (int i = 0; i + 1 < keyValues.Length; i += 2)
-                text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + keyValues[i] + "=.*$", keyValues[i] + "=" + keyValues[i + 1]);
+                if (System.Text.RegularExpressions.Regex.IsMatch(text, "(?m)^" + keyValues[i] + "="))
+                    text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + keyValues[i] + "=.*$", keyValues[i] + "=" + keyValues[i + 1]);
+                else
+                    text += keyValues[i] + "=" + keyValues[i + 1] + "\n";
             Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Profiles"));
             File.WriteAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"), text);
         }
@@ -42,6 +45,8 @@ namespace ValviLix.Tests
         /// <summary>Answers a file dialog as the user does: types the path into its file-name box and clicks its Open/Save button.</summary>
         private static bool AnswerFileDialog(System.Windows.Forms.Form dialog, string path)
         {
+            if (dialog.AcceptButton == null)
+                return false;
             foreach (var box in dialog.Controls.OfType<System.Windows.Forms.ComboBox>())
                 if (box.DropDownStyle != System.Windows.Forms.ComboBoxStyle.DropDownList)
                     box.Text = path;
@@ -460,6 +465,70 @@ namespace ValviLix.Tests
                 form.Button_OPTIONS_ApplicationPaths_ApplyToAllProfiles.PerformClick();
                 foreach (var name in new[] { "Doom", "Keen" })
                     Assert.Contains("captures=" + App.Get<string>(form, "ApplicationDirectory") + "\\capture\n", Gcon(name));
+            });
+        }
+    
+        [Fact]
+        public void CommentEditorSavesInsertsAndUndoes()
+        {
+            App.Reset();
+            WriteProfile("Doom", "Comment", "Old");
+            WriteProfile("Keen");
+            string notes = Path.Combine(App.DataDirectory, "notes.txt");
+            File.WriteAllText(notes, " and notes");
+            App.Answer = dialog => AnswerFileDialog(dialog, notes);
+            App.Run(form =>
+            {
+                ListProfiles(form);
+                foreach (var name in new[] { "Keen.gcon", "Doom.gcon" })
+                    form.DataGridView_MAIN_LIST.CurrentCell = form.DataGridView_MAIN_LIST.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => (string)r.Cells[1].Value == name).Cells[2];
+                var comment = form.richTextBox_MAIN_Comment;
+                Assert.Equal("Old", comment.Text);
+                comment.Focus();
+                comment.Text = "New";
+                form.ToolStripMenuItem_MAIN_Comment_EDIT_Undo.PerformClick();
+                Assert.Equal("Old", comment.Text);
+                form.ToolStripMenuItem_MAIN_Comment_EDIT_Redo.PerformClick();
+                Assert.Equal("New", comment.Text);
+                comment.SelectionStart = 3;
+                form.ToolStripMenuItem_MAIN_Comment_FILE_InsertFile.PerformClick();
+                Assert.Equal("New and notes", comment.Text);
+                form.ToolStripMenuItem_MAIN_Comment_FILE_Save.PerformClick();
+                Assert.Contains("Comment=New and notes", Gcon("Doom"));
+            });
+        }
+
+        [Fact]
+        public void UndoAndRedoInTheProfileCommentCustomParametersAndAutoexecBoxes()
+        {
+            App.Reset();
+            WriteProfile("Doom", "Comment", "Old", "autoexec", "old autoexec", "customDOSBoxParameters", "old=1");
+            App.Run(form =>
+            {
+                ListProfiles(form);
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                foreach (System.Windows.Forms.Control box in new System.Windows.Forms.Control[] { form.richTextBox_PROFILE_PROFILESETUP_Information_Comment, form.richTextBox_PROFILE_CustomDosboxParameters })
+                {
+                    Show(box);
+                    App.Pump();
+                    string old = box.Text;
+                    box.Focus();
+                    box.Text = "typed";
+                    form.ToolStripMenuItem_MAIN_Comment_EDIT_Undo.PerformClick();
+                    Assert.Equal(old, box.Text);
+                    form.ToolStripMenuItem_MAIN_Comment_EDIT_Redo.PerformClick();
+                    Assert.Equal("typed", box.Text);
+                }
+                var autoexec = form.TextBox_PROFILE_DOSBOX_AUTOEXEC_Autoexec;
+                Show(autoexec);
+                autoexec.Focus();
+                autoexec.Text = "typed";
+                form.Button_PROFILE_DOSBOX_AUTOEXEC_Undo.PerformClick();
+                Assert.Equal("old autoexec", autoexec.Text);
+                form.Button_PROFILE_DOSBOX_AUTOEXEC_Redo.PerformClick();
+                Assert.Equal("typed", autoexec.Text);
+                form.Button_PROFILE_DOSBOX_AUTOEXEC_Clear.PerformClick();
+                Assert.Equal("", autoexec.Text);
             });
         }
     }
