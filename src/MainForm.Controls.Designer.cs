@@ -7440,12 +7440,12 @@ namespace ValviLix
             TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT.ValueChanged += TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT_ValueChanged;
             TreeView_EXPLORER_FolderList.AfterSelect += TreeView_EXPLORER_FolderList_AfterSelect;
             TreeView_EXPLORER_FolderList.BeforeExpand += TreeView_EXPLORER_FolderList_BeforeExpand;
-            TreeView_MainFilter.AfterSelect += TreeView_MainFilter_NodeMouseClick;
+            TreeView_MainFilter.NodeMouseClick += (sender, e) => TreeView_MainFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node));
             TreeView_MultiEditCategories.BeforeSelect += TreeView_MultiEditCategories_BeforeSelect;
             TreeView_MultiEditCategories.AfterCheck += TreeView_MultiEditCategories_CheckedChanged;
             TreeView_MultiEditCategories.MouseUp += TreeView_MultiEditCategories_MouseUp;
             TreeView_OPTIONS_OptionCategories.AfterSelect += TreeView_OPTIONS_OptionCategories_AfterSelect;
-            TreeView_ProfileFilter.AfterSelect += TreeView_ProfileFilter_NodeMouseClick;
+            TreeView_ProfileFilter.NodeMouseClick += (sender, e) => TreeView_ProfileFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node));
             button_MAIN_Next.Click += button_MAIN_Next_Click;
             button_MAIN_Previous.Click += button_MAIN_Previous_Click;
             NotifyIcon1.DoubleClick += NotifyIcon1_DoubleClick;
@@ -7561,6 +7561,8 @@ namespace ValviLix
             ToolStripMenuItem_GROUPS_AddAll.Click += ToolStripMenuItem_GROUPS_AddAllProfilesToGroup_Click;
             ToolStripMenuItem_GROUPS_AddProfile.Click += ToolStripMenuItem_GROUPS_AddProfileToGroup_Click;
             ToolStripMenuItem_GROUPS_RemoveFromGroup1.Click += ToolStripMenuItem_GROUPS_RemoveProfileFromGroup_Click;
+            ListBox_OPTIONS_Languages.Click += ListBox_OPTIONS_Languages_Click;
+            listBox_OPTIONS_Themes.Click += listBox_OPTIONS_Themes_Click;
             ComboBox_WIZARD_AddNewProfileStep2_QuickSetup_CPUPower.SelectedIndexChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
             CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_StartInFullScreen.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
             CheckBox_WIZARD_AddNewProfileStep2_CloseDOSBoxWhenProgramEnds.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
