@@ -755,10 +755,6 @@ namespace ValviLix
 			TreeView_MainFilter.BeginUpdate();
 			TreeView_ProfileFilter.BeginUpdate();
 
-			// No node is selected while the trees are cleared: Mono's Clear selects each next node
-			// in turn, and each selection would filter the list.
-			TreeView_MainFilter.SelectedNode = null;
-			TreeView_ProfileFilter.SelectedNode = null;
 			TreeView_MainFilter.Nodes.Clear();
 			TreeView_ProfileFilter.Nodes.Clear();
 

@@ -13,35 +13,6 @@ namespace ValviLix.Tests
                 return reader.ReadToEnd().Replace("cycles=auto", "cycles=" + cycles);
         }
 
-        /// <summary>Writes Profiles\name.gcon: the DOSBox default template with the given keys replaced.</summary>
-        private static void WriteProfile(string name, params string[] keyValues)
-        {
-            string text;
-            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.dosbox_conf.dte"))
-            using (var reader = new StreamReader(stream))
-                text = reader.ReadToEnd();
-            text = text.Replace("GameName=NewProfile", "GameName=" + name);
-            for (int i = 0; i + 1 < keyValues.Length; i += 2)
-                if (System.Text.RegularExpressions.Regex.IsMatch(text, "(?m)^" + keyValues[i] + "="))
-                    text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + keyValues[i] + "=.*$", keyValues[i] + "=" + keyValues[i + 1]);
-                else
-                    text += keyValues[i] + "=" + keyValues[i + 1] + "\n";
-            Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Profiles"));
-            File.WriteAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"), text);
-        }
-
-        /// <summary>
-        /// Lists the profiles of the data folder: a double click on the groups grid's "all
-        /// profiles" row, as the start-up does not list them yet under Mono (its group grid has no
-        /// current row).
-        /// </summary>
-        private static void ListProfiles(MainForm form)
-        {
-            form.DataGridView_MAIN_Groups.CurrentCell = form.DataGridView_MAIN_Groups[0, 0];
-            typeof(MainForm).GetMethod("DataGridView_MAIN_Groups_MouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(form, new object[] { form.DataGridView_MAIN_Groups, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 2, 0, 0, 0) });
-        }
-
         /// <summary>Answers a file dialog as the user does: types the path into its file-name box and clicks its Open/Save button.</summary>
         private static bool AnswerFileDialog(System.Windows.Forms.Form dialog, string path)
         {
@@ -202,10 +173,9 @@ namespace ValviLix.Tests
         public void EditingAProfileAndSavingWritesItsFilesAndUpdatesTheListRow()
         {
             App.Reset();
-            WriteProfile("Doom", "GameExe", @"\Doom\DOOM.EXE", "GameSetup", @"\Doom\SETUP.EXE", "GameUninstall", @"\Doom\UNINST.EXE", "Genre", "Action");
+            App.WriteProfile("Doom", "GameExe", @"\Doom\DOOM.EXE", "GameSetup", @"\Doom\SETUP.EXE", "GameUninstall", @"\Doom\UNINST.EXE", "Genre", "Action");
             App.Run(form =>
             {
-                ListProfiles(form);
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
                 Assert.Equal("Action", form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text);
                 Assert.Equal(@"\Doom\DOOM.EXE", form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text);
@@ -422,8 +392,8 @@ namespace ValviLix.Tests
         public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
         {
             App.Reset();
-            WriteProfile("Doom", "Genre", "Shooter");
-            WriteProfile("Keen", "Genre", "Platform");
+            App.WriteProfile("Doom", "Genre", "Shooter");
+            App.WriteProfile("Keen", "Genre", "Platform");
             App.Answer = dialog =>
             {
                 var progress = dialog as Dialog_MultiprofileSavingProgress;
@@ -434,7 +404,6 @@ namespace ValviLix.Tests
             };
             App.Run(form =>
             {
-                ListProfiles(form);
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
                 form.CheckBox_MultiEdit.Checked = true;
                 form.TreeView_MultiEditCategories.Nodes.Find("Node_MULTIEDIT_Display_StartDOSBoxInFullscreen", true)[0].Checked = true;
@@ -453,12 +422,11 @@ namespace ValviLix.Tests
         public void ApplyToAllProfilesSavesEveryProfileWithTheNewPathSettings()
         {
             App.Reset();
-            WriteProfile("Doom");
-            WriteProfile("Keen");
+            App.WriteProfile("Doom");
+            App.WriteProfile("Keen");
             App.Answer = dialog => Click(dialog, "Yes") || dialog is Dialog_MultiprofileSavingProgress;
             App.Run(form =>
             {
-                ListProfiles(form);
                 form.TabControl_MAIN.SelectedTab = form.TabPage_SETTINGS;
                 form.TreeView_OPTIONS_OptionCategories.SelectedNode = form.TreeView_OPTIONS_OptionCategories.Nodes.Find("Node_OPTIONS_ApplicationPaths", true)[0];
                 form.CheckBox_OPTIONS_ApplicationPaths_MakeRelativePathsToApplicationDirectoryIfPossible.Checked = false;
@@ -472,14 +440,13 @@ namespace ValviLix.Tests
         public void CommentEditorSavesInsertsAndUndoes()
         {
             App.Reset();
-            WriteProfile("Doom", "Comment", "Old");
-            WriteProfile("Keen");
+            App.WriteProfile("Doom", "Comment", "Old");
+            App.WriteProfile("Keen");
             string notes = Path.Combine(App.DataDirectory, "notes.txt");
             File.WriteAllText(notes, " and notes");
             App.Answer = dialog => AnswerFileDialog(dialog, notes);
             App.Run(form =>
             {
-                ListProfiles(form);
                 foreach (var name in new[] { "Keen.gcon", "Doom.gcon" })
                     form.DataGridView_MAIN_LIST.CurrentCell = form.DataGridView_MAIN_LIST.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => (string)r.Cells[1].Value == name).Cells[2];
                 var comment = form.richTextBox_MAIN_Comment;
@@ -502,10 +469,9 @@ namespace ValviLix.Tests
         public void UndoAndRedoInTheProfileCommentCustomParametersAndAutoexecBoxes()
         {
             App.Reset();
-            WriteProfile("Doom", "Comment", "Old", "autoexec", "old autoexec", "customDOSBoxParameters", "old=1");
+            App.WriteProfile("Doom", "Comment", "Old", "autoexec", "old autoexec", "customDOSBoxParameters", "old=1");
             App.Run(form =>
             {
-                ListProfiles(form);
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
                 foreach (System.Windows.Forms.Control box in new System.Windows.Forms.Control[] { form.richTextBox_PROFILE_PROFILESETUP_Information_Comment, form.richTextBox_PROFILE_CustomDosboxParameters })
                 {
