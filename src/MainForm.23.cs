@@ -38,11 +38,9 @@ namespace ValviLix
 
                 case "DOS32A.EXE CREATE A DRIVE":
                     {
-                        Result = Result + TempGameStartPath + Environment.NewLine + UseThisDriveLetter + @":\dos32a.exe " + TempGameExeSHORTFileName + Environment.NewLine;
-                        // Unmounts the drive whose letter is the first character of the last entry
-                        // in the hard drive letter list, the drive that was created to hold
-                        // dos32a.exe.
-                        Result = Result + @"MOUNT -u " + Strings.Left(Convert.ToString(ComboBox_DRIVES_HARDDRIVE_DriveLetter.Items[ComboBox_DRIVES_HARDDRIVE_DriveLetter.Items.Count - 1]), 1) + Environment.NewLine;
+                        Result = Result + TempGameStartPath + Environment.NewLine + UseThisDriveLetter + @":\dos32a.exe " + TempGameExeSHORTFileName + " " + ExeParameters + Environment.NewLine;
+                        // Unmounts the drive that was created to hold dos32a.exe.
+                        Result = Result + @"MOUNT -u " + UseThisDriveLetter + Environment.NewLine;
                         break;
                    }
 

@@ -497,5 +497,53 @@ namespace ValviLix.Tests
                 Assert.Equal("", autoexec.Text);
             });
         }
+    
+        [Fact]
+        public void TheListAndTheConfCarryTheCompatibilityAndDosLines()
+        {
+            App.Reset();
+            // A default.ini without its DOS version list: the built-in list, whose first item is "default", is used.
+            using (var stream = typeof(MainForm).Assembly.GetManifestResourceStream("ValviLix.Resources.default.ini"))
+            using (var reader = new StreamReader(stream))
+                File.WriteAllText(Path.Combine(App.DataDirectory, "default.ini"), reader.ReadToEnd().Replace("ReportedDOSVersion=", "Unused="));
+            App.WriteProfile("Doom", "WinCompatibility", "WIN98 256COLOR", "DosCompatibility", "6.2");
+            App.Run(form =>
+            {
+                Assert.Equal("WIN98 256COLOR", form.DataGridView_MAIN_LIST[25, 0].Value);
+                Assert.Equal("6.2", form.DataGridView_MAIN_LIST[24, 0].Value);
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Assert.Equal("DOS 6.2", form.ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.Text);
+                Select(form.ComboBox_PROFILE_DOS_keyboardlayout, "German");
+                form.CheckBox_PROFILE_KEYBOARD_UseDefaultCodePage.Checked = true;
+                Select(form.ComboBox_PROFILE_DOS_codepage_code, "850");
+                form.CheckBox_PROFILE_MEMORY_LoadFIX.Checked = true;
+                form.TrackBar_PROFILE_SOUNDS_MIXER_MasterLEFT.Value = 80;
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                string conf = File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", "Doom.conf"));
+                foreach (var line in new[] { "VER SET 6 2", "KEYB gr 850", "MIXER MASTER 80:100 /NOSHOW", "LOADFIX 64" })
+                    Assert.Contains(line, conf);
+                form.ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedIndex = 0;
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Equal("default", form.DataGridView_MAIN_LIST[24, 0].Value);
+            });
+        }
+    
+        [Fact]
+        public void Dos32aRunsFromItsOwnDriveWithTheGameParametersAndThatDriveIsUnmounted()
+        {
+            App.Reset();
+            string game = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Doom")).FullName;
+            File.WriteAllText(Path.Combine(game, "DOOM.EXE"), "MZ");
+            App.WriteSettings("FreeDosDirectory", Directory.CreateDirectory(Path.Combine(App.DataDirectory, "FreeDos")).FullName);
+            App.WriteProfile("Doom", "GameExe", Path.Combine(game, "DOOM.EXE"), "GameParameters", "-nomonsters", "dos32a", "true");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                string conf = File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", "Doom.conf"));
+                Assert.Contains("X:\\dos32a.exe DOOM.EXE -nomonsters", conf);
+                Assert.Contains("MOUNT -u X", conf);
+            });
+        }
     }
 }
