@@ -545,5 +545,100 @@ namespace ValviLix.Tests
                 Assert.Contains("MOUNT -u X", conf);
             });
         }
+    
+        [Fact]
+        public void QuickEditInTheGameInfoGridRewritesOneKey()
+        {
+            App.Reset();
+            App.WriteProfile("Doom", "Genre", "Action", "Year", "1993");
+            App.Run(form =>
+            {
+                var grid = form.DataGridView_MAIN_GameInfo;
+                Assert.Equal("Action", grid[0, 3].Value);
+                grid.CurrentCell = grid[0, 3];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "Shooter";
+                grid.CurrentCell = grid[0, 6];
+                Assert.Contains("Genre=Shooter", Gcon("Doom"));
+                Assert.Contains("Year=1993", Gcon("Doom"));
+                Assert.Equal("Shooter", form.DataGridView_MAIN_LIST[15, 0].Value);
+            });
+        }
+    
+        [Fact]
+        public void TheDriveListIsWrittenIntoTheProfileAndItsConf()
+        {
+            App.Reset();
+            var folders = new[] { "Hdd", "Cd", "Floppy" }.Select(n => Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", n)).FullName).ToArray();
+            string iso = Path.Combine(App.DataDirectory, "Games", "game.iso");
+            File.WriteAllText(iso, "");
+            App.Answer = dialog => AnswerFileDialog(dialog, iso);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Show(form.Button_PROFILE_DRIVES_AddToList);
+                form.TabControl_PROFILE_DRIVES_MountingType.SelectedTab = form.TabPage_DRIVES_Harddrive;
+                form.TextBox_DRIVES_HARDDRIVE_MountedFolder.Text = folders[0];
+                form.Button_PROFILE_DRIVES_AddToList.PerformClick();
+                form.TabControl_PROFILE_DRIVES_MountingType.SelectedTab = form.TabPage_DRIVES_Cdrom;
+                form.TextBox_DRIVES_CDROM_MountedFolder.Text = folders[1];
+                form.TextBox_DRIVES_CDROM_DriveLabel.Text = "GAMECD";
+                form.Button_PROFILE_DRIVES_AddToList.PerformClick();
+                form.TabControl_PROFILE_DRIVES_MountingType.SelectedTab = form.TabPage_DRIVES_Floppy;
+                form.TextBox_DRIVES_FLOPPY_MountedFolder.Text = folders[2];
+                form.Button_PROFILE_DRIVES_AddToList.PerformClick();
+                form.TabControl_PROFILE_DRIVES_MountingType.SelectedTab = form.TabPage_DRIVES_ImageFile;
+                Select(form.ComboBox_DRIVES_IMAGEFILE_ImageType, "CD-ROM");
+                form.Button_DRIVES_IMAGEFILE_AddImage.PerformClick();
+                form.Button_PROFILE_DRIVES_AddToList.PerformClick();
+                var drives = form.ListView_PROFILE_DRIVES_ListOfMountedDrives;
+                Assert.Equal(4, drives.Items.Count);
+                drives.Items[3].Selected = true;
+                form.Button_PROFILE_DRIVES_ListOfMountedDrives_UP.PerformClick();
+                drives.SelectedItems.Cast<System.Windows.Forms.ListViewItem>().ToList().ForEach(i => i.Selected = false);
+                drives.Items[0].Selected = true;
+                form.Button_PROFILE_DRIVES_RemoveFromList.PerformClick();
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                var mounts = Gcon("NewProfile").Split('\n').Where(l => l.StartsWith("mount=")).ToArray();
+                Assert.Equal(3, mounts.Length);
+                Assert.Contains("Cd\" -t cdrom -label GAMECD", mounts[0]);
+                Assert.Contains("game.iso\" -t iso", mounts[1]);
+                Assert.Contains("Floppy\" -t floppy", mounts[2]);
+                string conf = File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", "NewProfile.conf"));
+                Assert.True(conf.IndexOf("-t cdrom") < conf.IndexOf("-t iso") && conf.IndexOf("-t iso") < conf.IndexOf("-t floppy"), conf);
+                string saved = Gcon("NewProfile");
+                form.ToolStripButton_PROFILE_RestoreSaved.PerformClick();
+                Assert.Equal(3, drives.Items.Count);
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Equal(saved, Gcon("NewProfile"));
+            });
+        }
+    
+        [Fact]
+        public void IconAndPictureAreSetAndRemoved()
+        {
+            App.Reset();
+            string image = Path.Combine(App.DataDirectory, "cover.png");
+            using (var bitmap = new System.Drawing.Bitmap(16, 16))
+                bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+            App.Answer = dialog => AnswerFileDialog(dialog, image);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.ToolStripMenuItem_SelectIcon.PerformClick();
+                form.ToolStripMenuItem_SelectPicture.PerformClick();
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("GameIcon=" + image, Gcon("NewProfile"));
+                Assert.Matches("GamePicture=.*cover.png", Gcon("NewProfile"));
+                form.ToolStripButton_PROFILE_RestoreSaved.PerformClick();
+                Assert.NotNull(form.PictureBox_PROFILE_PROFILESETUP_PictureAndIcon_Picture.Image);
+                form.ToolStripMenuItem_DefaultIcon.PerformClick();
+                form.ToolStripMenuItem_RemovePicture.PerformClick();
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("GameIcon=\nGamePicture=\n", Gcon("NewProfile"));
+            });
+        }
     }
 }
