@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ValviLix.Tests
@@ -14,21 +15,21 @@ namespace ValviLix.Tests
         }
 
         /// <summary>Answers a file dialog as the user does: types the path into its file-name box and clicks its Open/Save button.</summary>
-        private static bool AnswerFileDialog(System.Windows.Forms.Form dialog, string path)
+        private static bool AnswerFileDialog(Form dialog, string path)
         {
             if (dialog.AcceptButton == null)
                 return false;
-            foreach (var box in dialog.Controls.OfType<System.Windows.Forms.ComboBox>())
-                if (box.DropDownStyle != System.Windows.Forms.ComboBoxStyle.DropDownList)
+            foreach (var box in dialog.Controls.OfType<ComboBox>())
+                if (box.DropDownStyle != ComboBoxStyle.DropDownList)
                     box.Text = path;
-            ((System.Windows.Forms.Button)dialog.AcceptButton).PerformClick();
+            ((Button)dialog.AcceptButton).PerformClick();
             return true;
         }
 
         /// <summary>Clicks the button of a message box or dialog that carries the given text ("&Yes" counts as "Yes").</summary>
-        private static bool Click(System.Windows.Forms.Form dialog, string text)
+        private static bool Click(Form dialog, string text)
         {
-            var button = dialog.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
+            var button = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
             if (button == null)
                 return false;
             button.PerformClick();
@@ -41,14 +42,14 @@ namespace ValviLix.Tests
         }
 
         /// <summary>Brings the pages holding the control to the front, as the user's clicks on their tabs do.</summary>
-        private static void Show(System.Windows.Forms.Control control)
+        private static void Show(Control control)
         {
             for (var page = control.Parent; page != null; page = page.Parent)
-                if (page is System.Windows.Forms.TabPage)
-                    ((System.Windows.Forms.TabControl)page.Parent).SelectedTab = (System.Windows.Forms.TabPage)page;
+                if (page is TabPage)
+                    ((TabControl)page.Parent).SelectedTab = (TabPage)page;
         }
 
-        private static void Select(System.Windows.Forms.ComboBox comboBox, string item)
+        private static void Select(ComboBox comboBox, string item)
         {
             comboBox.SelectedIndex = comboBox.FindStringExact(item);
         }
@@ -149,7 +150,7 @@ namespace ValviLix.Tests
                 Assert.Equal(saved, Gcon("NewProfile"));
             });
         }
-    
+
         [Fact]
         public void PanelsMenuHidesAPageAndShowsItAgain()
         {
@@ -158,9 +159,11 @@ namespace ValviLix.Tests
             {
                 form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
-                foreach (var item in new[] { form.ToolStripMenuItem_Graphics, form.ToolStripMenuItem_CPU, form.ToolStripMenuItem_Memory })
+                var pages = new[] { form.TabPage_Graphics, form.TabPage_CPU, form.TabPage_Memory };
+                var items = new[] { form.ToolStripMenuItem_Graphics, form.ToolStripMenuItem_CPU, form.ToolStripMenuItem_Memory };
+                foreach (var item in items)
                 {
-                    var page = item == form.ToolStripMenuItem_Graphics ? form.TabPage_Graphics : item == form.ToolStripMenuItem_CPU ? form.TabPage_CPU : form.TabPage_Memory;
+                    var page = pages[System.Array.IndexOf(items, item)];
                     item.PerformClick();
                     Assert.False(form.TabControl_PROFILE_Hardware.TabPages.Contains(page), item.Text);
                     item.PerformClick();
@@ -168,7 +171,7 @@ namespace ValviLix.Tests
                 }
             });
         }
-    
+
         [Fact]
         public void EditingAProfileAndSavingWritesItsFilesAndUpdatesTheListRow()
         {
@@ -189,7 +192,7 @@ namespace ValviLix.Tests
                 Assert.Equal("Shooter", form.DataGridView_MAIN_LIST[15, 0].Value);
             });
         }
-    
+
         [Fact]
         public void RestoreSavedDiscardsTheEdits()
         {
@@ -244,7 +247,7 @@ namespace ValviLix.Tests
                 Assert.Contains("[autoexec]", File.ReadAllText(viewed));
             });
         }
-    
+
         [Fact]
         public void NewProfileFromTheWindowsDefaultIsAWindowsProfile()
         {
@@ -268,7 +271,7 @@ namespace ValviLix.Tests
             App.Answer = dialog =>
             {
                 var load = (Dialog_LoadTemplate)dialog;
-                load.ListView1.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "B slow").Selected = true;
+                load.ListView1.Items.Cast<ListViewItem>().Single(i => i.Text == "B slow").Selected = true;
                 load.TextBox1.Text = "Slow game";
                 load.OK_Button.PerformClick();
                 return true;
@@ -312,7 +315,7 @@ namespace ValviLix.Tests
             App.Run(form =>
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_EXPLORER;
-                var node = new System.Windows.Forms.TreeNode("Keen") { Tag = folder };
+                var node = new TreeNode("Keen") { Tag = folder };
                 form.TreeView_EXPLORER_FolderList.Nodes.Add(node);
                 form.TreeView_EXPLORER_FolderList.SelectedNode = node;
                 for (int i = 0; i < 50 && form.ListView_EXPLORER_FolderFiles.Items.Count == 0; i++)
@@ -324,7 +327,7 @@ namespace ValviLix.Tests
                 Assert.Contains("KEEN.EXE", Gcon("Keen"));
             });
         }
-    
+
         [Fact]
         public void LoadATemplateIntoTheProfileAndSaveTheSettingsAsANewTemplate()
         {
@@ -387,7 +390,7 @@ namespace ValviLix.Tests
                 Assert.Equal("Doom.gcon", form.DataGridView_MAIN_LIST[1, form.DataGridView_MAIN_LIST.CurrentCell.RowIndex].Value);
             });
         }
-    
+
         [Fact]
         public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
         {
@@ -408,7 +411,7 @@ namespace ValviLix.Tests
                 form.CheckBox_MultiEdit.Checked = true;
                 form.TreeView_MultiEditCategories.Nodes.Find("Node_MULTIEDIT_Display_StartDOSBoxInFullscreen", true)[0].Checked = true;
                 form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
-                foreach (System.Windows.Forms.DataGridViewRow row in form.DataGridView_MAIN_LIST.Rows)
+                foreach (DataGridViewRow row in form.DataGridView_MAIN_LIST.Rows)
                     row.Selected = true;
                 form.ToolStripButton_PROFILE_Save.PerformClick();
                 Assert.Contains("fullscreen=true", Gcon("Doom"));
@@ -435,7 +438,7 @@ namespace ValviLix.Tests
                     Assert.Contains("captures=" + App.Get<string>(form, "ApplicationDirectory") + "\\capture\n", Gcon(name));
             });
         }
-    
+
         [Fact]
         public void CommentEditorSavesInsertsAndUndoes()
         {
@@ -448,7 +451,7 @@ namespace ValviLix.Tests
             App.Run(form =>
             {
                 foreach (var name in new[] { "Keen.gcon", "Doom.gcon" })
-                    form.DataGridView_MAIN_LIST.CurrentCell = form.DataGridView_MAIN_LIST.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => (string)r.Cells[1].Value == name).Cells[2];
+                    form.DataGridView_MAIN_LIST.CurrentCell = form.DataGridView_MAIN_LIST.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == name).Cells[2];
                 var comment = form.richTextBox_MAIN_Comment;
                 Assert.Equal("Old", comment.Text);
                 comment.Focus();
@@ -473,7 +476,7 @@ namespace ValviLix.Tests
             App.Run(form =>
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
-                foreach (System.Windows.Forms.Control box in new System.Windows.Forms.Control[] { form.richTextBox_PROFILE_PROFILESETUP_Information_Comment, form.richTextBox_PROFILE_CustomDosboxParameters })
+                foreach (Control box in new Control[] { form.richTextBox_PROFILE_PROFILESETUP_Information_Comment, form.richTextBox_PROFILE_CustomDosboxParameters })
                 {
                     Show(box);
                     App.Pump();
@@ -497,7 +500,7 @@ namespace ValviLix.Tests
                 Assert.Equal("", autoexec.Text);
             });
         }
-    
+
         [Fact]
         public void TheListAndTheConfCarryTheCompatibilityAndDosLines()
         {
@@ -527,7 +530,7 @@ namespace ValviLix.Tests
                 Assert.Equal("default", form.DataGridView_MAIN_LIST[24, 0].Value);
             });
         }
-    
+
         [Fact]
         public void Dos32aRunsFromItsOwnDriveWithTheGameParametersAndThatDriveIsUnmounted()
         {
@@ -545,7 +548,7 @@ namespace ValviLix.Tests
                 Assert.Contains("MOUNT -u X", conf);
             });
         }
-    
+
         [Fact]
         public void QuickEditInTheGameInfoGridRewritesOneKey()
         {
@@ -564,7 +567,7 @@ namespace ValviLix.Tests
                 Assert.Equal("Shooter", form.DataGridView_MAIN_LIST[15, 0].Value);
             });
         }
-    
+
         [Fact]
         public void TheDriveListIsWrittenIntoTheProfileAndItsConf()
         {
@@ -596,7 +599,7 @@ namespace ValviLix.Tests
                 Assert.Equal(4, drives.Items.Count);
                 drives.Items[3].Selected = true;
                 form.Button_PROFILE_DRIVES_ListOfMountedDrives_UP.PerformClick();
-                drives.SelectedItems.Cast<System.Windows.Forms.ListViewItem>().ToList().ForEach(i => i.Selected = false);
+                drives.SelectedItems.Cast<ListViewItem>().ToList().ForEach(i => i.Selected = false);
                 drives.Items[0].Selected = true;
                 form.Button_PROFILE_DRIVES_RemoveFromList.PerformClick();
                 form.ToolStripButton_PROFILE_Save.PerformClick();
@@ -614,7 +617,7 @@ namespace ValviLix.Tests
                 Assert.Equal(saved, Gcon("NewProfile"));
             });
         }
-    
+
         [Fact]
         public void IconAndPictureAreSetAndRemoved()
         {
@@ -638,6 +641,37 @@ namespace ValviLix.Tests
                 form.ToolStripMenuItem_RemovePicture.PerformClick();
                 form.ToolStripButton_PROFILE_Save.PerformClick();
                 Assert.Contains("GameIcon=\nGamePicture=\n", Gcon("NewProfile"));
+            });
+        }
+    
+        [Fact]
+        public void SaveAndRunAndSaveAndRunSetupStartDOSBoxWithTheEdits()
+        {
+            App.Reset();
+            App.WriteSettings("DefaultGameDirectory", "Games");
+            string game = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Hello")).FullName;
+            File.WriteAllText(Path.Combine(game, "RUN.BAT"), "echo run > RUN.TXT\r\n");
+            File.WriteAllText(Path.Combine(game, "SETUP.BAT"), "echo setup > SETUP.TXT\r\n");
+            App.WriteProfile("Hello", "GamePath", "Hello", "GameExe", "Hello\\RUN.BAT", "GameSetup", "Hello\\SETUP.BAT");
+            App.Answer = dialog =>
+            {
+                if (!(dialog is Dialog_CloseDosboxShortcut))
+                    return false;
+                dialog.DialogResult = DialogResult.OK;
+                return true;
+            };
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.TextBox_PROFILE_DOSBOX_AUTOEXEC_AtTheEnd.Text = "echo edited > EDITED.TXT";
+                form.ToolStripButton_PROFILE_SaveAndRun.PerformClick();
+                Assert.True(App.EndPrograms(30), "DOSBox did not end by itself");
+                Assert.Contains("autoexec_Finally=echo edited > EDITED.TXT", Gcon("Hello"));
+                Assert.True(File.Exists(Path.Combine(game, "RUN.TXT")) && File.Exists(Path.Combine(game, "EDITED.TXT")));
+                File.Delete(Path.Combine(game, "EDITED.TXT"));
+                form.ToolStripButton_PROFILE_RunSetup.PerformClick();
+                Assert.True(App.EndPrograms(30), "DOSBox did not end by itself");
+                Assert.True(File.Exists(Path.Combine(game, "SETUP.TXT")) && File.Exists(Path.Combine(game, "EDITED.TXT")));
             });
         }
     }
