@@ -233,7 +233,7 @@ namespace ValviLix.Tests
             string viewer = Path.Combine(App.DataDirectory, "viewer.sh");
             string viewed = Path.Combine(App.DataDirectory, "viewed.conf");
             File.WriteAllText(viewer, "#!/bin/sh\ncp \"$1\" '" + viewed + "'\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("chmod", "+x " + viewer) { WorkingDirectory = App.DataDirectory, UseShellExecute = false }).WaitForExit();
             App.WriteSettings("ReadmeViewerType", "3", "ReadmeViewerType3_ProgramPathName", viewer);
             App.Run(form =>
             {
