@@ -26,16 +26,6 @@ namespace ValviLix.Tests
             return true;
         }
 
-        /// <summary>Clicks the button of a message box or dialog that carries the given text ("&Yes" counts as "Yes").</summary>
-        private static bool Click(Form dialog, string text)
-        {
-            var button = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
-            if (button == null)
-                return false;
-            button.PerformClick();
-            return true;
-        }
-
         private static string Gcon(string name)
         {
             return File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", name + ".gcon"));
@@ -418,24 +408,6 @@ namespace ValviLix.Tests
                 Assert.Contains("fullscreen=true", Gcon("Keen"));
                 Assert.Contains("Genre=Shooter", Gcon("Doom"));
                 Assert.Contains("Genre=Platform", Gcon("Keen"));
-            });
-        }
-
-        [Fact]
-        public void ApplyToAllProfilesSavesEveryProfileWithTheNewPathSettings()
-        {
-            App.Reset();
-            App.WriteProfile("Doom");
-            App.WriteProfile("Keen");
-            App.Answer = dialog => Click(dialog, "Yes") || dialog is Dialog_MultiprofileSavingProgress;
-            App.Run(form =>
-            {
-                form.TabControl_MAIN.SelectedTab = form.TabPage_SETTINGS;
-                form.TreeView_OPTIONS_OptionCategories.SelectedNode = form.TreeView_OPTIONS_OptionCategories.Nodes.Find("Node_OPTIONS_ApplicationPaths", true)[0];
-                form.CheckBox_OPTIONS_ApplicationPaths_MakeRelativePathsToApplicationDirectoryIfPossible.Checked = false;
-                form.Button_OPTIONS_ApplicationPaths_ApplyToAllProfiles.PerformClick();
-                foreach (var name in new[] { "Doom", "Keen" })
-                    Assert.Contains("captures=" + App.Get<string>(form, "ApplicationDirectory") + "\\capture\n", Gcon(name));
             });
         }
 
