@@ -441,10 +441,13 @@ namespace ValviLix.Tests
         }
 
         [Fact]
-        public void UndoAndRedoInTheProfileCommentCustomParametersAndAutoexecBoxes()
+        public void ProfileCommentCustomParametersAndAutoexecBoxesUndoRedoAndTheAutoexecButtons()
         {
             App.Reset();
             App.WriteProfile("Doom", "Comment", "Old", "autoexec", "old autoexec", "customDOSBoxParameters", "old=1");
+            string batch = Path.Combine(App.DataDirectory, "start.bat");
+            File.WriteAllText(batch, "cls");
+            App.Answer = dialog => AnswerFileDialog(dialog, batch);
             App.Run(form =>
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
@@ -470,6 +473,8 @@ namespace ValviLix.Tests
                 Assert.Equal("typed", autoexec.Text);
                 form.Button_PROFILE_DOSBOX_AUTOEXEC_Clear.PerformClick();
                 Assert.Equal("", autoexec.Text);
+                form.Button_PROFILE_DOSBOX_AUTOEXEC_LoadFile.PerformClick();
+                Assert.Equal("cls", autoexec.Text);
             });
         }
 
