@@ -8,12 +8,15 @@ namespace ValviLix.Tests
     public class StartUpTests
     {
         [Fact]
-        public void FirstStartCreatesTheDataFolderAndClosingSavesTheSettings()
+        public void FirstStartCreatesTheDataFolderListsTheProfilesAndClosingSavesTheSettings()
         {
             App.Reset();
+            App.WriteProfile("Doom");
             App.Run(form =>
             {
                 Assert.True(form.Visible);
+                Assert.Equal(1, form.DataGridView_MAIN_LIST.Rows.Count);
+                Assert.Equal("Doom.gcon", form.DataGridView_MAIN_LIST[1, 0].Value);
                 Assert.Same(form.TabPage_All_Games, form.TabControl_MAIN.SelectedTab);
                 foreach (var name in new[] { "default.ini", "Information.ini" })
                     Assert.True(File.Exists(Path.Combine(App.DataDirectory, name)), name);
