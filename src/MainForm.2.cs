@@ -320,7 +320,7 @@ namespace ValviLix
 
 			try
 			{
-				DataGridView_MAIN_Groups.CurrentCell = DataGridView_MAIN_Groups.Rows[0].Cells[0];
+				DataGridView_MAIN_Groups.Rows[0].Cells[0].Selected = true;
 			}
 			catch
 			{}
@@ -755,9 +755,6 @@ namespace ValviLix
 			TreeView_MainFilter.BeginUpdate();
 			TreeView_ProfileFilter.BeginUpdate();
 
-			// Without a selection to lose, Mono selects no root as the new roots are added.
-			TreeView_MainFilter.SelectedNode = null;
-			TreeView_ProfileFilter.SelectedNode = null;
 			TreeView_MainFilter.Nodes.Clear();
 			TreeView_ProfileFilter.Nodes.Clear();
 

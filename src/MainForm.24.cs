@@ -28,9 +28,7 @@ namespace ValviLix
             StringToWriteOnFile = StringToWriteOnFile + "Language=" + this.ListBox_OPTIONS_Languages.SelectedItem + System.Environment.NewLine;
 
             // STORE THE BOOLEANS (TRUE/FALSE) STATUSES OF THE CHECKBOXES
-            Dialog_DOSBoxWasNotFound DOSBoxWasNotFoundReport = new Dialog_DOSBoxWasNotFound();
-            // The value comes from a newly constructed dialog instance, not from one the user has
-            // interacted with, so it reflects that instance's initial checkbox state.
+            Dialog_DOSBoxWasNotFound DOSBoxWasNotFoundReport = Dialog_DOSBoxWasNotFound.dialog_DOSBoxWasNotFoundRef;
             StringToWriteOnFile = StringToWriteOnFile + "DoNotShowDialogDOSBoxPathIsMissing=" + DOSBoxWasNotFoundReport.CheckBox1.Checked.ToString() + System.Environment.NewLine;
             StringToWriteOnFile = StringToWriteOnFile + "DOSBoxDirectory=" + this.TextBox_OPTIONS_ApplicationPaths_DosBoxDirectory.Text + System.Environment.NewLine;
             StringToWriteOnFile = StringToWriteOnFile + "DefaultGameDirectory=" + this.TextBox_OPTIONS_ApplicationPaths_DefaultGameDirectory.Text + System.Environment.NewLine;
@@ -242,6 +240,7 @@ namespace ValviLix
             // Saved so that the grid can scroll back to the same first visible row on the next
             // start.
             StringToWriteOnFile = StringToWriteOnFile + "FirstDisplayedProfileIndex=" + FirstDisplayedProfileIndex + System.Environment.NewLine;
+            StringToWriteOnFile = StringToWriteOnFile + "MobyGamesAddress=" + MobyGames.Address + System.Environment.NewLine;
 
             StringToWriteOnFile = StringToWriteOnFile + "UseFirstImageFromCapturesDirectory=" + this.checkBox_OPTIONS_AdvancedOptions_UseFirstImageFromCapturesDirectory.Checked.ToString() + System.Environment.NewLine;
 
@@ -445,6 +444,7 @@ namespace ValviLix
             StringToWriteOnFile = StringToWriteOnFile + "ActiveGroup=" + ActiveGroup + System.Environment.NewLine;
 
             StringToWriteOnFile = StringToWriteOnFile + "CenterDOSBox=" + this.checkBox_OPTIONS_AdvancedOptions_CenterDOSBox.Checked.ToString() + System.Environment.NewLine;
+            StringToWriteOnFile = StringToWriteOnFile + "AutoSaveOptions=" + this.CheckBox_OPTIONS_AutoSaveOptions.Checked.ToString() + System.Environment.NewLine;
 
             StringToWriteOnFile = StringToWriteOnFile + "ShowCloseDosboxShortcutWhenProfileStarts=" + ShowCloseDosboxShortcutWhenProfileStarts.ToString() + System.Environment.NewLine;
 

@@ -36,6 +36,13 @@ namespace ValviLix.Tests
             App.Pump();
         }
 
+        /// <summary>A click on a node of the filter tree.</summary>
+        internal static void Click(TreeView tree, TreeNode node)
+        {
+            tree.SelectedNode = node;
+            Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+        }
+
         /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
         internal static string MessageText(Form dialog)
         {
@@ -135,12 +142,12 @@ namespace ValviLix.Tests
             {
                 var roots = form.TreeView_MainFilter.Nodes.Cast<TreeNode>().ToList();
                 Assert.Equal(new[] { "List", "Favorite", "OS", "Year", "Genre" }, roots.Take(5).Select(n => n.Text));
-                form.TreeView_MainFilter.SelectedNode = roots[1];
+                Click(form.TreeView_MainFilter, roots[1]);
                 Assert.Equal(new[] { "Alpha" }, Names(form));
-                form.TreeView_MainFilter.SelectedNode = roots[4].Nodes.Cast<TreeNode>().First(n => n.Text == "Action");
+                Click(form.TreeView_MainFilter, roots[4].Nodes.Cast<TreeNode>().First(n => n.Text == "Action"));
                 Assert.Equal(new[] { "Beta", "Gamma" }, Names(form));
                 Assert.Equal(new[] { "Beta", "Gamma" }, form.ListView_MAIN_LIST.Items.Cast<ListViewItem>().Select(i => i.Text));
-                form.TreeView_MainFilter.SelectedNode = roots[0];
+                Click(form.TreeView_MainFilter, roots[0]);
                 Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Names(form));
             });
         }
@@ -245,7 +252,7 @@ namespace ValviLix.Tests
             };
             App.Run(form =>
             {
-                form.TreeView_MainFilter.SelectedNode = form.TreeView_MainFilter.Nodes.Cast<TreeNode>().First(n => n.Text == "Genre").Nodes.Cast<TreeNode>().First(n => n.Text == "Puzzle");
+                Click(form.TreeView_MainFilter, form.TreeView_MainFilter.Nodes.Cast<TreeNode>().First(n => n.Text == "Genre").Nodes.Cast<TreeNode>().First(n => n.Text == "Puzzle"));
                 for (type = 0; type < 3; type++)
                     form.ToolsToolStripMenuItem_MAINMENU_File_ExportList.PerformClick();
             });
