@@ -18,9 +18,10 @@ namespace ValviLix
 
             ListView_EXPLORER_FolderFiles.Items.Clear();
 
-            // A single "Loading..." child is a placeholder that lets the node show an expand sign.
-            // The real subfolders replace it the first time the node is selected.
-            if ((TreeView_EXPLORER_FolderList.SelectedNode.Nodes.Count == 1) && (TreeView_EXPLORER_FolderList.SelectedNode.Nodes[0].Text == "Loading..."))
+            // A single "Loading..." child (in the user's language) is a placeholder that lets the
+            // node show an expand sign. The real subfolders replace it the first time the node is
+            // selected.
+            if ((TreeView_EXPLORER_FolderList.SelectedNode.Nodes.Count == 1) && (TreeView_EXPLORER_FolderList.SelectedNode.Nodes[0].Text == StringToBeTranslated[168]))
             {
                 TreeView_EXPLORER_FolderList.SelectedNode.Nodes.Clear();
                 EXPLORER_AddAllFolders(TreeView_EXPLORER_FolderList.SelectedNode, (string)TreeView_EXPLORER_FolderList.SelectedNode.Tag);

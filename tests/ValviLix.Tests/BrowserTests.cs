@@ -49,5 +49,23 @@ namespace ValviLix.Tests
             Assert.Equal(new[] { "New profile has been successfully added." }, shown);
             Assert.Contains("GameExe=" + Path.Combine(doom, "DOOM.EXE"), ListTests.Gcon("Doom"));
         }
+
+        [Fact]
+        public void InAnotherLanguageSelectingAFolderLoadsItsSubfolders()
+        {
+            App.Reset();
+            string games = Path.Combine(App.DataDirectory, "Games");
+            App.WriteSettings("DefaultGameDirectory", games, "Language", "German");
+            Directory.CreateDirectory(Path.Combine(games, "Doom", "Data"));
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_EXPLORER;
+                App.Pump();
+                TreeNode doom = form.TreeView_EXPLORER_FolderList.Nodes[0].Nodes[0];
+                form.TreeView_EXPLORER_FolderList.SelectedNode = doom;
+                App.Pump(500);
+                Assert.Equal(new[] { "Data" }, doom.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            });
+        }
     }
 }
