@@ -7558,7 +7558,6 @@ namespace ValviLix
             ToolStripButton_MAIN_LaunchGame.Click += ToolStripMenuItem_RunGame_Click;
             ToolStripButton_MAIN_Setup.Click += ToolStripMenuItem_RunSetup_Click;
             ToolStripButton_MAIN_ShowReadMe.Click += ToolStripMenuItem_ShowReadMeFile_Click;
-            ToolStripButton_MAIN_GoWeb.Click += Button_PROFILE_PROFILESETUP_Information_GOwww_Click;
             ToolStripButton_MAIN_CreateShortCut.Click += ToolStripMenuItem_MAIN_Tools_CreateShortCut_Click;
             ToolStripButton_MAIN_UninstallGame.Click += ToolStripMenuItem_Uninstall_Click;
             ToolStripButton_MAIN_Rename.Click += ToolStripMenuItem_RenameProfile_Click;
@@ -7597,6 +7596,7 @@ namespace ValviLix
             TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT.MouseUp += TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT_MouseRightClick;
             ToolsToolStripMenuItem_MAINMENU_File_ImportProfiles.Click += ToolsToolStripMenuItem_MAINMENU_File_ImportProfiles_Click;
             ToolsToolStripMenuItem_MAINMENU_File_ExportList.Click += ToolsToolStripMenuItem_MAINMENU_File_ExportList_Click;
+            ToolStripButton_MAIN_GoWeb.Click += ToolStripButton_MAIN_GoWeb_Click;
             ToolStripButton_OPTIONS_Save.Click += ToolStripButton_OPTIONS_Save_Click;
             ToolStripButton_OPTIONS_Restore.Click += ToolStripButton_OPTIONS_Restore_Click;
             ToolStripButton_OPTIONS_DefaultSettings.Click += ToolStripButton_OPTIONS_DefaultSettings_Click;

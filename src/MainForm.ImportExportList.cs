@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace ValviLix
 {
-    // File > Import profiles and File > Export list...
+    // File > Import profiles, File > Export list... and the list's Web button.
     public partial class MainForm
     {
         /// <summary>
@@ -27,6 +27,16 @@ namespace ValviLix
         private void ToolsToolStripMenuItem_MAINMENU_File_ExportList_Click(object sender, EventArgs e)
         {
             ExportList();
+        }
+
+        /// <summary>
+        /// Opens the web page of the profile selected in the list as the Information page's Go
+        /// does; the list page reads the selected profile only on demand, as Rename does.
+        /// </summary>
+        private void ToolStripButton_MAIN_GoWeb_Click(object sender, EventArgs e)
+        {
+            PreparationToReadFromGconf();
+            Button_PROFILE_PROFILESETUP_Information_GOwww_Click(sender, e);
         }
     }
 }

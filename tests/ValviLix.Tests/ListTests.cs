@@ -214,6 +214,28 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void WebOpensTheAddressOfTheSelectedProfile()
+        {
+            App.Reset();
+            // No browser here: each profile's address is a script that leaves a mark when opened.
+            foreach (string name in new[] { "Alpha", "Beta" })
+            {
+                string page = Path.Combine(App.DataDirectory, name + ".sh");
+                File.WriteAllText(page, "#!/bin/sh\necho " + name + " > '" + Path.Combine(App.DataDirectory, "opened.txt") + "'\n");
+                System.Diagnostics.Process.Start("chmod", "+x '" + page + "'").WaitForExit();
+                App.WriteProfile(name, "WWW", page);
+            }
+            App.Run(form =>
+            {
+                Select(form, "Alpha");
+                Select(form, "Beta");
+                form.ToolStripButton_MAIN_GoWeb.PerformClick();
+                App.EndPrograms(10);
+            });
+            Assert.Equal("Beta", File.ReadAllText(Path.Combine(App.DataDirectory, "opened.txt")).Trim());
+        }
+
+        [Fact]
         public void ExeDroppedOnTheListStartsTheWizardWithIt()
         {
             App.Reset();
