@@ -17,5 +17,20 @@ namespace ValviLix.Tests
                 Assert.False(form.ListView_MAIN_LIST.Visible);
             });
         }
+    
+        [Fact]
+        public void HelpAboutShowsTheAboutDialogWithItsResources()
+        {
+            App.Reset();
+            string shown = null;
+            App.Answer = dialog =>
+            {
+                shown = dialog.GetType().Name + ":" + ((Dialog_About)dialog).RichTextBox1.Text;
+                dialog.Close();
+                return true;
+            };
+            App.Run(form => form.ToolStripMenuItem_HELP_About.PerformClick());
+            Assert.Equal("Dialog_About:ValviLix", shown);
+        }
     }
 }
