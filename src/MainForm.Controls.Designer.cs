@@ -7449,12 +7449,12 @@ namespace ValviLix
             TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT.ValueChanged += TrackBar_PROFILE_SOUNDS_MIXER_mpu401LEFT_ValueChanged;
             TreeView_EXPLORER_FolderList.AfterSelect += TreeView_EXPLORER_FolderList_AfterSelect;
             TreeView_EXPLORER_FolderList.BeforeExpand += TreeView_EXPLORER_FolderList_BeforeExpand;
-            TreeView_MainFilter.NodeMouseClick += (sender, e) => TreeView_MainFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node));
+            TreeView_MainFilter.NodeMouseClick += (sender, e) => { TreeView_MainFilter.SelectedNode = e.Node; TreeView_MainFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node)); };
             TreeView_MultiEditCategories.BeforeSelect += TreeView_MultiEditCategories_BeforeSelect;
             TreeView_MultiEditCategories.AfterCheck += TreeView_MultiEditCategories_CheckedChanged;
             TreeView_MultiEditCategories.MouseUp += TreeView_MultiEditCategories_MouseUp;
             TreeView_OPTIONS_OptionCategories.AfterSelect += TreeView_OPTIONS_OptionCategories_AfterSelect;
-            TreeView_ProfileFilter.NodeMouseClick += (sender, e) => TreeView_ProfileFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node));
+            TreeView_ProfileFilter.NodeMouseClick += (sender, e) => { TreeView_ProfileFilter.SelectedNode = e.Node; TreeView_ProfileFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node)); };
             button_MAIN_Next.Click += button_MAIN_Next_Click;
             button_MAIN_Previous.Click += button_MAIN_Previous_Click;
             NotifyIcon1.DoubleClick += NotifyIcon1_DoubleClick;

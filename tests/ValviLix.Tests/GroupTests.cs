@@ -74,6 +74,24 @@ namespace ValviLix.Tests
             Assert.Equal(new[] { "Shooters.pgrp" }, Directory.GetFiles(Path.Combine(App.DataDirectory, "Groups")).Select(Path.GetFileName));
         }
 
+        [Fact]
+        public void AddAllAddsTheProfilesOfTheClickedFilterNode()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Favorite", "true");
+            App.WriteProfile("Beta");
+            App.WriteProfile("Gamma", "Favorite", "true");
+            App.Answer = Answer(() => "Favorites");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_GROUPS;
+                form.ToolStripMenuItem_GROUPS_NewGroup.PerformClick();
+                ListTests.Click(form.TreeView_ProfileFilter, form.TreeView_ProfileFilter.Nodes["1"]);
+                form.ToolStripMenuItem_GROUPS_AddAllProfilesToGroup.PerformClick();
+                Assert.Equal(new[] { "Alpha.gcon", "Gamma.gcon" }, GroupList(form).Items.Cast<ListViewItem>().Select(i => i.Text));
+            });
+        }
+
         /// <summary>A double click on the group's row of the Groups side tab of the list.</summary>
         private static void Activate(MainForm form, string group)
         {

@@ -39,7 +39,6 @@ namespace ValviLix.Tests
         /// <summary>A click on a node of the filter tree.</summary>
         internal static void Click(TreeView tree, TreeNode node)
         {
-            tree.SelectedNode = node;
             Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
