@@ -6979,7 +6979,7 @@ namespace ValviLix
             ToolStripContainer_Groups.ContentPanel.Controls.AddRange(new Control[] { mySplitter9 });
             tabPage_CustomDosboxParameters.Controls.AddRange(new Control[] { richTextBox_PROFILE_CustomDosboxParameters, toolStrip_PROFILE_CustomDosboxParameters });
             TabPage_MAIN_Groups.Controls.AddRange(new Control[] { DataGridView_MAIN_Groups });
-            Panel_MAIN_List.Controls.AddRange(new Control[] { DataGridView_MAIN_LIST, ListView_MAIN_LIST });
+            Panel_MAIN_List.Controls.AddRange(new Control[] { ListView_MAIN_LIST, DataGridView_MAIN_LIST });
             TabControl_PROFILE_PROFILEPARAMETERS_DOSBOXSetup.Controls.AddRange(new Control[] { TabPage_DOSBOX, TabPage_Autoexec, TabPage_Network, tabPage_CustomDosboxParameters });
             TabControl_PROFILE_Hardware.Controls.AddRange(new Control[] { TabPage_CPU, TabPage_Graphics, TabPage_Memory, TabPage_KEYBOARD, TabPage_MOUSE, TabPage_JOYSTICK, TabPage_Sounds, TabPage_SERIAL, TabPage_Drives });
             TabControl_PROFILE_ProfileParameters.Controls.AddRange(new Control[] { TabPage_ProfileInfo, TabPage_DOSBOXSetup, TabPage_HardwareSetup });

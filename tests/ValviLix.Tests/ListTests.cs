@@ -96,6 +96,7 @@ namespace ValviLix.Tests
             {
                 form.ToolStripMenuItem_MAIN_View_Icons.PerformClick();
                 Assert.True(form.ListView_MAIN_LIST.Visible);
+                Assert.Same(form.ListView_MAIN_LIST, form.Panel_MAIN_List.GetChildAtPoint(new Point(form.Panel_MAIN_List.Width / 2, form.Panel_MAIN_List.Height / 2)));
                 Assert.Equal(View.LargeIcon, form.ListView_MAIN_LIST.View);
                 Assert.Same(form.ImageList_MAIN_List_Small, form.ListView_MAIN_LIST.LargeImageList);
                 form.ToolStripMenuItem_MAIN_View_Tile.PerformClick();
