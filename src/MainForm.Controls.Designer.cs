@@ -5393,11 +5393,9 @@ namespace ValviLix
             var _with961 = ToolStripMenuItem_MAIN_SortBy_Ascending;
             _with961.Name = "ToolStripMenuItem_MAIN_SortBy_Ascending";
             _with961.Text = "Ascending";
-            _with961.CheckOnClick = true;
             var _with962 = ToolStripMenuItem_MAIN_SortBy_Descending;
             _with962.Name = "ToolStripMenuItem_MAIN_SortBy_Descending";
             _with962.Text = "Descending";
-            _with962.CheckOnClick = true;
             var _with963 = ToolStripMenuItem_MAIN_SortBy_Developer;
             _with963.Name = "ToolStripMenuItem_MAIN_SortBy_Developer";
             _with963.Text = "Developer";
@@ -7380,9 +7378,9 @@ namespace ValviLix
             ToolStripMenuItem_MAIN_Comment_MaximizeCommentWindow.Click += ToolStripMenuItem_MAIN_Comment_MaximizeCommentWindow_Click;
             ToolStripMenuItem_MAIN_Comment_Options_WordWrap.Click += ToolStripMenuItem_MAIN_Comment_Options_WordWrap_Click;
             ToolStripMenuItem_MAIN_SortBy_Ascending.CheckedChanged += ToolStripMenuItem_MAIN_SortBy_Ascending_CheckedChanged;
-            ToolStripMenuItem_MAIN_SortBy_Ascending.Click += ToolStripMenuItem_MAIN_SortBy_Ascending_Click;
+            ToolStripMenuItem_MAIN_SortBy_Ascending.Click += (sender, e) => { ToolStripMenuItem_MAIN_SortBy_Ascending.Checked = true; ToolStripMenuItem_MAIN_SortBy_Ascending_Click(sender, e); };
             ToolStripMenuItem_MAIN_SortBy_Descending.CheckedChanged += ToolStripMenuItem_MAIN_SortBy_Descending_CheckedChanged;
-            ToolStripMenuItem_MAIN_SortBy_Descending.Click += ToolStripMenuItem_MAIN_SortBy_Descending_Click;
+            ToolStripMenuItem_MAIN_SortBy_Descending.Click += (sender, e) => { ToolStripMenuItem_MAIN_SortBy_Descending.Checked = true; ToolStripMenuItem_MAIN_SortBy_Descending_Click(sender, e); };
             ToolStripMenuItem_MAIN_SortBy_Developer.Click += ToolStripMenuItem_MAIN_SortBy_Developer_Click;
             ToolStripMenuItem_MAIN_SortBy_Favorite.Click += ToolStripMenuItem_MAIN_SortBy_Favorite_Click;
             ToolStripMenuItem_MAIN_SortBy_Genre.Click += ToolStripMenuItem_MAIN_SortBy_Genre_Click;

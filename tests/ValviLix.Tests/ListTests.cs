@@ -125,6 +125,8 @@ namespace ValviLix.Tests
                 Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Names(form));
                 form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
                 Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
+                form.ToolStripMenuItem_MAIN_SortBy_Ascending.PerformClick();
+                Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
                 Raise(form.DataGridView_MAIN_LIST, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(14, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
                 Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
             });
