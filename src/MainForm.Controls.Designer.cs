@@ -5802,9 +5802,11 @@ namespace ValviLix
             var _with1066 = button_MAIN_Next;
             _with1066.Name = "button_MAIN_Next";
             _with1066.Text = "Next";
+            _with1066.Dock = DockStyle.Bottom;
             var _with1067 = button_MAIN_Previous;
             _with1067.Name = "button_MAIN_Previous";
             _with1067.Text = "Previous";
+            _with1067.Dock = DockStyle.Bottom;
             var _with1068 = checkBox_OPTIONS_AdvancedOptions_CenterDOSBox;
             _with1068.Name = "checkBox_OPTIONS_AdvancedOptions_CenterDOSBox";
             _with1068.Text = "Center DOSBox window (in window mode only)";

@@ -42,6 +42,13 @@ namespace ValviLix.Tests
             Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
         }
 
+        /// <summary>A mouse click on the middle of the control: it lands on whatever shows there.</summary>
+        internal static void ClickAt(Control control)
+        {
+            App.Click(control.Parent.GetChildAtPoint(new Point(control.Left + control.Width / 2, control.Top + control.Height / 2)));
+            App.Pump();
+        }
+
         /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
         internal static string MessageText(Form dialog)
         {
@@ -72,7 +79,7 @@ namespace ValviLix.Tests
             App.Run(form =>
             {
                 Assert.Equal(new[] { "Alpha", "Beta" }, Names(form));
-                form.button_MAIN_Next.PerformClick();
+                ClickAt(form.button_MAIN_Next);
                 Assert.Equal("Beta", Current(form));
                 var shown = new HashSet<int>();
                 for (int i = 0; i < 12 && !shown.IsSupersetOf(new[] { 8, 9 }); i++)
@@ -82,7 +89,7 @@ namespace ValviLix.Tests
                 }
                 Assert.Contains(8, shown);
                 Assert.Contains(9, shown);
-                form.button_MAIN_Previous.PerformClick();
+                ClickAt(form.button_MAIN_Previous);
                 Assert.Equal("Alpha", Current(form));
             });
         }
