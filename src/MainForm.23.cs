@@ -139,7 +139,7 @@ namespace ValviLix
             }
             else
             {
-                Result = Result + SaveGcon_WINDOWS_ProfileSetup(null) + Environment.NewLine;
+                Result = Result + SaveGcon_WINDOWS_ProfileSetup(Strings.LCase(SaveFileExtension)) + Environment.NewLine;
             }
 
             Encoding SaveInThisTextEncoding;

@@ -352,6 +352,25 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void AWindowsProfileSavedAsANewTemplateLeavesOutTheGamesOwnProgram()
+        {
+            App.Reset();
+            string mine = Path.Combine(App.DataDirectory, "Templates", "Office.wte");
+            App.Answer = dialog => AnswerFileDialog(dialog, mine);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_WINDOWSDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text = "Word";
+                form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text = @"\Office\WORD.EXE";
+                form.ToolStripMenuItem_SaveSettingsAsNewTemplate.PerformClick();
+                string template = File.ReadAllText(mine).Replace("\r", "");
+                Assert.Contains("OS=WINDOWS\nGameName=NewProfile\n", template);
+                Assert.Contains("GameExe=\n", template);
+            });
+        }
+
+        [Fact]
         public void TheWizardEndsInASavedProfile()
         {
             App.Reset();
