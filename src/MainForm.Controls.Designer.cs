@@ -2006,7 +2006,7 @@ namespace ValviLix
             _with173.Size = new Size(220, 24);
             var _with174 = ComboBox_OPTIONS_Templates_SelectOS;
             _with174.Name = "ComboBox_OPTIONS_Templates_SelectOS";
-            _with174.Items.AddRange(new object[] { "DOS", "WINDOWS (value compared with \"WIN\"/\"WINDOWS\" in ValviLix.Form.cs:103; SelectedIndex=0 default)" });
+            _with174.Items.AddRange(new object[] { "DOS", "WINDOWS" });
             _with174.Location = new Point(112, 32);
             _with174.Size = new Size(220, 24);
             var _with175 = ComboBox_PROFILE_CPU_RMStartCycles;

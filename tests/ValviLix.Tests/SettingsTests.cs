@@ -330,6 +330,27 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void WindowsTemplatesAreListedAndRemovedWhenWindowsIsPicked()
+        {
+            App.Reset();
+            string templates = Path.Combine(App.DataDirectory, "Templates");
+            Directory.CreateDirectory(templates);
+            File.WriteAllText(Path.Combine(templates, "Fast.dte"), "# Fast #");
+            File.WriteAllText(Path.Combine(templates, "Office.wte"), "# Office #");
+            App.Run(form =>
+            {
+                ListView list = form.ListView_OPTIONS_Templates_TemplateList;
+                OpenSettings(form, "Node_OPTIONS_Templates");
+                form.ComboBox_OPTIONS_Templates_SelectOS.SelectedIndex = 1;
+                Assert.Equal(new[] { "Office" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                App.Answer = AnswerYes;
+                list.Items[0].Selected = true;
+                form.Button_OPTIONS_Templates_RemoveTemplate.PerformClick();
+                Assert.Equal(new[] { "Fast.dte" }, Directory.GetFiles(templates).Select(Path.GetFileName));
+            });
+        }
+
+        [Fact]
         public void WindowLayoutIsKeptAcrossARestart()
         {
             App.Reset();
