@@ -7145,6 +7145,8 @@ namespace ValviLix
             CheckBox_DRIVES_HARDDRIVE_FreeDiskspace.CheckedChanged += CheckBox_DRIVES_HARDDRIVE_FreeDiskspace_CheckedChanged;
             CheckBox_DRIVES_IMAGEFILE_FloppyISOFormat.CheckedChanged += CheckBox_DRIVES_IMAGEFILE_FloppyISOFormat_CheckedChanged;
             CheckBox_MultiEdit.CheckedChanged += CheckBox_MultiEdit_CheckedChanged;
+            ToolsToolStripMenuItem_MAINMENU_Options_EnableMultiEditing.Click += (sender, e) => CheckBox_MultiEdit.Checked = ToolsToolStripMenuItem_MAINMENU_Options_EnableMultiEditing.Checked;
+            ToolsToolStripMenuItem_MAINMENU_Options_Settings.Click += (sender, e) => TabControl_MAIN.SelectTab(TabPage_SETTINGS);
             CheckBox_OPTIONS_ApplicationPaths_MakeRelativePathsToGameDirectoryIfPossible.CheckedChanged += CheckBox_OPTIONS_ApplicationPaths_MakeRelativePathsToGameDirectoryIfPossible_CheckedChanged;
             CheckBox_OPTIONS_ReadmeViewer_UseAssociatedProgramWithFileType_NOAssociatedProgramExists.CheckedChanged += CheckBox_OPTIONS_ReadmeViewer_UseAssociatedProgramWithFileType_NOAssociatedProgramExists_CheckedChanged;
             CheckBox_PROFILE_CPU_AdvancedSetup.CheckedChanged += CheckBox_PROFILE_CPU_AdvancedSetup_CheckedChanged;

@@ -351,6 +351,23 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void ToolsOptionsMenuTurnsMultiEditingOnAndOffAndOpensTheSettings()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                var item = form.ToolsToolStripMenuItem_MAINMENU_Options_EnableMultiEditing;
+                item.PerformClick();
+                Assert.True(form.CheckBox_MultiEdit.Checked);
+                Assert.True(item.Checked);
+                App.Click(form.CheckBox_MultiEdit);
+                Assert.False(item.Checked);
+                form.ToolsToolStripMenuItem_MAINMENU_Options_Settings.PerformClick();
+                Assert.Same(form.TabPage_SETTINGS, form.TabControl_MAIN.SelectedTab);
+            });
+        }
+
+        [Fact]
         public void WindowLayoutIsKeptAcrossARestart()
         {
             App.Reset();
