@@ -371,6 +371,21 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheCpuValueDropDownSavesTheValueItShows()
+        {
+            App.Reset();
+            App.WriteProfile("Doom", "cycles", "3000");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Show(form.ComboBox_PROFILE_CPU_cycles_value);
+                form.ComboBox_PROFILE_CPU_cycles_value.Text = "15500";
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("cycles=" + form.ComboBox_PROFILE_CPU_cycles_value.Text + "\n", Gcon("Doom").Replace("\r", ""));
+            });
+        }
+
+        [Fact]
         public void TheWizardEndsInASavedProfile()
         {
             App.Reset();
