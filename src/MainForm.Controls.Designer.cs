@@ -7501,6 +7501,8 @@ namespace ValviLix
             TreeView_MultiEditCategories.BeforeSelect += TreeView_MultiEditCategories_BeforeSelect;
             TreeView_MultiEditCategories.AfterCheck += TreeView_MultiEditCategories_CheckedChanged;
             TreeView_MultiEditCategories.MouseUp += TreeView_MultiEditCategories_MouseUp;
+            // Mono raises BeforeSelect inside the mouse-up, before this MouseUp handler: the hit test is made at mouse-down too.
+            TreeView_MultiEditCategories.MouseDown += (sender, e) => CompareNode = TreeView_MultiEditCategories.GetNodeAt(e.X, e.Y);
             TreeView_OPTIONS_OptionCategories.AfterSelect += TreeView_OPTIONS_OptionCategories_AfterSelect;
             TreeView_ProfileFilter.NodeMouseClick += (sender, e) => TreeView_ProfileFilter_NodeMouseClick(sender, new TreeViewEventArgs(e.Node));
             button_MAIN_Next.Click += button_MAIN_Next_Click;
