@@ -4547,11 +4547,14 @@ namespace ValviLix
             _with700.Text = "Auto";
             _with700.AutoSize = true;
             _with700.Location = new Point(154, 137);
+            // Mono keeps an AutoSize radio button at its default 104 px width, which would cover the next one: the widths are given.
+            _with700.Size = new Size(62, 24);
             var _with701 = RadioButton_PROFILE_CPU_cycles_max;
             _with701.Name = "RadioButton_PROFILE_CPU_cycles_max";
             _with701.Text = "Max";
             _with701.AutoSize = true;
             _with701.Location = new Point(216, 137);
+            _with701.Size = new Size(55, 24);
             var _with702 = RadioButton_PROFILE_CPU_value;
             _with702.Name = "RadioButton_PROFILE_CPU_value";
             _with702.Text = "Value";
