@@ -553,7 +553,7 @@ namespace ValviLix
             MenuStrip_GALLERY = new MenuStrip();
             MenuStrip_GROUPS = new MenuStrip();
             MenuStrip_MAIN = new MenuStrip();
-            MenuStrip_PROFILE = new MenuStrip();
+            MenuStrip_PROFILE = new ToolStrip();
             MenuStrip_SETTINGS = new MenuStrip();
             MenuStrip_WIZARD = new MenuStrip();
             NumericUpDown_DRIVES_FLOPPY_FreeSpace = new myNumericUpDown();
@@ -3834,6 +3834,10 @@ namespace ValviLix
             _with536.Name = "MenuStrip_MAIN";
             var _with537 = MenuStrip_PROFILE;
             _with537.Name = "MenuStrip_PROFILE";
+            // Mono never moves a MenuStrip's items that do not fit into an overflow drop-down: this strip is a ToolStrip that
+            // stretches over its row and shows the chevron, without the grip, as a menu strip looks.
+            _with537.Stretch = true;
+            _with537.GripStyle = ToolStripGripStyle.Hidden;
             var _with538 = MenuStrip_SETTINGS;
             _with538.Name = "MenuStrip_SETTINGS";
             var _with539 = MenuStrip_WIZARD;
@@ -8216,7 +8220,7 @@ namespace ValviLix
         internal MenuStrip MenuStrip_GALLERY;
         internal MenuStrip MenuStrip_GROUPS;
         internal MenuStrip MenuStrip_MAIN;
-        internal MenuStrip MenuStrip_PROFILE;
+        internal ToolStrip MenuStrip_PROFILE;
         internal MenuStrip MenuStrip_SETTINGS;
         internal MenuStrip MenuStrip_WIZARD;
         internal myNumericUpDown NumericUpDown_DRIVES_FLOPPY_FreeSpace;
