@@ -427,7 +427,7 @@ namespace ValviLix
         // Prompts during drive handling; cleared only while drives are added or removed in bulk.
         private bool AskMeOnErrorOrADecisionIsNeeded = true;
         // The Windows compatibility options (AppCompatFlags) exist from Windows XP on.
-        private bool isRunningXPOrLater = Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(5, 1);
+        private bool isRunningXPOrLater = Environment.OSVersion.Version >= new Version(5, 1);
         // The user's language, for the first choice of a translation (DetectLanguage).
         private string DetectedLanguage = CultureInfo.CurrentUICulture.Name;
         private bool DialogDOSBoxPathHasBeenShowedWhenProgramStarted;
