@@ -838,6 +838,8 @@ namespace ValviLix
 										p.Owner = this;
 										centerToParent(this, p);
 										p.TopMost = true;
+										// The one dialog is shown again and again: its box shows the current setting.
+										Dialog_CloseDosboxShortcut.dialog_CloseDosboxShortcutRef.checkBox_DoNotShowThisMessageAgain.Checked = !ShowCloseDosboxShortcutWhenProfileStarts;
 										if (p.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
 											// The reminder keeps showing until the user ticks "do
 											// not show again" and confirms with OK. The menu check
