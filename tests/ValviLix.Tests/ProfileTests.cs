@@ -352,6 +352,40 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void AWindowsProfileSavedAsANewTemplateLeavesOutTheGamesOwnProgram()
+        {
+            App.Reset();
+            string mine = Path.Combine(App.DataDirectory, "Templates", "Office.wte");
+            App.Answer = dialog => AnswerFileDialog(dialog, mine);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_WINDOWSDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text = "Word";
+                form.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text = @"\Office\WORD.EXE";
+                form.ToolStripMenuItem_SaveSettingsAsNewTemplate.PerformClick();
+                string template = File.ReadAllText(mine).Replace("\r", "");
+                Assert.Contains("OS=WINDOWS\nGameName=NewProfile\n", template);
+                Assert.Contains("GameExe=\n", template);
+            });
+        }
+
+        [Fact]
+        public void TheCpuValueDropDownSavesTheValueItShows()
+        {
+            App.Reset();
+            App.WriteProfile("Doom", "cycles", "3000");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Show(form.ComboBox_PROFILE_CPU_cycles_value);
+                form.ComboBox_PROFILE_CPU_cycles_value.Text = "15500";
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("cycles=" + form.ComboBox_PROFILE_CPU_cycles_value.Text + "\n", Gcon("Doom").Replace("\r", ""));
+            });
+        }
+
+        [Fact]
         public void TheWizardEndsInASavedProfile()
         {
             App.Reset();

@@ -330,6 +330,44 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void WindowsTemplatesAreListedAndRemovedWhenWindowsIsPicked()
+        {
+            App.Reset();
+            string templates = Path.Combine(App.DataDirectory, "Templates");
+            Directory.CreateDirectory(templates);
+            File.WriteAllText(Path.Combine(templates, "Fast.dte"), "# Fast #");
+            File.WriteAllText(Path.Combine(templates, "Office.wte"), "# Office #");
+            App.Run(form =>
+            {
+                ListView list = form.ListView_OPTIONS_Templates_TemplateList;
+                OpenSettings(form, "Node_OPTIONS_Templates");
+                form.ComboBox_OPTIONS_Templates_SelectOS.SelectedIndex = 1;
+                Assert.Equal(new[] { "Office" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                App.Answer = AnswerYes;
+                list.Items[0].Selected = true;
+                form.Button_OPTIONS_Templates_RemoveTemplate.PerformClick();
+                Assert.Equal(new[] { "Fast.dte" }, Directory.GetFiles(templates).Select(Path.GetFileName));
+            });
+        }
+
+        [Fact]
+        public void ToolsOptionsMenuTurnsMultiEditingOnAndOffAndOpensTheSettings()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                var item = form.ToolsToolStripMenuItem_MAINMENU_Options_EnableMultiEditing;
+                item.PerformClick();
+                Assert.True(form.CheckBox_MultiEdit.Checked);
+                Assert.True(item.Checked);
+                App.Click(form.CheckBox_MultiEdit);
+                Assert.False(item.Checked);
+                form.ToolsToolStripMenuItem_MAINMENU_Options_Settings.PerformClick();
+                Assert.Same(form.TabPage_SETTINGS, form.TabControl_MAIN.SelectedTab);
+            });
+        }
+
+        [Fact]
         public void WindowLayoutIsKeptAcrossARestart()
         {
             App.Reset();
