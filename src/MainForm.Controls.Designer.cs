@@ -6246,15 +6246,15 @@ namespace ValviLix
 
 
             // list columns
-            ListView_GALLERY_Pictures.Columns.AddRange(new ColumnHeader[] { ColumnHeader_ListView_GALLERY_Pictures_DateCreated, ColumnHeader_ListView_GALLERY_Pictures_FileName, ColumnHeader_ListView_GALLERY_Pictures_Size });
+            ListView_GALLERY_Pictures.Columns.AddRange(new ColumnHeader[] { ColumnHeader_ListView_GALLERY_Pictures_FileName, ColumnHeader_ListView_GALLERY_Pictures_Size, ColumnHeader_ListView_GALLERY_Pictures_DateCreated });
             ColumnHeader_ListView_GALLERY_Pictures_DateCreated.Width = 110;
             ColumnHeader_ListView_GALLERY_Pictures_FileName.Width = 110;
             ColumnHeader_ListView_GALLERY_Pictures_Size.Width = 110;
-            ListView_GALLERY_Sounds.Columns.AddRange(new ColumnHeader[] { ColumnHeader_ListView_GALLERY_Sounds_DateCreated, ColumnHeader_ListView_GALLERY_Sounds_FileName, ColumnHeader_ListView_GALLERY_Sounds_Size });
+            ListView_GALLERY_Sounds.Columns.AddRange(new ColumnHeader[] { ColumnHeader_ListView_GALLERY_Sounds_FileName, ColumnHeader_ListView_GALLERY_Sounds_Size, ColumnHeader_ListView_GALLERY_Sounds_DateCreated });
             ColumnHeader_ListView_GALLERY_Sounds_DateCreated.Width = 110;
             ColumnHeader_ListView_GALLERY_Sounds_FileName.Width = 110;
             ColumnHeader_ListView_GALLERY_Sounds_Size.Width = 110;
-            ListView_GALLERY_Videos.Columns.AddRange(new ColumnHeader[] { ColumnHeader_ListView_GALLERY_Movies_DateCreated, ColumnHeader_ListView_GALLERY_Movies_FileName, ColumnHeader_ListView_GALLERY_Movies_Size });
+            ListView_GALLERY_Videos.Columns.AddRange(new ColumnHeader[] { ColumnHeader_ListView_GALLERY_Movies_FileName, ColumnHeader_ListView_GALLERY_Movies_Size, ColumnHeader_ListView_GALLERY_Movies_DateCreated });
             ColumnHeader_ListView_GALLERY_Movies_DateCreated.Width = 110;
             ColumnHeader_ListView_GALLERY_Movies_FileName.Width = 110;
             ColumnHeader_ListView_GALLERY_Movies_Size.Width = 110;

@@ -54,6 +54,8 @@ namespace ValviLix.Tests
                 form.ToolStripMenuItem_GALLERY_View_Details.PerformClick();
                 App.Pump(1000);
                 Assert.Equal(View.Details, form.ListView_GALLERY_Pictures.View);
+                foreach (var list in new[] { form.ListView_GALLERY_Pictures, form.ListView_GALLERY_Sounds, form.ListView_GALLERY_Videos })
+                    Assert.Equal(new[] { "File name", "Size", "Date created" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
             });
             Assert.Contains(@"GamePicture=\Capture\Beta/old/b.png", ListTests.Gcon("Beta"));
             Assert.False(File.Exists(Path.Combine(captures, "old", "b.png")));
