@@ -7600,6 +7600,10 @@ namespace ValviLix
             ToolStripButton_OPTIONS_Save.Click += ToolStripButton_OPTIONS_Save_Click;
             ToolStripButton_OPTIONS_Restore.Click += ToolStripButton_OPTIONS_Restore_Click;
             ToolStripButton_OPTIONS_DefaultSettings.Click += ToolStripButton_OPTIONS_DefaultSettings_Click;
+            // A drop-down shared by several owner items closes, after a choice, the menus of the owner it was given to
+            // last (Mono); each owner takes it when it opens it, so that the menu it was opened from closes.
+            foreach (ToolStripDropDownItem owner in new ToolStripDropDownItem[] { ToolStripButton_MAIN_SortBy, ToolStripMenuItem_MAINLIST_SortBy, ToolStripMenuItem_MAIN_LIST_SortBy, ToolStripButton_MAIN_View, ToolStripMenuItem_MAINLIST_View, ToolStripMenuItem_MAIN_LIST_View, ToolStripMenuItem_EXPLORER_Listview_View, ToolStripMenuItem_EXPLORER_View_menu, ToolStripMenuItem_GALLERY_ContextMenuStripView, ToolStripMenuItem_GALLERY_Gallery_View, ToolStripMenuItem_GALLERY_View, ToolStripMenuItem_NewProfile, ToolsToolStripMenuItem_MAINMENU_File_New, ToolStripMenuItem_MainList_NewProfile })
+                owner.DropDownOpening += (sender, e) => ((ToolStripDropDownItem)sender).DropDown.OwnerItem = (ToolStripItem)sender;
         }
 
         /// <summary>The check-state images of the multi-edit tree: 1 partly checked, 2 checked, 3 unchecked.</summary>

@@ -132,6 +132,22 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void AChoiceUnderTheProfileMenusSortByClosesTheMenu()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.Run(form =>
+            {
+                var profileMenu = (ToolStripMenuItem)form.ToolStripMenuItem_MAINLIST_SortBy.OwnerItem;
+                profileMenu.ShowDropDown();
+                form.ToolStripMenuItem_MAINLIST_SortBy.ShowDropDown();
+                form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
+                App.Pump();
+                Assert.False(profileMenu.DropDown.Visible);
+            });
+        }
+
+        [Fact]
         public void FilterTreeShowsOnlyTheMatchingProfiles()
         {
             App.Reset();
