@@ -148,6 +148,16 @@ namespace ValviLix
         }
 
         /// <summary>
+        /// The cells take a new font of the grid, as on .NET; Mono's cell styles keep the font the
+        /// grid had when it was built.
+        /// </summary>
+        protected override void OnFontChanged(System.EventArgs e)
+        {
+            DefaultCellStyle.Font = Font;
+            base.OnFontChanged(e);
+        }
+
+        /// <summary>
         /// A grid on a page not yet shown gets its first cell as the current one when rows come
         /// in, as on .NET; Mono leaves it without a current row, which the program's code reads
         /// (the start-up reads the group grid's CurrentRow before the list is loaded).

@@ -214,6 +214,7 @@ namespace ValviLix.Tests
             Action<MainForm> assertSizes = form =>
             {
                 Assert.Equal(12f, form.DataGridView_MAIN_LIST.Font.Size);
+                Assert.Equal(12f, form.DataGridView_MAIN_LIST.DefaultCellStyle.Font.Size);
                 Assert.Equal(12f, form.ListView_MAIN_LIST.Font.Size);
                 Assert.Equal(24, form.DataGridView_MAIN_LIST.RowTemplate.Height);
                 Assert.Equal(new Size(48, 48), form.ImageList_MAIN_List_Small.ImageSize);
