@@ -15,6 +15,21 @@ namespace ValviLix
     public class myTabControl : TabControl
     {
         public TabStyle DisplayStyle { get; set; }
+
+        /// <summary>
+        /// Mono keeps showing the page that was selected when pages are inserted before it and
+        /// SelectedIndex is then set to the index it already has; the page at the index shows, as on .NET.
+        /// </summary>
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set
+            {
+                base.SelectedIndex = value;
+                foreach (TabPage page in TabPages)
+                    ((Control)page).Visible = page == SelectedTab;
+            }
+        }
     }
 
     public class myButton : Button

@@ -142,6 +142,23 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void ProfilePageVisitedAgainAfterTheListShowsTheListOfProfiles()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.Run(form =>
+            {
+                foreach (var page in new[] { form.TabPage_PROFILE, form.TabPage_All_Games, form.TabPage_PROFILE })
+                {
+                    form.TabControl_MAIN.SelectedTab = page;
+                    App.Pump();
+                }
+                Assert.True(form.TabPage_ListOfProfiles.Visible);
+                Assert.False(form.TabPage_MAIN_Groups.Visible);
+            });
+        }
+
+        [Fact]
         public void PanelsMenuHidesAPageAndShowsItAgain()
         {
             App.Reset();
