@@ -30,6 +30,17 @@ namespace ValviLix
                     ((Control)page).Visible = page == SelectedTab;
             }
         }
+
+        /// <summary>An owner-drawn tab control draws its tab captions in the theme's colours, inside the tabs' frames.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            Rectangle inside = Rectangle.Inflate(e.Bounds, -2, -2);
+            using (var brush = new SolidBrush(ThemedColors.BackColor))
+                e.Graphics.FillRectangle(brush, inside);
+            TextRenderer.DrawText(e.Graphics, TabPages[e.Index].Text, e.Font, inside, ThemedColors.ForeColor,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            base.OnDrawItem(e);
+        }
     }
 
     public class myButton : Button
