@@ -15,6 +15,32 @@ namespace ValviLix
     public class myTabControl : TabControl
     {
         public TabStyle DisplayStyle { get; set; }
+
+        /// <summary>
+        /// Mono keeps showing the page that was selected when pages are inserted before it and
+        /// SelectedIndex is then set to the index it already has; the page at the index shows, as on .NET.
+        /// </summary>
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set
+            {
+                base.SelectedIndex = value;
+                foreach (TabPage page in TabPages)
+                    ((Control)page).Visible = page == SelectedTab;
+            }
+        }
+
+        /// <summary>An owner-drawn tab control draws its tab captions in the theme's colours, inside the tabs' frames.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            Rectangle inside = Rectangle.Inflate(e.Bounds, -2, -2);
+            using (var brush = new SolidBrush(ThemedColors.BackColor))
+                e.Graphics.FillRectangle(brush, inside);
+            TextRenderer.DrawText(e.Graphics, TabPages[e.Index].Text, e.Font, inside, ThemedColors.ForeColor,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            base.OnDrawItem(e);
+        }
     }
 
     public class myButton : Button
@@ -145,6 +171,16 @@ namespace ValviLix
             DefaultCellStyle.ForeColor = ThemedColors.WindowTextColor;
             DefaultCellStyle.SelectionBackColor = ThemedColors.SelectionColor;
             DefaultCellStyle.SelectionForeColor = ThemedColors.SelectionForeColor;
+        }
+
+        /// <summary>
+        /// The cells take a new font of the grid, as on .NET; Mono's cell styles keep the font the
+        /// grid had when it was built.
+        /// </summary>
+        protected override void OnFontChanged(System.EventArgs e)
+        {
+            DefaultCellStyle.Font = Font;
+            base.OnFontChanged(e);
         }
 
         /// <summary>
