@@ -184,5 +184,32 @@ namespace ValviLix
             if (e.ColumnIndex >= 0)
                 base.OnCellLeave(e);
         }
+
+        private bool inCurrentCellChanged;
+
+        /// <summary>
+        /// As on .NET, a CurrentCellChanged handler cannot make another cell current (the program's
+        /// handlers catch the exception); Mono allows it, and during Rows.Clear that leaves a
+        /// current cell whose row is gone.
+        /// </summary>
+        protected override void OnCurrentCellChanged(System.EventArgs e)
+        {
+            inCurrentCellChanged = true;
+            try
+            {
+                base.OnCurrentCellChanged(e);
+            }
+            finally
+            {
+                inCurrentCellChanged = false;
+            }
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (inCurrentCellChanged)
+                throw new System.InvalidOperationException("Operation is not valid because it results in a reentrant call to the SetCurrentCellAddressCore function.");
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
     }
 }

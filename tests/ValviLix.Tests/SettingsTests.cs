@@ -211,8 +211,10 @@ namespace ValviLix.Tests
         public void ListFontAndIconSizesActOnLeavingSettingsAndAfterARestart()
         {
             App.Reset();
+            App.WriteProfile("Doom");
             Action<MainForm> assertSizes = form =>
             {
+                Assert.Equal(new[] { "Doom" }, ListTests.Names(form));
                 Assert.Equal(12f, form.DataGridView_MAIN_LIST.Font.Size);
                 Assert.Equal(12f, form.ListView_MAIN_LIST.Font.Size);
                 Assert.Equal(24, form.DataGridView_MAIN_LIST.RowTemplate.Height);
