@@ -15,6 +15,17 @@ namespace ValviLix
     public class myTabControl : TabControl
     {
         public TabStyle DisplayStyle { get; set; }
+
+        /// <summary>
+        /// Removing the page that holds the focus gives the focus to the tab control while Mono's
+        /// TabPages.Clear still has the old selected index, past the pages left; Mono's OnEnter
+        /// reads that page and throws.
+        /// </summary>
+        protected override void OnEnter(System.EventArgs e)
+        {
+            if (SelectedIndex < TabCount)
+                base.OnEnter(e);
+        }
     }
 
     public class myButton : Button

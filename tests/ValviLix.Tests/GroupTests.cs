@@ -74,6 +74,27 @@ namespace ValviLix.Tests
             Assert.Equal(new[] { "Shooters.pgrp" }, Directory.GetFiles(Path.Combine(App.DataDirectory, "Groups")).Select(Path.GetFileName));
         }
 
+        [Fact]
+        public void GroupJobsGoOnWhenTheGroupListHasTheFocus()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.Answer = Answer(() => "Puzzles");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_GROUPS;
+                form.ToolStripMenuItem_GROUPS_NewGroup.PerformClick();
+                GroupList(form).Focus();
+                form.ToolStripMenuItem_GROUPS_RestoreSavedGroups.PerformClick();
+                App.Pump();
+                GroupList(form).Focus();
+                form.ToolStripMenuItem_GROUPS_NewGroup.PerformClick();
+                App.Pump();
+                Assert.Equal(new[] { "Puzzles", "Puzzles (1)" }, form.TabControl_GROUPS.TabPages.Cast<TabPage>().Select(t => t.Text));
+                Assert.Equal("Puzzles (1)", form.TabControl_GROUPS.SelectedTab.Text);
+            });
+        }
+
         /// <summary>A double click on the group's row of the Groups side tab of the list.</summary>
         private static void Activate(MainForm form, string group)
         {
