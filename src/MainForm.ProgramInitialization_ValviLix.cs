@@ -2311,7 +2311,12 @@ namespace ValviLix
             if (DosBoxPathWasNotFound)
             {
                 // The settings are written back only when the user picked a DOSBox folder in the
-                // dialog.
+                // dialog. The save writes default.ini and Information.ini from their lists too,
+                // which the start-up installs and fills only later: that is done first here.
+                ProgramInitialization_Default_ini();
+                ProgramInitialization_Information_ini();
+                ProgramInitialization_LoadDefault_Ini();
+                ProgramInitialization_LoadInformation_Ini();
                 SaveValviLix_ini();
             }
         }

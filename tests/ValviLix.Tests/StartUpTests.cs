@@ -30,6 +30,27 @@ namespace ValviLix.Tests
         }
     
         [Fact]
+        public void FirstStartWithTheDOSBoxPathDialogKeepsTheVariablesAndInformationLists()
+        {
+            App.Reset();
+            File.Delete(Path.Combine(App.DataDirectory, "ValviLix.ini"));
+            App.Answer = f =>
+            {
+                var dialog = (Dialog_DOSBoxWasNotFound)f;
+                dialog.TextBox1.Text = App.DOSBoxDirectory;
+                dialog.OK_Button.PerformClick();
+                return true;
+            };
+            App.Run(form =>
+            {
+                Assert.Equal(App.DOSBoxDirectory, form.DOSBoxDirectory);
+                Assert.NotEmpty(form.ListView_OPTIONS_Variables_VariablesLEFT.Items);
+                Assert.NotEmpty(form.ListView_OPTIONS_Information_InformationLEFT.Items);
+                Assert.NotEmpty(form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Items);
+            });
+        }
+
+        [Fact]
         public void SecondStartWhileOneRunsExitsAtOnce()
         {
             App.Reset();
