@@ -34,6 +34,8 @@ public partial class MainForm : myForm {
 					//* String - exe_Comment
 					if (!string.IsNullOrEmpty(DataGridView_MAIN_GameInfo_EnteredValue)) {
 						if (DataGridView_MAIN_GameInfo_EnteredValue != GetProfileNameFrom_MAIN_LIST_Column2()) {
+							// The name is written as Rename does, from the selected profile read first.
+							PreparationToReadFromGconf();
 							if (PreparationToWriteContentOfGconFiles_ProfileName(DataGridView_MAIN_GameInfo_EnteredValue)) {
 								DataGridView_MAIN_GameInfo.Rows[e.RowIndex].Cells[0].Value = DataGridView_MAIN_GameInfo_ComboBoxCell.Items[DataGridView_MAIN_GameInfo_ComboBoxCell.Items.IndexOf(DataGridView_MAIN_GameInfo_EnteredValue)];
 							}

@@ -176,6 +176,27 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void NameChangeInTheGameInfoGridRenamesTheSelectedProfile()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.WriteProfile("Beta");
+            App.Run(form =>
+            {
+                Select(form, "Beta");
+                var grid = form.DataGridView_MAIN_GameInfo;
+                grid.CurrentCell = grid[0, 0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "Delta";
+                grid.CurrentCell = grid[0, 3];
+                Assert.Equal(new[] { "Alpha", "Delta" }, Names(form));
+            });
+            Assert.Contains("GameName=Delta", Gcon("Beta"));
+            Assert.Contains("GameName=Alpha", Gcon("Alpha"));
+            Assert.Equal(new[] { "Alpha.gcon", "Beta.gcon" }, Directory.GetFiles(Path.Combine(App.DataDirectory, "Profiles"), "*.gcon").Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
         public void RemoveProfileAsksThenDeletesItsFilesAndOnlyOnYesItsCaptures()
         {
             App.Reset();
