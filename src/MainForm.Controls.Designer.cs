@@ -1110,6 +1110,9 @@ namespace ValviLix
             toolStripProgressBar1 = new ToolStripProgressBar();
             toolStripStatusLabel6 = new ToolStripStatusLabel();
             NotifyIcon1 = new NotifyIcon(components);
+            // Mono's NotifyIcon does not add itself to the container given: added here, so that the
+            // form's Dispose hides it while the display is still open (its finalizer cannot).
+            components.Add(NotifyIcon1);
             ContextMenuStrip_Communication = new ContextMenuStrip(components);
             ContextMenuStrip_Enviroment = new ContextMenuStrip(components);
             ContextMenuStrip_InputDevices = new ContextMenuStrip(components);
