@@ -41,6 +41,17 @@ namespace ValviLix
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             base.OnDrawItem(e);
         }
+
+        /// <summary>
+        /// Removing the page that holds the focus gives the focus to the tab control while Mono's
+        /// TabPages.Clear still has the old selected index, past the pages left; Mono's OnEnter
+        /// reads that page and throws.
+        /// </summary>
+        protected override void OnEnter(System.EventArgs e)
+        {
+            if (SelectedIndex < TabCount)
+                base.OnEnter(e);
+        }
     }
 
     public class myButton : Button
@@ -219,6 +230,33 @@ namespace ValviLix
         {
             if (e.ColumnIndex >= 0)
                 base.OnCellLeave(e);
+        }
+
+        private bool inCurrentCellChanged;
+
+        /// <summary>
+        /// As on .NET, a CurrentCellChanged handler cannot make another cell current (the program's
+        /// handlers catch the exception); Mono allows it, and during Rows.Clear that leaves a
+        /// current cell whose row is gone.
+        /// </summary>
+        protected override void OnCurrentCellChanged(System.EventArgs e)
+        {
+            inCurrentCellChanged = true;
+            try
+            {
+                base.OnCurrentCellChanged(e);
+            }
+            finally
+            {
+                inCurrentCellChanged = false;
+            }
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (inCurrentCellChanged)
+                throw new System.InvalidOperationException("Operation is not valid because it results in a reentrant call to the SetCurrentCellAddressCore function.");
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
     }
 }
