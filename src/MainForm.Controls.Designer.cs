@@ -552,7 +552,7 @@ namespace ValviLix
             MenuStrip_EXPLORER = new MenuStrip();
             MenuStrip_GALLERY = new MenuStrip();
             MenuStrip_GROUPS = new MenuStrip();
-            MenuStrip_MAIN = new MenuStrip();
+            MenuStrip_MAIN = new ToolStrip();
             MenuStrip_PROFILE = new ToolStrip();
             MenuStrip_SETTINGS = new MenuStrip();
             MenuStrip_WIZARD = new MenuStrip();
@@ -3835,6 +3835,9 @@ namespace ValviLix
             _with535.Name = "MenuStrip_GROUPS";
             var _with536 = MenuStrip_MAIN;
             _with536.Name = "MenuStrip_MAIN";
+            // As MenuStrip_PROFILE: a ToolStrip, so that what does not fit is reached from the chevron under Mono.
+            _with536.Stretch = true;
+            _with536.GripStyle = ToolStripGripStyle.Hidden;
             var _with537 = MenuStrip_PROFILE;
             _with537.Name = "MenuStrip_PROFILE";
             // Mono never moves a MenuStrip's items that do not fit into an overflow drop-down: this strip is a ToolStrip that
@@ -8227,7 +8230,7 @@ namespace ValviLix
         internal MenuStrip MenuStrip_EXPLORER;
         internal MenuStrip MenuStrip_GALLERY;
         internal MenuStrip MenuStrip_GROUPS;
-        internal MenuStrip MenuStrip_MAIN;
+        internal ToolStrip MenuStrip_MAIN;
         internal ToolStrip MenuStrip_PROFILE;
         internal MenuStrip MenuStrip_SETTINGS;
         internal MenuStrip MenuStrip_WIZARD;
