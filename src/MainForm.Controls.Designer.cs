@@ -7135,6 +7135,9 @@ namespace ValviLix
             Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName_Click;
             Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName_Click;
             Button_PROFILE_SDL_mapperfile.Click += Button_PROFILE_SDL_mapperfile_Click;
+            Button_WIZARD_AddNewProfileStep1_ProgramExeFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME_Click;
+            Button_WIZARD_AddNewProfileStep1_SetupExeFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName_Click;
+            Button_WIZARD_AddNewProfileStep1_UninstallExeFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName_Click;
             Button_WIZARD_Back.Click += Button_WIZARD_Back_Click;
             Button_WIZARD_Cancel.Click += Button_WIZARD_Cancel_Click;
             Button_WIZARD_Next.Click += Button_WIZARD_Next_Click;

@@ -382,6 +382,33 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheWizardsButtonsPickItsProgramSetupAndUninstallFiles()
+        {
+            App.Reset();
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Doom")).FullName;
+            string file = null;
+            App.Answer = dialog => AnswerFileDialog(dialog, file);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                var picks = new (Button, TextBox, string)[]
+                {
+                    (form.Button_WIZARD_AddNewProfileStep1_ProgramExeFileName, form.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName, "DOOM.EXE"),
+                    (form.Button_WIZARD_AddNewProfileStep1_SetupExeFileName, form.TextBox_WIZARD_AddNewProfileStep1_SetupExeFileName, "SETUP.EXE"),
+                    (form.Button_WIZARD_AddNewProfileStep1_UninstallExeFileName, form.TextBox_WIZARD_AddNewProfileStep1_UninstallExeFileName, "UNINST.EXE"),
+                };
+                foreach (var (button, box, name) in picks)
+                {
+                    file = Path.Combine(folder, name);
+                    File.WriteAllText(file, "MZ");
+                    button.PerformClick();
+                    Assert.Equal(file, box.Text);
+                }
+                Assert.Equal("Doom", form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text);
+            });
+        }
+
+        [Fact]
         public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
         {
             App.Reset();
