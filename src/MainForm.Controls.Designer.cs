@@ -7204,6 +7204,8 @@ namespace ValviLix
             ComboBox_PROFILE_SERIAL3_serial3.SelectedIndexChanged += ComboBox_PROFILE_SERIAL3_serial3_SelectedIndexChanged;
             ComboBox_PROFILE_SERIAL4_serial4.SelectedIndexChanged += ComboBox_PROFILE_SERIAL4_serial4_SelectedIndexChanged;
             ComboBox_WIZARD_AddNewProfileStep1_SelectOS.SelectedIndexChanged += ComboBox_WIZARD_AddNewProfileStep1_SelectOS_SelectedIndexChanged;
+            ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.SelectedIndexChanged += (sender, e) => WIZARD_loadTemplate(false);
+            ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_WINDOWS.SelectedIndexChanged += (sender, e) => WIZARD_loadTemplate(false);
             ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_DOS.SelectedIndexChanged += ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_DOS_SelectedIndexChanged;
             ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_WINDOWS.SelectedIndexChanged += ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_WINDOWS_SelectedIndexChanged;
             DataGridView_MAIN_GameInfo.CellEndEdit += DataGridView_MAIN_GameInfo_CellEndEdit;

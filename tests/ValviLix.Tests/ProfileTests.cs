@@ -409,6 +409,29 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheWizardTakesTheSettingsOfTheProfilePickedAsItsTemplate()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "cycles", "auto");
+            App.WriteProfile("Beta", "cycles", "max");
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                form.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName.Text = @"\Doom\DOOM.EXE";
+                form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text = "Doom";
+                form.Button_WIZARD_Next.PerformClick();
+                form.RadioButton_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate.PerformClick();
+                // The list is in the order the profiles were read: the test picks the one not selected.
+                form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.SelectedIndex = 1;
+                bool beta = (string)form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.SelectedItem == "Beta";
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Save.PerformClick();
+                Assert.Contains(beta ? "cycles=max" : "cycles=auto", Gcon("Doom"));
+            });
+        }
+
+        [Fact]
         public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
         {
             App.Reset();
