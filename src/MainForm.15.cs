@@ -163,6 +163,8 @@ namespace ValviLix
 
       if (string.IsNullOrEmpty(DefaultGameDirectory)) { return RelativePath; }
 
+      FullPath = InFolderForm(FullPath, DefaultGameDirectory);
+
       // The match ignores case, as Windows paths do.
       if (FullPath.ToLower() == DefaultGameDirectory.ToLower()) { return @"\"; }
 

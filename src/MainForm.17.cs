@@ -139,7 +139,7 @@ namespace ValviLix
 										case 3://Open with custom program
 											try {
 												ProcessStartInfo_NotepadInfo.Arguments = "\"" + GetFileNameFromPath(ReadmePathName) + "\"";
-												ProcessStartInfo_NotepadInfo.FileName = TextBox_OPTIONS_ReadmeViewer_UseExternalProgramToOpenFiles.Text;
+												ProcessStartInfo_NotepadInfo.FileName = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_OPTIONS_ReadmeViewer_UseExternalProgramToOpenFiles.Text);
 												Process.Start(ProcessStartInfo_NotepadInfo);
 											}
 											// Just in case.
@@ -172,7 +172,7 @@ namespace ValviLix
 						case 3:
 							try {
 								ProcessStartInfo_NotepadInfo.Arguments = "\"" + GetFileNameFromPath(ReadmePathName) + "\"";
-								ProcessStartInfo_NotepadInfo.FileName = TextBox_OPTIONS_ReadmeViewer_UseExternalProgramToOpenFiles.Text;
+								ProcessStartInfo_NotepadInfo.FileName = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_OPTIONS_ReadmeViewer_UseExternalProgramToOpenFiles.Text);
 								Process.Start(ProcessStartInfo_NotepadInfo);
 							}
 							// Just in case.

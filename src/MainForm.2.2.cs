@@ -273,6 +273,8 @@ namespace ValviLix
             try
             {
                 string TempResult = Path.GetDirectoryName(TempPathWithFile);
+                // Mono gives "/" for the "\" of a relative path; it keeps the "\" that marks it relative.
+                if (!TempPathWithFile.StartsWith("/")) TempResult = TempResult.Replace('/', '\\');
                 TempResult = RemoveBackSlashFromPathEnd(TempResult);
                 return TempResult;
             }

@@ -580,7 +580,7 @@ namespace ValviLix
 			// The trailing "\" is dropped before comparing, so "D:\ProgrammX\" still matches the
 			// application directory.
 			_Temp = RemoveBackSlashFromPathEnd(LongPath);
-			LongPath = _Temp;
+			LongPath = InFolderForm(_Temp, ApplicationDirectory);
 
 			//the application directory itself becomes "\"
 			if (LongPath.ToLower() == ApplicationDirectory.ToLower())

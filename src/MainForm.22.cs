@@ -279,7 +279,8 @@ namespace ValviLix
 						PathForDOS32A = GetDOSShortPath(PathForDOS32A);
 
 						MountDirectory = RemoveBackSlashFromPathEnd(MountDirectory);
-						// Both sides are DOS short paths, so the prefix test is case-sensitive. A
+						PathForDOS32A = InFolderForm(PathForDOS32A, MountDirectory);
+						// Both sides are DOS short paths, the exe's in the mount's own form. A
 						// mount of C:\GAMES matches an exe under C:\GAMES\DOOM, and the remaining
 						// \DOOM becomes the cd target.
 						if (MountDirectory == Strings.Left(PathForDOS32A, Strings.Len(MountDirectory))) {

@@ -18,6 +18,19 @@ namespace ValviLix
                 Path = Strings.Left(Path, Strings.Len(Path) - 1);
             return Path;
         }
+
+        /// <summary>
+        /// A path inside the folder (or the folder itself) in the folder's own form, with "\" after
+        /// it: the program joins its folders with "\" while Mono's dialogs and Path give "/", and
+        /// the relative-path and mount tests look for the folder followed by "\". Any other path
+        /// comes back as it is.
+        /// </summary>
+        private string InFolderForm(string Path, string Folder)
+        {
+            if (!(Path + "\\").Replace('/', '\\').StartsWith(Folder.Replace('/', '\\') + "\\", StringComparison.OrdinalIgnoreCase))
+                return Path;
+            return RemoveBackSlashFromPathEnd(Folder + Path.Substring(Folder.Length).Replace('/', '\\'));
+        }
         #endregion Paths
 
         #region Options: default.ini and Information.ini editors

@@ -47,7 +47,7 @@ namespace ValviLix.Tests
                 Assert.Equal("Doom", form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text);
             });
             Assert.Equal(new[] { "New profile has been successfully added." }, shown);
-            Assert.Contains("GameExe=" + Path.Combine(doom, "DOOM.EXE"), ListTests.Gcon("Doom"));
+            Assert.Contains(@"GameExe=\Doom\DOOM.EXE", ListTests.Gcon("Doom"));
         }
 
         [Fact]

@@ -55,7 +55,7 @@ namespace ValviLix.Tests
                 App.Pump(1000);
                 Assert.Equal(View.Details, form.ListView_GALLERY_Pictures.View);
             });
-            Assert.Contains(@"GamePicture=\Capture\Beta/old/b.png", ListTests.Gcon("Beta"));
+            Assert.Contains(@"GamePicture=\Capture\Beta\old\b.png", ListTests.Gcon("Beta"));
             Assert.False(File.Exists(Path.Combine(captures, "old", "b.png")));
             Assert.True(File.Exists(Path.Combine(captures, "a.png")));
         }

@@ -432,6 +432,33 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheWizardStoresAProgramPickedUnderTheGameFolderRelativeToIt()
+        {
+            App.Reset();
+            App.WriteSettings("DefaultGameDirectory", "Games");
+            string exe = Path.Combine(Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Monkey")).FullName, "MONKEY.EXE");
+            File.WriteAllText(exe, "MZ");
+            App.Answer = dialog => AnswerFileDialog(dialog, exe);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                form.Button_WIZARD_AddNewProfileStep1_ProgramExeFileName.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_PROFILE_DRIVES_CreateDefault.PerformClick();
+                form.Button_WIZARD_Save.PerformClick();
+            });
+            string gcon = Gcon("Monkey");
+            Assert.Contains(@"GamePath=\Monkey", gcon);
+            Assert.Contains(@"GameExe=\Monkey\MONKEY.EXE", gcon);
+            Assert.Contains(@"mount=MOUNT C ""\Monkey""", gcon);
+            Assert.Contains(@"captures=\Capture\Monkey", gcon);
+            // The program is started from the drive that holds it, with no extra mount.
+            Assert.DoesNotContain("NO MOUNTED DRIVES", File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", "Monkey.conf")));
+        }
+
+        [Fact]
         public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
         {
             App.Reset();
