@@ -207,6 +207,15 @@ namespace ValviLix
     /// </summary>
     private void MobyGamesLaunch()
     {
+      // The dialog is one shared instance: each opening starts with no results, no fetched fields
+      // and no ticks, so a Save without a new look-up changes nothing.
+      MobyGames.mobyGamesRef.ListView1.Items.Clear();
+      foreach (Control control in MobyGames.mobyGamesRef.pnlContainer.Controls)
+      {
+        if (control is CheckBox) ((CheckBox)control).Checked = false;
+        else if (control is TextBox) control.Text = string.Empty;
+      }
+
       //DIE FENSTEREIGENSCHAFTEN FÜR DEN SEARCH STRING AUS DEM PROFILE-TAB HOLEN
       if (TabControl_MAIN.SelectedTab.Name == TabPage_PROFILE.Name)
       {

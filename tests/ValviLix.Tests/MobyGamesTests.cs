@@ -76,5 +76,57 @@ namespace ValviLix.Tests
                 server.Kill();
             }
         }
+
+        [Fact]
+        public void EachOpeningStartsWithoutThePreviousLookUp()
+        {
+            string standIn = Path.Combine(App.DOSBoxDirectory, "..", "mobygames", "mobygames.py");
+            var server = Process.Start(new ProcessStartInfo("python3", "\"" + standIn + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                App.Reset();
+                App.WriteSettings("MobyGamesAddress", server.StandardOutput.ReadLine());
+                App.WriteProfile("Alpha");
+                App.WriteProfile("Beta");
+                int openings = 0;
+                bool answering = false;
+                App.Answer = f =>
+                {
+                    var dialog = f as MobyGames;
+                    if (dialog == null || answering)
+                        return dialog != null;
+                    answering = true;
+                    bool lookUp = openings++ == 0;
+                    dialog.BeginInvoke(new Action(() =>
+                    {
+                        if (lookUp)
+                        {
+                            dialog.TextBox_GetInfoFromMobyGames_Searchbox.Text = "doom";
+                            dialog.Button_SearchMobyGames.PerformClick();
+                            dialog.ListView1.Items[0].Selected = true;
+                            dialog.Button_GetInfoFromMobyGames.PerformClick();
+                            dialog.CheckBox_GetInfoFromMobyGames_Publisher.Checked = true;
+                        }
+                        dialog.OK_Button.PerformClick();
+                        answering = false;
+                    }));
+                    return true;
+                };
+                App.Run(form =>
+                {
+                    ListTests.Select(form, "Alpha");
+                    form.ToolStripMenuItem_getInfoFromMobyGamescom.PerformClick();
+                    ListTests.Select(form, "Beta");
+                    form.ToolStripMenuItem_getInfoFromMobyGamescom.PerformClick();
+                    Assert.Equal(2, openings);
+                });
+                Assert.Contains("Publisher=id Software", ListTests.Gcon("Alpha"));
+                Assert.DoesNotContain("Publisher=id Software", ListTests.Gcon("Beta"));
+            }
+            finally
+            {
+                server.Kill();
+            }
+        }
     }
 }
