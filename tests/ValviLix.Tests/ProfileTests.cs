@@ -676,6 +676,8 @@ namespace ValviLix.Tests
         public void IconAndPictureAreSetAndRemoved()
         {
             App.Reset();
+            // The dialogs start in the game folder; with none, Mono's in the folder an earlier session left.
+            App.WriteSettings("DefaultGameDirectory", "Games");
             string image = Path.Combine(App.DataDirectory, "cover.png");
             using (var bitmap = new System.Drawing.Bitmap(16, 16))
                 bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
