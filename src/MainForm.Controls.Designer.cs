@@ -7195,6 +7195,9 @@ namespace ValviLix
             Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName_Click;
             Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName_Click;
             Button_PROFILE_SDL_mapperfile.Click += Button_PROFILE_SDL_mapperfile_Click;
+            Button_WIZARD_AddNewProfileStep1_ProgramExeFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME_Click;
+            Button_WIZARD_AddNewProfileStep1_SetupExeFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName_Click;
+            Button_WIZARD_AddNewProfileStep1_UninstallExeFileName.Click += Button_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName_Click;
             Button_WIZARD_Back.Click += Button_WIZARD_Back_Click;
             Button_WIZARD_Cancel.Click += Button_WIZARD_Cancel_Click;
             Button_WIZARD_Next.Click += Button_WIZARD_Next_Click;
@@ -7263,6 +7266,8 @@ namespace ValviLix
             ComboBox_PROFILE_SERIAL3_serial3.SelectedIndexChanged += ComboBox_PROFILE_SERIAL3_serial3_SelectedIndexChanged;
             ComboBox_PROFILE_SERIAL4_serial4.SelectedIndexChanged += ComboBox_PROFILE_SERIAL4_serial4_SelectedIndexChanged;
             ComboBox_WIZARD_AddNewProfileStep1_SelectOS.SelectedIndexChanged += ComboBox_WIZARD_AddNewProfileStep1_SelectOS_SelectedIndexChanged;
+            ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.SelectedIndexChanged += (sender, e) => WIZARD_loadTemplate(false);
+            ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_WINDOWS.SelectedIndexChanged += (sender, e) => WIZARD_loadTemplate(false);
             ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_DOS.SelectedIndexChanged += ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_DOS_SelectedIndexChanged;
             ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_WINDOWS.SelectedIndexChanged += ComboBox_WIZARD_AddNewProfileStep2_UsePredefinedUserTemplate_WINDOWS_SelectedIndexChanged;
             DataGridView_MAIN_GameInfo.CellEndEdit += DataGridView_MAIN_GameInfo_CellEndEdit;

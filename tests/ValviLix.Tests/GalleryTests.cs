@@ -57,7 +57,7 @@ namespace ValviLix.Tests
                 foreach (var list in new[] { form.ListView_GALLERY_Pictures, form.ListView_GALLERY_Sounds, form.ListView_GALLERY_Videos })
                     Assert.Equal(new[] { "File name", "Size", "Date created" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
             });
-            Assert.Contains(@"GamePicture=\Capture\Beta/old/b.png", ListTests.Gcon("Beta"));
+            Assert.Contains(@"GamePicture=\Capture\Beta\old\b.png", ListTests.Gcon("Beta"));
             Assert.False(File.Exists(Path.Combine(captures, "old", "b.png")));
             Assert.True(File.Exists(Path.Combine(captures, "a.png")));
         }

@@ -433,6 +433,83 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheWizardsButtonsPickItsProgramSetupAndUninstallFiles()
+        {
+            App.Reset();
+            string folder = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Doom")).FullName;
+            string file = null;
+            App.Answer = dialog => AnswerFileDialog(dialog, file);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                var picks = new (Button, TextBox, string)[]
+                {
+                    (form.Button_WIZARD_AddNewProfileStep1_ProgramExeFileName, form.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName, "DOOM.EXE"),
+                    (form.Button_WIZARD_AddNewProfileStep1_SetupExeFileName, form.TextBox_WIZARD_AddNewProfileStep1_SetupExeFileName, "SETUP.EXE"),
+                    (form.Button_WIZARD_AddNewProfileStep1_UninstallExeFileName, form.TextBox_WIZARD_AddNewProfileStep1_UninstallExeFileName, "UNINST.EXE"),
+                };
+                foreach (var (button, box, name) in picks)
+                {
+                    file = Path.Combine(folder, name);
+                    File.WriteAllText(file, "MZ");
+                    button.PerformClick();
+                    Assert.Equal(file, box.Text);
+                }
+                Assert.Equal("Doom", form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text);
+            });
+        }
+
+        [Fact]
+        public void TheWizardTakesTheSettingsOfTheProfilePickedAsItsTemplate()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "cycles", "auto");
+            App.WriteProfile("Beta", "cycles", "max");
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                form.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName.Text = @"\Doom\DOOM.EXE";
+                form.TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text = "Doom";
+                form.Button_WIZARD_Next.PerformClick();
+                form.RadioButton_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate.PerformClick();
+                // The list is in the order the profiles were read: the test picks the one not selected.
+                form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.SelectedIndex = 1;
+                bool beta = (string)form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.SelectedItem == "Beta";
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Save.PerformClick();
+                Assert.Contains(beta ? "cycles=max" : "cycles=auto", Gcon("Doom"));
+            });
+        }
+
+        [Fact]
+        public void TheWizardStoresAProgramPickedUnderTheGameFolderRelativeToIt()
+        {
+            App.Reset();
+            App.WriteSettings("DefaultGameDirectory", "Games");
+            string exe = Path.Combine(Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Monkey")).FullName, "MONKEY.EXE");
+            File.WriteAllText(exe, "MZ");
+            App.Answer = dialog => AnswerFileDialog(dialog, exe);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_Wizard.PerformClick();
+                form.Button_WIZARD_AddNewProfileStep1_ProgramExeFileName.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_WIZARD_Next.PerformClick();
+                form.Button_PROFILE_DRIVES_CreateDefault.PerformClick();
+                form.Button_WIZARD_Save.PerformClick();
+            });
+            string gcon = Gcon("Monkey");
+            Assert.Contains(@"GamePath=\Monkey", gcon);
+            Assert.Contains(@"GameExe=\Monkey\MONKEY.EXE", gcon);
+            Assert.Contains(@"mount=MOUNT C ""\Monkey""", gcon);
+            Assert.Contains(@"captures=\Capture\Monkey", gcon);
+            // The program is started from the drive that holds it, with no extra mount.
+            Assert.DoesNotContain("NO MOUNTED DRIVES", File.ReadAllText(Path.Combine(App.DataDirectory, "Profiles", "conf", "Monkey.conf")));
+        }
+
+        [Fact]
         public void MultiEditSavesTheTickedCategoriesIntoEverySelectedProfile()
         {
             App.Reset();
@@ -650,6 +727,8 @@ namespace ValviLix.Tests
         public void IconAndPictureAreSetAndRemoved()
         {
             App.Reset();
+            // The dialogs start in the game folder; with none, Mono's in the folder an earlier session left.
+            App.WriteSettings("DefaultGameDirectory", "Games");
             string image = Path.Combine(App.DataDirectory, "cover.png");
             using (var bitmap = new System.Drawing.Bitmap(16, 16))
                 bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
