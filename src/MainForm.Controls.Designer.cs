@@ -550,7 +550,7 @@ namespace ValviLix
             ListView_OPTIONS_Variables_VariablesLEFT = new listView();
             ListView_PROFILE_DRIVES_ListOfMountedDrives = new listView();
             MenuStrip_EXPLORER = new MenuStrip();
-            MenuStrip_GALLERY = new MenuStrip();
+            MenuStrip_GALLERY = new ToolStrip();
             MenuStrip_GROUPS = new MenuStrip();
             MenuStrip_MAIN = new ToolStrip();
             MenuStrip_PROFILE = new ToolStrip();
@@ -3831,6 +3831,9 @@ namespace ValviLix
             _with533.Name = "MenuStrip_EXPLORER";
             var _with534 = MenuStrip_GALLERY;
             _with534.Name = "MenuStrip_GALLERY";
+            // As MenuStrip_PROFILE: a ToolStrip, so that what does not fit is reached from the chevron under Mono.
+            _with534.Stretch = true;
+            _with534.GripStyle = ToolStripGripStyle.Hidden;
             var _with535 = MenuStrip_GROUPS;
             _with535.Name = "MenuStrip_GROUPS";
             var _with536 = MenuStrip_MAIN;
@@ -8233,7 +8236,7 @@ namespace ValviLix
         internal listView ListView_OPTIONS_Variables_VariablesLEFT;
         internal listView ListView_PROFILE_DRIVES_ListOfMountedDrives;
         internal MenuStrip MenuStrip_EXPLORER;
-        internal MenuStrip MenuStrip_GALLERY;
+        internal ToolStrip MenuStrip_GALLERY;
         internal MenuStrip MenuStrip_GROUPS;
         internal ToolStrip MenuStrip_MAIN;
         internal ToolStrip MenuStrip_PROFILE;

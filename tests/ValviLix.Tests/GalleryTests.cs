@@ -36,6 +36,8 @@ namespace ValviLix.Tests
                 form.TabControl_MAIN.SelectedTab = form.TabPage_GALLERY;
                 App.Pump(1000);
                 Assert.Equal(new[] { "a.png", "b.png" }, Items(form.ListView_GALLERY_Pictures));
+                // The toolbar's button is on the bar or under its chevron.
+                Assert.True(form.ToolStripButton_GALLERY_OpenInAssociatedProgram.Placement == ToolStripItemPlacement.Main || form.MenuStrip_GALLERY.OverflowButton.Visible);
                 form.TabControl_GALLERY.SelectedTab = form.TabPage_GALLERY_Sounds;
                 App.Pump(1000);
                 Assert.Equal(new[] { "s.wav" }, Items(form.ListView_GALLERY_Sounds));
