@@ -9,11 +9,17 @@ namespace ValviLix.Tests
 {
     public class MobyGamesTests
     {
+        /// <summary>Starts the look-up's stand-in of stubs/; its first line of output is its address.</summary>
+        private static Process StartStandIn()
+        {
+            string standIn = Path.Combine(App.DOSBoxDirectory, "..", "mobygames", "mobygames.py");
+            return Process.Start(new ProcessStartInfo("python3", "\"" + standIn + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+        }
+
         [Fact]
         public void LookUpFromTheInformationPageFillsTheTickedFieldsOfTheProfile()
         {
-            string standIn = Path.Combine(App.DOSBoxDirectory, "..", "mobygames", "mobygames.py");
-            var server = Process.Start(new ProcessStartInfo("python3", "\"" + standIn + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            var server = StartStandIn();
             try
             {
                 App.Reset();
@@ -80,8 +86,7 @@ namespace ValviLix.Tests
         [Fact]
         public void EachOpeningStartsWithoutThePreviousLookUp()
         {
-            string standIn = Path.Combine(App.DOSBoxDirectory, "..", "mobygames", "mobygames.py");
-            var server = Process.Start(new ProcessStartInfo("python3", "\"" + standIn + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            var server = StartStandIn();
             try
             {
                 App.Reset();
