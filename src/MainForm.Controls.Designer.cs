@@ -7645,6 +7645,7 @@ namespace ValviLix
             listBox_OPTIONS_Themes.Click += listBox_OPTIONS_Themes_Click;
             ComboBox_WIZARD_AddNewProfileStep2_QuickSetup_CPUPower.SelectedIndexChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
             CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_StartInFullScreen.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
+            CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_CorrectAspectRatio.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
             CheckBox_WIZARD_AddNewProfileStep2_CloseDOSBoxWhenProgramEnds.CheckedChanged += RadioButton_WIZARD_AddNewProfileStep2_QuickSetup_CheckedChanged;
             TextBox_PROFILE_DOSBOX_AUTOEXEC_DOSVariables.Enter += TextBox_PROFILE_DOSBOX_AUTOEXEC_Enter;
             TextBox_PROFILE_DOSBOX_AUTOEXEC_Autoexec.Enter += TextBox_PROFILE_DOSBOX_AUTOEXEC_Enter;

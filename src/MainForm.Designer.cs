@@ -377,6 +377,7 @@ namespace ValviLix
 				}
 				CheckBox_PROFILE_DOSBOX_CloseOnExit.Checked = CheckBox_WIZARD_AddNewProfileStep2_CloseDOSBoxWhenProgramEnds.Checked;
 				CheckBox_PROFILE_SDL_fullscreen.Checked = CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_StartInFullScreen.Checked;
+				CheckBox_PROFILE_RENDER_aspect.Checked = CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_CorrectAspectRatio.Checked;
 				break;
 			case 1:
 				switch (templateSource)

@@ -418,6 +418,7 @@ namespace ValviLix.Tests
                 form.Button_WIZARD_Next.PerformClick();
                 form.RadioButton_WIZARD_AddNewProfileStep2_QuickConfig.Checked = true;
                 form.ComboBox_WIZARD_AddNewProfileStep2_QuickSetup_CPUPower.SelectedIndex = 3;
+                App.Click(form.CheckBox_WIZARD_AddNewProfileStep2_QuickSetup_CorrectAspectRatio);
                 form.Button_WIZARD_Next.PerformClick();
                 form.ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text = "Shooter";
                 form.Button_WIZARD_Next.PerformClick();
@@ -425,6 +426,7 @@ namespace ValviLix.Tests
                 form.Button_WIZARD_Save.PerformClick();
                 string gcon = Gcon("Doom");
                 Assert.Contains("cycles=max", gcon);
+                Assert.Contains("aspect=true", gcon);
                 Assert.Contains("Genre=Shooter", gcon);
                 Assert.Contains("DOOM.EXE", gcon);
                 Assert.Contains("mount=MOUNT", gcon);
