@@ -165,6 +165,17 @@ namespace ValviLix
     public class listView : ListView
     {
         public listView() { BackColor = ThemedColors.WindowColor; ForeColor = ThemedColors.WindowTextColor; }
+
+        /// <summary>
+        /// An index comparer keeps the items in their order on .NET. Mono sorts again at each insert
+        /// while a sorter is set, by the indexes its last sort gave, which an item removed and
+        /// inserted keeps; so Mono is given no sorter for it, and keeps the items' order.
+        /// </summary>
+        public new System.Collections.IComparer ListViewItemSorter
+        {
+            get { return base.ListViewItemSorter; }
+            set { base.ListViewItemSorter = value is ListViewIndexComparer ? null : value; }
+        }
     }
 
     public class listBox : ListBox

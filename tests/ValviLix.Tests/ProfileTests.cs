@@ -726,6 +726,25 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void DefaultDrivesStandBeforeTheDrivesAlreadyListed()
+        {
+            App.Reset();
+            string game = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "Doom")).FullName;
+            string cd = Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Cd")).FullName;
+            App.WriteProfile("Doom", "GameExe", Path.Combine(game, "DOOM.EXE"), "mount", "MOUNT D \"" + cd + "\" -t cdrom");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Show(form.Button_PROFILE_DRIVES_CreateDefault);
+                form.Button_PROFILE_DRIVES_CreateDefault.PerformClick();
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                var mounts = Gcon("Doom").Split('\n').Where(l => l.StartsWith("mount=")).ToArray();
+                Assert.Equal(new[] { "MOUNT C", "MOUNT E", "MOUNT D" }, mounts.Select(l => l.Substring(6, 7)));
+                Assert.Contains("FREEDOS", mounts[1]);
+            });
+        }
+
+        [Fact]
         public void IconAndPictureAreSetAndRemoved()
         {
             App.Reset();
