@@ -443,9 +443,9 @@ namespace ValviLix
 
       TabControl_PROFILE_ProfileParameters.Visible = true;
 
-      // Each collected row is selected again. The try blocks skip rows whose index no longer
-      // exists.
-      c = Row.GetUpperBound(0);
+      // Each collected row is selected again (none when no row was selected). The try blocks skip
+      // rows whose index no longer exists.
+      c = Row == null ? -1 : Row.GetUpperBound(0);
       for (; c >= 0; c += -1)
       {
         try

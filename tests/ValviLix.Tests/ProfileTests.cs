@@ -542,6 +542,23 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void MultiEditSaveWithNoSelectedRowSavesNothing()
+        {
+            App.Reset();
+            App.WriteProfile("Doom");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                form.CheckBox_MultiEdit.Checked = true;
+                form.TreeView_MultiEditCategories.Nodes.Find("Node_MULTIEDIT_Display_StartDOSBoxInFullscreen", true)[0].Checked = true;
+                form.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
+                form.DataGridView_MAIN_LIST.ClearSelection();
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Contains("fullscreen=false", Gcon("Doom"));
+            });
+        }
+
+        [Fact]
         public void CommentEditorSavesInsertsAndUndoes()
         {
             App.Reset();
