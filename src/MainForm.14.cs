@@ -727,7 +727,7 @@ namespace ValviLix
                     {
                         if (File.Exists(tempGamePicture) == false)
                         {
-                            ImageList_MAIN_List_Large.Images.Add(GetPictureFromFile(getFirstImagePathFromCapturesDirectory()));
+                            ImageList_MAIN_List_Large.Images.Add(GetPictureFromFile(getFirstImagePathFromCapturesDirectory(tempCaptures, tempGamePicture)));
                         }
                         else
                         {

@@ -680,16 +680,14 @@ namespace ValviLix
 		}
 		
 		/// <summary>
-		/// Returns the first image found in the captures folder, top level only. If none is found
-		/// it returns the column 12 picture, and it returns null when no captures folder is set.
-		/// PictureNumber is reset to 0 as a side effect.
+		/// Returns the first image found in the profile's captures folder, top level only. If none
+		/// is found it returns the profile's picture, and it returns null when no captures folder is
+		/// set. PictureNumber is reset to 0 as a side effect.
 		/// </summary>
-		private string getFirstImagePathFromCapturesDirectory()
+		private string getFirstImagePathFromCapturesDirectory(string captureDirectory, string imagePath)
 		{
 			SearchOption searchSubfolders = System.IO.SearchOption.TopDirectoryOnly;
-			string captureDirectory = GetCapturesDirectoryFrom_MAIN_LIST_Column28();
 			PictureNumber = 0;
-			string imagePath = Get_MAIN_LIST_CurrentCellValueFromColumn(12, -1);
 			
 			if (String.IsNullOrEmpty(captureDirectory)) {
 				return null;

@@ -121,6 +121,28 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void ThumbnailsShowEachProfilesFirstCapture()
+        {
+            App.Reset();
+            foreach (var profile in new[] { ("Alpha", Color.Red), ("Beta", Color.Blue) })
+            {
+                App.WriteProfile(profile.Item1, "captures", @"Capture\" + profile.Item1);
+                var picture = new Bitmap(8, 8);
+                using (var g = Graphics.FromImage(picture))
+                    g.Clear(profile.Item2);
+                picture.Save(Path.Combine(Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Capture", profile.Item1)).FullName, "1.png"));
+            }
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_MAIN_View_Thumbnails.PerformClick();
+                var images = form.ListView_MAIN_LIST.LargeImageList;
+                Func<string, Color> thumbnail = name => ((Bitmap)images.Images[form.ListView_MAIN_LIST.Items.Cast<ListViewItem>().First(i => i.Text == name).ImageIndex]).GetPixel(images.ImageSize.Width / 2, images.ImageSize.Height / 2);
+                Assert.True(thumbnail("Alpha").R > 200 && thumbnail("Alpha").B < 50, thumbnail("Alpha").ToString());
+                Assert.True(thumbnail("Beta").B > 200 && thumbnail("Beta").R < 50, thumbnail("Beta").ToString());
+            });
+        }
+
+        [Fact]
         public void SortMenuAndHeaderClickOrderTheList()
         {
             App.Reset();
