@@ -43,6 +43,19 @@ namespace ValviLix
         }
 
         /// <summary>
+        /// A page that already has a window, added while the tab control has none yet, keeps its
+        /// window under Mono's parking window and never shows; its window is made again under the
+        /// tab control's.
+        /// </summary>
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            foreach (TabPage page in TabPages)
+                if (page.IsHandleCreated)
+                    typeof(Control).GetMethod("RecreateHandle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(page, null);
+        }
+
+        /// <summary>
         /// Removing the page that holds the focus gives the focus to the tab control while Mono's
         /// TabPages.Clear still has the old selected index, past the pages left; Mono's OnEnter
         /// reads that page and throws.

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -148,13 +149,18 @@ namespace ValviLix.Tests
             App.WriteProfile("Alpha");
             App.Run(form =>
             {
-                foreach (var page in new[] { form.TabPage_PROFILE, form.TabPage_All_Games, form.TabPage_PROFILE })
+                foreach (var pages in new[] { new[] { form.TabPage_GROUPS, form.TabPage_GALLERY }, new[] { form.TabPage_PROFILE, form.TabPage_All_Games, form.TabPage_PROFILE } })
                 {
-                    form.TabControl_MAIN.SelectedTab = page;
-                    App.Pump();
+                    foreach (var page in pages)
+                    {
+                        form.TabControl_MAIN.SelectedTab = page;
+                        App.Pump();
+                    }
+                    var shown = form.TabPage_ListOfProfiles;
+                    Assert.True(shown.Visible);
+                    Assert.Equal(shown.Parent.PointToScreen(shown.Location), shown.PointToScreen(Point.Empty));
+                    Assert.False(form.TabPage_MAIN_Groups.Visible);
                 }
-                Assert.True(form.TabPage_ListOfProfiles.Visible);
-                Assert.False(form.TabPage_MAIN_Groups.Visible);
             });
         }
 
