@@ -7672,6 +7672,14 @@ namespace ValviLix
             ToolStripButton_OPTIONS_Save.Click += ToolStripButton_OPTIONS_Save_Click;
             ToolStripButton_OPTIONS_Restore.Click += ToolStripButton_OPTIONS_Restore_Click;
             ToolStripButton_OPTIONS_DefaultSettings.Click += ToolStripButton_OPTIONS_DefaultSettings_Click;
+            // Mono's chevron lists short items side by side (its drop-down flows left to right; .NET's runs top down), and lays
+            // out the items it held after the bar has placed them: one that comes back onto the bar (another language's captions)
+            // keeps the chevron's place, drawn over the bar's first items. Each bar places its items again once it is laid out.
+            foreach (ToolStrip strip in new[] { MenuStrip_MAIN, MenuStrip_PROFILE, MenuStrip_GALLERY })
+            {
+                ((FlowLayoutSettings)strip.OverflowButton.DropDown.LayoutSettings).FlowDirection = FlowDirection.TopDown;
+                strip.LayoutCompleted += (sender, e) => strip.LayoutEngine.Layout(strip, null);
+            }
             // A drop-down shared by several owner items closes, after a choice, the menus of the owner it was given to
             // last (Mono); each owner takes it when it opens it, so that the menu it was opened from closes.
             foreach (ToolStripDropDownItem owner in new ToolStripDropDownItem[] { ToolStripButton_MAIN_SortBy, ToolStripMenuItem_MAINLIST_SortBy, ToolStripMenuItem_MAIN_LIST_SortBy, ToolStripButton_MAIN_View, ToolStripMenuItem_MAINLIST_View, ToolStripMenuItem_MAIN_LIST_View, ToolStripMenuItem_EXPLORER_Listview_View, ToolStripMenuItem_EXPLORER_View_menu, ToolStripMenuItem_GALLERY_ContextMenuStripView, ToolStripMenuItem_GALLERY_Gallery_View, ToolStripMenuItem_GALLERY_View, ToolStripMenuItem_NewProfile, ToolsToolStripMenuItem_MAINMENU_File_New, ToolStripMenuItem_MainList_NewProfile })

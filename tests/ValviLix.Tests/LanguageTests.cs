@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ValviLix.Tests
@@ -33,6 +34,26 @@ namespace ValviLix.Tests
                 Assert.Equal("File", form.FileToolStripMenuItem.Text);
                 Assert.Equal("Save", form.ToolStripButton_PROFILE_Save.Text);
                 Assert.Equal("Please select a profile.", MainForm.StringToBeTranslated[1]);
+            });
+        }
+
+        [Fact]
+        public void InGermanEveryItemOfTheListToolbarIsOnTheBarOrUnderItsChevronInItsOrder()
+        {
+            App.Reset();
+            App.WriteSettings("Language", "German");
+            App.Run(form =>
+            {
+                form.MenuStrip_MAIN.OverflowButton.ShowDropDown();
+                App.Pump();
+                var items = form.MenuStrip_MAIN.Items.Cast<ToolStripItem>().Where(i => i.Available).ToList();
+                var bar = items.Where(i => i.Placement == ToolStripItemPlacement.Main).ToList();
+                var chevron = items.Where(i => i.Placement == ToolStripItemPlacement.Overflow).ToList();
+                Assert.Equal(items.Count, bar.Count + chevron.Count);
+                for (int i = 1; i < bar.Count; i++)
+                    Assert.True(bar[i].Bounds.Left >= bar[i - 1].Bounds.Right, bar[i].Text + " overlaps " + bar[i - 1].Text);
+                for (int i = 1; i < chevron.Count; i++)
+                    Assert.True(chevron[i].Bounds.Top >= chevron[i - 1].Bounds.Bottom, chevron[i].Text + " is not under " + chevron[i - 1].Text);
             });
         }
 
