@@ -7675,15 +7675,21 @@ namespace ValviLix
             // Mono's chevron lists short items side by side (its drop-down flows left to right; .NET's runs top down), and lays
             // out the items it held after the bar has placed them: one that comes back onto the bar (another language's captions)
             // keeps the chevron's place, drawn over the bar's first items. Each bar places its items again once it is laid out.
+            // Mono closes a bar's menus after a choice, not its chevron's drop-down: a button chosen there closes it first.
             foreach (ToolStrip strip in new[] { MenuStrip_MAIN, MenuStrip_PROFILE, MenuStrip_GALLERY })
             {
                 ((FlowLayoutSettings)strip.OverflowButton.DropDown.LayoutSettings).FlowDirection = FlowDirection.TopDown;
                 strip.LayoutCompleted += (sender, e) => strip.LayoutEngine.Layout(strip, null);
+                strip.OverflowButton.DropDown.ItemClicked += (sender, e) => { if (!(e.ClickedItem is ToolStripDropDownItem)) strip.OverflowButton.HideDropDown(); };
             }
             // A drop-down shared by several owner items closes, after a choice, the menus of the owner it was given to
-            // last (Mono); each owner takes it when it opens it, so that the menu it was opened from closes.
+            // last (Mono); each owner takes it when it opens it, so that the menu it was opened from closes. Mono closes
+            // those menus up to the bar only: a choice under an owner that sits in the bar's chevron closes the chevron too.
             foreach (ToolStripDropDownItem owner in new ToolStripDropDownItem[] { ToolStripButton_MAIN_SortBy, ToolStripMenuItem_MAINLIST_SortBy, ToolStripMenuItem_MAIN_LIST_SortBy, ToolStripButton_MAIN_View, ToolStripMenuItem_MAINLIST_View, ToolStripMenuItem_MAIN_LIST_View, ToolStripMenuItem_EXPLORER_Listview_View, ToolStripMenuItem_EXPLORER_View_menu, ToolStripMenuItem_GALLERY_ContextMenuStripView, ToolStripMenuItem_GALLERY_Gallery_View, ToolStripMenuItem_GALLERY_View, ToolStripMenuItem_NewProfile, ToolsToolStripMenuItem_MAINMENU_File_New, ToolStripMenuItem_MainList_NewProfile })
+            {
                 owner.DropDownOpening += (sender, e) => ((ToolStripDropDownItem)sender).DropDown.OwnerItem = (ToolStripItem)sender;
+                owner.DropDown.Closed += (sender, e) => { if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked && owner.IsOnOverflow) owner.Owner.OverflowButton.HideDropDown(); };
+            }
         }
 
         /// <summary>The check-state images of the multi-edit tree: 1 partly checked, 2 checked, 3 unchecked.</summary>

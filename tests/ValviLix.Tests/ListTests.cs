@@ -157,6 +157,23 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void AChoiceUnderTheChevronsSortByClosesTheChevron()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.Run(form =>
+            {
+                var chevron = form.MenuStrip_MAIN.OverflowButton;
+                Assert.True(form.ToolStripButton_MAIN_SortBy.IsOnOverflow);
+                chevron.ShowDropDown();
+                form.ToolStripButton_MAIN_SortBy.ShowDropDown();
+                form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
+                App.Pump();
+                Assert.False(chevron.DropDown.Visible);
+            });
+        }
+
+        [Fact]
         public void FilterTreeShowsOnlyTheMatchingProfiles()
         {
             App.Reset();
