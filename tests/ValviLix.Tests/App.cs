@@ -170,8 +170,8 @@ namespace ValviLix.Tests
                     string[] fields = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');
                     if (fields[0] == "Z")
                         continue;
-                    parents[pid] = int.Parse(fields[1]);
                     commands[pid] = File.ReadAllText(dir + "/cmdline").Replace('\0', ' ').Trim();
+                    parents[pid] = int.Parse(fields[1]);
                 }
                 catch (Exception)
                 {
