@@ -7553,6 +7553,7 @@ namespace ValviLix
             DataGridView_MAIN_LIST.Sorted += DataGridView_MAIN_LIST_Sorted;
             ListView_MAIN_LIST.ItemActivate += ListView_MAIN_LIST_ItemActivate;
             ListView_MAIN_LIST.KeyDown += ListView_MAIN_LIST_KeyDown;
+            ListView_MAIN_LIST.SelectedIndexChanged += ListView_MAIN_LIST_SelectedIndexChanged;
             NumericUpDown_DRIVES_IMAGEFILE_FloppyHeads.ValueChanged += NumericUpDown_DRIVES_IMAGEFILE_FloppyHeads_ValueChanged;
             NumericUpDown_DRIVES_IMAGEFILE_FloppySectorsPerTrack.ValueChanged += NumericUpDown_DRIVES_IMAGEFILE_FloppySectorsPerTrack_ValueChanged;
             NumericUpDown_DRIVES_IMAGEFILE_FloppyTracks.ValueChanged += NumericUpDown_DRIVES_IMAGEFILE_FloppyTracks_ValueChanged;

@@ -208,6 +208,20 @@ namespace ValviLix
         }
 
         /// <summary>
+        /// The cell of the first visible column in the first visible row, as on .NET, also while the
+        /// icon list covers the grid; Mono gives only a cell that was set, so null.
+        /// </summary>
+        public new DataGridViewCell FirstDisplayedCell
+        {
+            get
+            {
+                DataGridViewColumn first = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Cast<DataGridViewColumn>(Columns), c => c.DisplayIndex), c => c.Visible);
+                int row = Rows.GetFirstRow(DataGridViewElementStates.Visible);
+                return first == null || row < 0 ? null : Rows[row].Cells[first.Index];
+            }
+        }
+
+        /// <summary>
         /// Mono's DataGridView computes a row header width below its own minimum of 4 while the
         /// grid has no rows, and throws; the width then stays as it is.
         /// </summary>

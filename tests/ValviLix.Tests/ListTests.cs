@@ -49,6 +49,16 @@ namespace ValviLix.Tests
             App.Pump();
         }
 
+        /// <summary>A click on the list view's item (Mono's list view takes the mouse on its inner item control).</summary>
+        internal static void Click(ListView list, string text)
+        {
+            Rectangle item = list.Items.Cast<ListViewItem>().First(i => i.Text == text).Bounds;
+            object items = typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var mouse = new MouseEventArgs(MouseButtons.Left, 1, item.X + item.Width / 2, item.Y + item.Height / 2, 0);
+            Raise(items, "OnMouseDown", mouse);
+            Raise(items, "OnMouseUp", mouse);
+        }
+
         /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
         internal static string MessageText(Form dialog)
         {
@@ -138,6 +148,21 @@ namespace ValviLix.Tests
                 Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
             });
             Assert.Equal("MainListSortOrder=Descending", Setting("MainListSortOrder"));
+        }
+
+        [Fact]
+        public void AClickOnAnIconMakesItsProfileCurrent()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.WriteProfile("Beta");
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_MAIN_View_Icons.PerformClick();
+                Click(form.ListView_MAIN_LIST, "Beta");
+                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
+                Assert.False(form.button_MAIN_Next.Enabled);
+            });
         }
 
         [Fact]
