@@ -222,6 +222,45 @@ namespace ValviLix
         }
 
         /// <summary>
+        /// As on .NET, the current cell leaves while the rows are sorted and comes back on its row
+        /// at the row's new place (CurrentCellChanged tells both); Mono keeps the old row number
+        /// as the current cell's address and tells nothing.
+        /// </summary>
+        public override void Sort(DataGridViewColumn dataGridViewColumn, System.ComponentModel.ListSortDirection direction)
+        {
+            DataGridViewCell current = CurrentCell;
+            CurrentCell = null;
+            base.Sort(dataGridViewColumn, direction);
+            if (current != null)
+                CurrentCell = current;
+        }
+
+        private System.Drawing.Point entered = new System.Drawing.Point(-2, -2);
+
+        /// <summary>
+        /// Told also when the mouse enters a header cell (row or column -1), and a cell again from a
+        /// header, as on .NET; Mono tells it only for a cell other than the one it hovered last.
+        /// </summary>
+        public new event DataGridViewCellEventHandler CellMouseEnter;
+
+        protected override void OnCellMouseEnter(DataGridViewCellEventArgs e)
+        {
+            entered = new System.Drawing.Point(e.ColumnIndex, e.RowIndex);
+            if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
+                base.OnCellMouseEnter(e);
+            if (CellMouseEnter != null)
+                CellMouseEnter(this, e);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            if (hit.Type != DataGridViewHitTestType.None && entered != new System.Drawing.Point(hit.ColumnIndex, hit.RowIndex))
+                OnCellMouseEnter(new DataGridViewCellEventArgs(hit.ColumnIndex, hit.RowIndex));
+        }
+
+        /// <summary>
         /// Mono's DataGridView computes a row header width below its own minimum of 4 while the
         /// grid has no rows, and throws; the width then stays as it is.
         /// </summary>

@@ -49,6 +49,15 @@ namespace ValviLix.Tests
             App.Pump();
         }
 
+        /// <summary>The mouse moves onto the grid's cell (row -1: its header) and clicks it.</summary>
+        internal static void Click(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            var mouse = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string method in new[] { "OnMouseMove", "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                Raise(grid, method, mouse);
+        }
+
         /// <summary>A click on the list view's item (Mono's list view takes the mouse on its inner item control).</summary>
         internal static void Click(ListView list, string text)
         {
@@ -148,6 +157,27 @@ namespace ValviLix.Tests
                 Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
             });
             Assert.Equal("MainListSortOrder=Descending", Setting("MainListSortOrder"));
+        }
+
+        [Fact]
+        public void TheCurrentProfileStaysCurrentWhenTheListIsSorted()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Year", "1995");
+            App.WriteProfile("Beta", "Year", "1990");
+            App.WriteProfile("Gamma", "Year", "1993");
+            App.Run(form =>
+            {
+                Click(form.DataGridView_MAIN_LIST, 2, 1);
+                Click(form.DataGridView_MAIN_LIST, 14, -1);
+                Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
+                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
+                form.ToolStripMenuItem_MAIN_SortBy_Descending.PerformClick();
+                Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
+                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
+                Assert.False(form.button_MAIN_Next.Enabled);
+                Assert.True(form.button_MAIN_Previous.Enabled);
+            });
         }
 
         [Fact]
@@ -383,6 +413,7 @@ namespace ValviLix.Tests
                 form.ToolsToolStripMenuItem_MAINMENU_File_ImportProfiles.PerformClick();
                 Assert.Equal(new[] { "Alpha", "Beta", "Other Alpha" }, Names(form));
                 Assert.Equal(3, form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.Items.Count);
+                Select(form, "Alpha");
                 form.button_MAIN_Next.PerformClick();
                 Assert.Equal("Beta", Current(form));
             });
