@@ -232,6 +232,59 @@ namespace ValviLix
         }
 
         /// <summary>
+        /// The cell of the first visible column in the first visible row, as on .NET, also while the
+        /// icon list covers the grid; Mono gives only a cell that was set, so null.
+        /// </summary>
+        public new DataGridViewCell FirstDisplayedCell
+        {
+            get
+            {
+                DataGridViewColumn first = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Cast<DataGridViewColumn>(Columns), c => c.DisplayIndex), c => c.Visible);
+                int row = Rows.GetFirstRow(DataGridViewElementStates.Visible);
+                return first == null || row < 0 ? null : Rows[row].Cells[first.Index];
+            }
+        }
+
+        /// <summary>
+        /// As on .NET, the current cell leaves while the rows are sorted and comes back on its row
+        /// at the row's new place (CurrentCellChanged tells both); Mono keeps the old row number
+        /// as the current cell's address and tells nothing.
+        /// </summary>
+        public override void Sort(DataGridViewColumn dataGridViewColumn, System.ComponentModel.ListSortDirection direction)
+        {
+            DataGridViewCell current = CurrentCell;
+            CurrentCell = null;
+            base.Sort(dataGridViewColumn, direction);
+            if (current != null)
+                CurrentCell = current;
+        }
+
+        private System.Drawing.Point entered = new System.Drawing.Point(-2, -2);
+
+        /// <summary>
+        /// Told also when the mouse enters a header cell (row or column -1), and a cell again from a
+        /// header, as on .NET; Mono tells it only for a cell other than the one it hovered last.
+        /// </summary>
+        public new event DataGridViewCellEventHandler CellMouseEnter;
+
+        protected override void OnCellMouseEnter(DataGridViewCellEventArgs e)
+        {
+            entered = new System.Drawing.Point(e.ColumnIndex, e.RowIndex);
+            if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
+                base.OnCellMouseEnter(e);
+            if (CellMouseEnter != null)
+                CellMouseEnter(this, e);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            if (hit.Type != DataGridViewHitTestType.None && entered != new System.Drawing.Point(hit.ColumnIndex, hit.RowIndex))
+                OnCellMouseEnter(new DataGridViewCellEventArgs(hit.ColumnIndex, hit.RowIndex));
+        }
+
+        /// <summary>
         /// Mono's DataGridView computes a row header width below its own minimum of 4 while the
         /// grid has no rows, and throws; the width then stays as it is.
         /// </summary>

@@ -49,6 +49,25 @@ namespace ValviLix.Tests
             App.Pump();
         }
 
+        /// <summary>The mouse moves onto the grid's cell (row -1: its header) and clicks it.</summary>
+        internal static void Click(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            var mouse = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string method in new[] { "OnMouseMove", "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                Raise(grid, method, mouse);
+        }
+
+        /// <summary>A click on the list view's item (Mono's list view takes the mouse on its inner item control).</summary>
+        internal static void Click(ListView list, string text)
+        {
+            Rectangle item = list.Items.Cast<ListViewItem>().First(i => i.Text == text).Bounds;
+            object items = typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+            var mouse = new MouseEventArgs(MouseButtons.Left, 1, item.X + item.Width / 2, item.Y + item.Height / 2, 0);
+            Raise(items, "OnMouseDown", mouse);
+            Raise(items, "OnMouseUp", mouse);
+        }
+
         /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
         internal static string MessageText(Form dialog)
         {
@@ -160,6 +179,42 @@ namespace ValviLix.Tests
                 Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
             });
             Assert.Equal("MainListSortOrder=Descending", Setting("MainListSortOrder"));
+        }
+
+        [Fact]
+        public void TheCurrentProfileStaysCurrentWhenTheListIsSorted()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Year", "1995");
+            App.WriteProfile("Beta", "Year", "1990");
+            App.WriteProfile("Gamma", "Year", "1993");
+            App.Run(form =>
+            {
+                Click(form.DataGridView_MAIN_LIST, 2, 1);
+                Click(form.DataGridView_MAIN_LIST, 14, -1);
+                Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
+                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
+                form.ToolStripMenuItem_MAIN_SortBy_Descending.PerformClick();
+                Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
+                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
+                Assert.False(form.button_MAIN_Next.Enabled);
+                Assert.True(form.button_MAIN_Previous.Enabled);
+            });
+        }
+
+        [Fact]
+        public void AClickOnAnIconMakesItsProfileCurrent()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.WriteProfile("Beta");
+            App.Run(form =>
+            {
+                form.ToolStripMenuItem_MAIN_View_Icons.PerformClick();
+                Click(form.ListView_MAIN_LIST, "Beta");
+                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
+                Assert.False(form.button_MAIN_Next.Enabled);
+            });
         }
 
         [Fact]
@@ -397,6 +452,7 @@ namespace ValviLix.Tests
                 form.ToolsToolStripMenuItem_MAINMENU_File_ImportProfiles.PerformClick();
                 Assert.Equal(new[] { "Alpha", "Beta", "Other Alpha" }, Names(form));
                 Assert.Equal(3, form.ComboBox_WIZARD_AddNewProfileStep2_UseExistingProfileAsATemplate_DOS.Items.Count);
+                Select(form, "Alpha");
                 form.button_MAIN_Next.PerformClick();
                 Assert.Equal("Beta", Current(form));
             });
