@@ -519,6 +519,7 @@ public partial class MainForm : myForm {
 			//* DataGridView_MAIN_LIST_ColumnHeaderClick
 			//*
 			DataGridView_MAIN_LIST_BindIconsToNames ();
+			ListView_MAIN_LIST_Sorting ();
 			//
 			MainListCurrentlySortedColumn = (byte)e.ColumnIndex;
 			//

@@ -206,14 +206,15 @@ namespace ValviLix.Tests
         public void AClickOnAnIconMakesItsProfileCurrent()
         {
             App.Reset();
-            App.WriteProfile("Alpha");
-            App.WriteProfile("Beta");
+            App.WriteProfile("Alpha", "Year", "1995");
+            App.WriteProfile("Beta", "Year", "1990");
             App.Run(form =>
             {
+                Click(form.DataGridView_MAIN_LIST, 14, -1);
                 form.ToolStripMenuItem_MAIN_View_Icons.PerformClick();
                 Click(form.ListView_MAIN_LIST, "Beta");
                 Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
-                Assert.False(form.button_MAIN_Next.Enabled);
+                Assert.False(form.button_MAIN_Previous.Enabled);
             });
         }
 
