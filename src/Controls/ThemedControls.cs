@@ -44,15 +44,15 @@ namespace ValviLix
 
         /// <summary>
         /// A page that already has a window, added while the tab control has none yet, keeps its
-        /// window under Mono's parking window and never shows; its window is made again under the
-        /// tab control's.
+        /// window under Mono's parking window and never shows; its window is put under the tab
+        /// control's once that is made, as .NET does (Mono's own call for it is internal).
         /// </summary>
         protected override void OnHandleCreated(System.EventArgs e)
         {
             base.OnHandleCreated(e);
             foreach (TabPage page in TabPages)
                 if (page.IsHandleCreated)
-                    typeof(Control).GetMethod("RecreateHandle", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(page, null);
+                    typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SetParent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { page.Handle, Handle });
         }
 
         /// <summary>

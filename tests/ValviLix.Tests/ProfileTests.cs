@@ -147,8 +147,10 @@ namespace ValviLix.Tests
         {
             App.Reset();
             App.WriteProfile("Alpha");
+            App.WriteProfile("Beta");
             App.Run(form =>
             {
+                ListTests.Select(form, "Beta");
                 foreach (var pages in new[] { new[] { form.TabPage_GROUPS, form.TabPage_GALLERY }, new[] { form.TabPage_PROFILE, form.TabPage_All_Games, form.TabPage_PROFILE } })
                 {
                     foreach (var page in pages)
@@ -160,6 +162,7 @@ namespace ValviLix.Tests
                     Assert.True(shown.Visible);
                     Assert.Equal(shown.Parent.PointToScreen(shown.Location), shown.PointToScreen(Point.Empty));
                     Assert.False(form.TabPage_MAIN_Groups.Visible);
+                    Assert.Equal("Beta", ListTests.Current(form));
                 }
             });
         }
