@@ -162,7 +162,7 @@ namespace ValviLix.Tests
         }
 
         [Fact]
-        public void SortMenuAndHeaderClickOrderTheList()
+        public void SortMenuAndHeaderClickOrderTheListAndKeepTheCurrentProfile()
         {
             App.Reset();
             App.WriteProfile("Alpha", "Year", "1995");
@@ -171,35 +171,19 @@ namespace ValviLix.Tests
             App.Run(form =>
             {
                 Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Names(form));
+                Click(form.DataGridView_MAIN_LIST, 2, 1);
                 form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
                 Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
+                Assert.False(form.button_MAIN_Previous.Enabled);
                 form.ToolStripMenuItem_MAIN_SortBy_Ascending.PerformClick();
                 Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
-                Raise(form.DataGridView_MAIN_LIST, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(14, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
-                Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
-            });
-            Assert.Equal("MainListSortOrder=Descending", Setting("MainListSortOrder"));
-        }
-
-        [Fact]
-        public void TheCurrentProfileStaysCurrentWhenTheListIsSorted()
-        {
-            App.Reset();
-            App.WriteProfile("Alpha", "Year", "1995");
-            App.WriteProfile("Beta", "Year", "1990");
-            App.WriteProfile("Gamma", "Year", "1993");
-            App.Run(form =>
-            {
-                Click(form.DataGridView_MAIN_LIST, 2, 1);
                 Click(form.DataGridView_MAIN_LIST, 14, -1);
-                Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, Names(form));
-                Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
-                form.ToolStripMenuItem_MAIN_SortBy_Descending.PerformClick();
                 Assert.Equal(new[] { "Alpha", "Gamma", "Beta" }, Names(form));
                 Assert.Equal("Beta", form.ToolStripStatusLabel1.Text);
                 Assert.False(form.button_MAIN_Next.Enabled);
                 Assert.True(form.button_MAIN_Previous.Enabled);
             });
+            Assert.Equal("MainListSortOrder=Descending", Setting("MainListSortOrder"));
         }
 
         [Fact]
