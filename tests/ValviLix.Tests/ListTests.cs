@@ -203,35 +203,23 @@ namespace ValviLix.Tests
         }
 
         [Fact]
-        public void AChoiceUnderTheProfileMenusSortByClosesTheMenu()
+        public void AChoiceUnderASharedSortByClosesTheMenuOrChevronItWasOpenedFrom()
         {
             App.Reset();
             App.WriteProfile("Alpha");
             App.Run(form =>
             {
                 var profileMenu = (ToolStripMenuItem)form.ToolStripMenuItem_MAINLIST_SortBy.OwnerItem;
-                profileMenu.ShowDropDown();
-                form.ToolStripMenuItem_MAINLIST_SortBy.ShowDropDown();
-                form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
-                App.Pump();
-                Assert.False(profileMenu.DropDown.Visible);
-            });
-        }
-
-        [Fact]
-        public void AChoiceUnderTheChevronsSortByClosesTheChevron()
-        {
-            App.Reset();
-            App.WriteProfile("Alpha");
-            App.Run(form =>
-            {
                 var chevron = form.MenuStrip_MAIN.OverflowButton;
                 Assert.True(form.ToolStripButton_MAIN_SortBy.IsOnOverflow);
-                chevron.ShowDropDown();
-                form.ToolStripButton_MAIN_SortBy.ShowDropDown();
-                form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
-                App.Pump();
-                Assert.False(chevron.DropDown.Visible);
+                foreach (var (opener, owner) in new (ToolStripDropDownItem, ToolStripDropDownItem)[] { (profileMenu, form.ToolStripMenuItem_MAINLIST_SortBy), (chevron, form.ToolStripButton_MAIN_SortBy) })
+                {
+                    opener.ShowDropDown();
+                    owner.ShowDropDown();
+                    form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
+                    App.Pump();
+                    Assert.False(opener.DropDown.Visible, opener.Name);
+                }
             });
         }
 
