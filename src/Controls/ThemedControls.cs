@@ -248,7 +248,8 @@ namespace ValviLix
         /// <summary>
         /// As on .NET, the current cell leaves while the rows are sorted and comes back on its row
         /// at the row's new place (CurrentCellChanged tells both); Mono keeps the old row number
-        /// as the current cell's address and tells nothing.
+        /// as the current cell's address and tells nothing. A current cell whose column has been
+        /// hidden comes back in the row's first shown column, where .NET puts it on hiding.
         /// </summary>
         public override void Sort(DataGridViewColumn dataGridViewColumn, System.ComponentModel.ListSortDirection direction)
         {
@@ -256,7 +257,7 @@ namespace ValviLix
             CurrentCell = null;
             base.Sort(dataGridViewColumn, direction);
             if (current != null)
-                CurrentCell = current;
+                CurrentCell = current.OwningColumn.Visible ? current : current.OwningRow.Cells[System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<DataGridViewColumn>(Columns), c => c.Visible).Index];
         }
 
         private System.Drawing.Point entered = new System.Drawing.Point(-2, -2);

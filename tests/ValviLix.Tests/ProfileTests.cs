@@ -168,6 +168,24 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheProfilePageLoadsTheProfileClickedOnAnyCellOfItsRow()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.WriteProfile("Beta");
+            App.Run(form =>
+            {
+                var grid = form.DataGridView_MAIN_LIST;
+                var other = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && c.Index != 2);
+                ListTests.Click(grid, other.Index, ListTests.Names(form).ToList().IndexOf("Beta"));
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                App.Pump();
+                Assert.Equal("Beta", form.TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text);
+                Assert.Equal("Beta", ListTests.Current(form));
+            });
+        }
+
+        [Fact]
         public void PanelsMenuHidesAPageAndShowsItAgain()
         {
             App.Reset();
