@@ -6019,6 +6019,7 @@ namespace ValviLix
             _with1103.Name = "DataGridView_MAIN_LIST";
             _with1103.ContextMenuStrip = ContextMenuStrip_MainListItem;
             _with1103.AllowUserToAddRows = false;
+            _with1103.AllowUserToDeleteRows = false;
             _with1103.ReadOnly = true;
             _with1103.Dock = DockStyle.Fill;
             var _with1104 = Label_DRIVES_IMAGEFILE_FloppyImageFileSize;

@@ -327,6 +327,29 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void TheDeleteKeyRemovesTheProfileOnlyOnYesAndOnlyThatOne()
+        {
+            App.Reset();
+            foreach (string name in new[] { "Alpha", "Beta", "Gamma" })
+                App.WriteProfile(name);
+            var answers = new Queue<DialogResult>(new[] { DialogResult.No, DialogResult.Yes });
+            App.Answer = dialog =>
+            {
+                dialog.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.Yes;
+                return true;
+            };
+            App.Run(form =>
+            {
+                Click(form.DataGridView_MAIN_LIST, 2, 1);
+                Raise(form.DataGridView_MAIN_LIST, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Names(form));
+                Raise(form.DataGridView_MAIN_LIST, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "Alpha", "Gamma" }, Names(form));
+            });
+            Assert.Equal(new[] { "Alpha.gcon", "Gamma.gcon" }, Directory.GetFiles(Path.Combine(App.DataDirectory, "Profiles")).Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
         public void WebOpensTheAddressOfTheSelectedProfile()
         {
             App.Reset();
