@@ -330,6 +330,17 @@ namespace ValviLix
             }
         }
 
+        /// <summary>
+        /// A row that is hidden gives up the current cell, as on .NET; Mono keeps the current cell
+        /// on the hidden row.
+        /// </summary>
+        protected override void OnRowStateChanged(int rowIndex, DataGridViewRowStateChangedEventArgs e)
+        {
+            base.OnRowStateChanged(rowIndex, e);
+            if (!e.Row.Visible && CurrentCell != null && CurrentCell.RowIndex == rowIndex)
+                CurrentCell = null;
+        }
+
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             if (inCurrentCellChanged)

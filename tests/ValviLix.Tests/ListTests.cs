@@ -245,6 +245,39 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void AFilterThatHidesTheCurrentProfileMakesTheFirstShownOneCurrentOrNone()
+        {
+            foreach (string favourite in new[] { "Gamma", null })
+            {
+                App.Reset();
+                App.WriteProfile("Alpha");
+                App.WriteProfile("Beta");
+                App.WriteProfile("Gamma", "Favorite", favourite == null ? "false" : "true");
+                var asked = new List<string>();
+                App.Answer = dialog =>
+                {
+                    asked.Add(MessageText(dialog));
+                    dialog.DialogResult = DialogResult.OK;
+                    return true;
+                };
+                App.Run(form =>
+                {
+                    Click(form.DataGridView_MAIN_LIST, 2, 1);
+                    Click(form.TreeView_MainFilter, form.TreeView_MainFilter.Nodes[1]);
+                    if (favourite != null)
+                        Assert.Equal(favourite, Current(form));
+                    else
+                    {
+                        Assert.Null(form.DataGridView_MAIN_LIST.CurrentCell);
+                        form.ToolStripButton_MAIN_LaunchGame.PerformClick();
+                        App.Pump();
+                        Assert.Equal(new[] { "Please select a profile." }, asked);
+                    }
+                });
+            }
+        }
+
+        [Fact]
         public void RenameGivesTheSelectedProfileItsNewName()
         {
             App.Reset();
