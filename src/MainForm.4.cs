@@ -661,6 +661,9 @@ namespace ValviLix
             // While this flag is false, selecting a row loads that profile's configuration file.
             // It is set back to true after the loop.
             TemporaryDoNotLoadGconFile = false;
+            // With multi-edit on, the Tag makes PreparationToReadFromGconf read each row's profile
+            // although the Profile tab is not in front.
+            CheckBox_MultiEdit.Tag = "Force Reading From .Gcon";
 
             foreach (DataGridViewRow ThisRow in new System.Collections.ArrayList(DataGridView_MAIN_LIST.Rows))
             {
@@ -704,6 +707,7 @@ namespace ValviLix
             // progress dialog is not closed here.
             backgroundWorkerIsCanceling = false;
             prolongedOperationIsRunning = false;
+            CheckBox_MultiEdit.Tag = null;
 
             TemporaryDoNotLoadGconFile = true;
         } // Button_OPTIONS_ApplicationPaths_ApplyToAllProfiles_Click

@@ -111,6 +111,30 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void ApplyToAllProfilesWithMultiEditOnSavesEachProfileUnderItsOwnName()
+        {
+            App.Reset();
+            App.WriteProfile("Doom", "Genre", "Shooter");
+            App.WriteProfile("Keen", "Genre", "Platform");
+            App.Run(form =>
+            {
+                form.ToolsToolStripMenuItem_MAINMENU_Options_EnableMultiEditing.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                App.Pump();
+                ListTests.Click(form.DataGridView_MAIN_LIST, 2, 1);
+                OpenSettings(form, "Node_OPTIONS_ApplicationPaths");
+                App.Answer = AnswerYes;
+                form.Button_OPTIONS_ApplicationPaths_ApplyToAllProfiles.PerformClick();
+                Dialog_MultiprofileSavingProgress.dialog_MultiprofileSavingProgressRef.Cancel_Button.PerformClick();
+            });
+            Assert.Equal(new[] { "Doom.gcon", "Keen.gcon" }, Directory.GetFiles(Path.Combine(App.DataDirectory, "Profiles")).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Contains("GameName=Doom" + Environment.NewLine, ListTests.Gcon("Doom"));
+            Assert.Contains("Genre=Shooter" + Environment.NewLine, ListTests.Gcon("Doom"));
+            Assert.Contains("GameName=Keen" + Environment.NewLine, ListTests.Gcon("Keen"));
+            Assert.Contains("Genre=Platform" + Environment.NewLine, ListTests.Gcon("Keen"));
+        }
+
+        [Fact]
         public void AdvancedAndReadmeViewerOptionsAreSavedAndKeptAfterARestart()
         {
             App.Reset();
