@@ -135,8 +135,9 @@ namespace ValviLix
                         try
                         {
                             // The file is copied into a new bitmap and the loaded one is disposed,
-                            // so the file is not kept locked once the thread ends.
-                            using (Bitmap TempBitmap = new Bitmap(FileName))
+                            // so the file is not kept locked once the thread ends. Its bytes are read
+                            // through File, which takes the path as MONO_IOMAP maps it.
+                            using (Bitmap TempBitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(FileName))))
                             {
                                 TempBitmapPicture = new Bitmap(TempBitmap);
                             }

@@ -817,6 +817,29 @@ namespace ValviLix.Tests
         }
     
         [Fact]
+        public void AnIconStoredRelativeToTheGameFolderIsShown()
+        {
+            App.Reset();
+            App.WriteSettings("DefaultGameDirectory", "Games");
+            using (var bitmap = new Bitmap(16, 16))
+            {
+                using (var g = Graphics.FromImage(bitmap))
+                    g.Clear(Color.Red);
+                using (var file = File.Create(Path.Combine(Directory.CreateDirectory(Path.Combine(App.DataDirectory, "Games", "GAMMA")).FullName, "game.ico")))
+                    Icon.FromHandle(bitmap.GetHicon()).Save(file);
+            }
+            App.WriteProfile("Gamma", "GameIcon", @"\GAMMA\game.ico");
+            App.Run(form =>
+            {
+                var item = form.ListView_MAIN_LIST.Items[0];
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)form.ListView_MAIN_LIST.SmallImageList.Images[item.ImageIndex]).GetPixel(8, 8).ToArgb());
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                App.Pump();
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)form.PictureBox_PROFILE_PROFILESETUP_PictureAndIcon_Icon.Image).GetPixel(8, 8).ToArgb());
+            });
+        }
+
+        [Fact]
         public void SaveAndRunAndSaveAndRunSetupStartDOSBoxWithTheEdits()
         {
             App.Reset();
