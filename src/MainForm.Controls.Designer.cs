@@ -7693,6 +7693,8 @@ namespace ValviLix
                 owner.DropDownOpening += (sender, e) => ((ToolStripDropDownItem)sender).DropDown.OwnerItem = (ToolStripItem)sender;
                 owner.DropDown.Closed += (sender, e) => { if (e.CloseReason == ToolStripDropDownCloseReason.ItemClicked && owner.IsOnOverflow) owner.Owner.OverflowButton.HideDropDown(); };
             }
+            Application.RemoveMessageFilter(DropDownCloser.Instance);
+            Application.AddMessageFilter(DropDownCloser.Instance);
         }
 
         /// <summary>The check-state images of the multi-edit tree: 1 partly checked, 2 checked, 3 unchecked.</summary>

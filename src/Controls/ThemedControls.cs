@@ -348,4 +348,53 @@ namespace ValviLix
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
     }
+
+    /// <summary>
+    /// Mono's menus take Escape and a click outside them only through the one drop-down that holds
+    /// its menu capture, and a drop-down left open without it stays: one whose closing the program
+    /// cancels after a choice (the Panels menu), and the chevron's when a list opened from it closes.
+    /// Before Mono's menus see a mouse button or a key, a click closes every open drop-down it falls
+    /// outside of, the innermost first, and the innermost one left open takes the capture, as on .NET.
+    /// A click on the bar's item that opened the drop-down only closes it (Mono would open it again,
+    /// or close it as a choice, which the program may cancel).
+    /// </summary>
+    public class DropDownCloser : IMessageFilter
+    {
+        public static readonly DropDownCloser Instance = new DropDownCloser();
+
+        private const System.Reflection.BindingFlags Internal = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+
+        public bool PreFilterMessage(ref Message m)
+        {
+            // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN; WM_KEYDOWN
+            bool click = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207, onOwner = false;
+            if (!click && m.Msg != 0x100)
+                return false;
+            var toolStrips = (System.Collections.Generic.List<System.WeakReference>)typeof(ToolStripManager).GetField("toolstrips", Internal).GetValue(null);
+            var open = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderByDescending(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(toolStrips, r => r.Target as ToolStripDropDown), d => d != null && d.Visible), Depth));
+            Control target = Control.FromHandle(m.HWnd);
+            if (click && target != null)
+            {
+                Point point = target.PointToScreen(new Point((short)(int)m.LParam, (short)((int)m.LParam >> 16)));
+                for (; open.Count > 0 && !open[0].Bounds.Contains(point); open.RemoveAt(0))
+                {
+                    ToolStripItem owner = open[0].OwnerItem;
+                    ToolStrip bar = owner == null ? null : owner.GetCurrentParent();
+                    onOwner = bar != null && !(bar is ToolStripDropDown) && bar.RectangleToScreen(owner.Bounds).Contains(point);
+                    open[0].Close(ToolStripDropDownCloseReason.AppClicked);
+                }
+            }
+            if (open.Count > 0 && typeof(Application).GetProperty("KeyboardCapture", Internal).GetValue(null) != open[0])
+                typeof(ToolStripManager).GetMethod("SetActiveToolStrip", Internal).Invoke(null, new object[] { open[0], false });
+            return onOwner;
+        }
+
+        private static int Depth(ToolStripDropDown dropDown)
+        {
+            int depth = 0;
+            for (ToolStripItem owner = dropDown.OwnerItem; owner != null && owner.GetCurrentParent() is ToolStripDropDown; owner = ((ToolStripDropDown)owner.GetCurrentParent()).OwnerItem)
+                depth++;
+            return depth;
+        }
+    }
 }

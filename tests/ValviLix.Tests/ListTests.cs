@@ -68,6 +68,16 @@ namespace ValviLix.Tests
             Raise(items, "OnMouseUp", mouse);
         }
 
+        /// <summary>A press and release of the left mouse button at the control's point, posted as the window system sends them.</summary>
+        internal static void Press(Control control, Point point)
+        {
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            foreach (int message in new[] { 0x201, 0x202 })
+                post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, message), (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(point.Y << 16 | point.X) });
+            App.Pump();
+        }
+
         /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
         internal static string MessageText(Form dialog)
         {
@@ -219,6 +229,34 @@ namespace ValviLix.Tests
                     form.ToolStripMenuItem_MAIN_SortBy_Year.PerformClick();
                     App.Pump();
                     Assert.False(opener.DropDown.Visible, opener.Name);
+                }
+            });
+        }
+
+        [Fact]
+        public void AClickOutsideTheOpenMenusClosesThemAllAndOneOnTheirBarItemClosesIt()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha");
+            App.Run(form =>
+            {
+                form.MenuStrip_MAIN.OverflowButton.ShowDropDown();
+                form.ToolStripButton_MAIN_SortBy.ShowDropDown();
+                Press(form.TreeView_MainFilter, new Point(100, 250));
+                Assert.False(form.ToolStripButton_MAIN_SortBy.DropDown.Visible);
+                Assert.False(form.MenuStrip_MAIN.OverflowButton.DropDown.Visible);
+
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                var panels = form.ToolStripMenuItem_PROFILE_Panels;
+                foreach (Control outside in new Control[] { form.TabControl_PROFILE_Hardware, form.MenuStrip_PROFILE })
+                {
+                    panels.ShowDropDown();
+                    form.ToolStripMenuItem_Enviroment.ShowDropDown();
+                    form.ToolStripMenuItem_Graphics.PerformClick();
+                    Assert.True(panels.DropDown.Visible);
+                    Press(outside, outside == form.MenuStrip_PROFILE ? new Point(panels.Bounds.X + 5, panels.Bounds.Y + 5) : new Point(5, 5));
+                    Assert.False(form.ToolStripMenuItem_Enviroment.DropDown.Visible);
+                    Assert.False(panels.DropDown.Visible);
                 }
             });
         }
