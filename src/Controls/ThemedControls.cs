@@ -363,6 +363,9 @@ namespace ValviLix
         public static readonly DropDownCloser Instance = new DropDownCloser();
 
         private const System.Reflection.BindingFlags Internal = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+        private static readonly System.Reflection.FieldInfo toolStrips = typeof(ToolStripManager).GetField("toolstrips", Internal);
+        private static readonly System.Reflection.PropertyInfo keyboardCapture = typeof(Application).GetProperty("KeyboardCapture", Internal);
+        private static readonly System.Reflection.MethodInfo setActiveToolStrip = typeof(ToolStripManager).GetMethod("SetActiveToolStrip", Internal);
 
         public bool PreFilterMessage(ref Message m)
         {
@@ -370,8 +373,8 @@ namespace ValviLix
             bool click = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207, onOwner = false;
             if (!click && m.Msg != 0x100)
                 return false;
-            var toolStrips = (System.Collections.Generic.List<System.WeakReference>)typeof(ToolStripManager).GetField("toolstrips", Internal).GetValue(null);
-            var open = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderByDescending(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(toolStrips, r => r.Target as ToolStripDropDown), d => d != null && d.Visible), Depth));
+            var all = (System.Collections.Generic.List<System.WeakReference>)toolStrips.GetValue(null);
+            var open = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderByDescending(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(all, r => r.Target as ToolStripDropDown), d => d != null && d.Visible), Depth));
             Control target = Control.FromHandle(m.HWnd);
             if (click && target != null)
             {
@@ -384,8 +387,8 @@ namespace ValviLix
                     open[0].Close(ToolStripDropDownCloseReason.AppClicked);
                 }
             }
-            if (open.Count > 0 && typeof(Application).GetProperty("KeyboardCapture", Internal).GetValue(null) != open[0])
-                typeof(ToolStripManager).GetMethod("SetActiveToolStrip", Internal).Invoke(null, new object[] { open[0], false });
+            if (open.Count > 0 && keyboardCapture.GetValue(null) != open[0])
+                setActiveToolStrip.Invoke(null, new object[] { open[0], false });
             return onOwner;
         }
 
