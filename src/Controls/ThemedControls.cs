@@ -366,16 +366,28 @@ namespace ValviLix
         private static readonly System.Reflection.FieldInfo toolStrips = typeof(ToolStripManager).GetField("toolstrips", Internal);
         private static readonly System.Reflection.PropertyInfo keyboardCapture = typeof(Application).GetProperty("KeyboardCapture", Internal);
         private static readonly System.Reflection.MethodInfo setActiveToolStrip = typeof(ToolStripManager).GetMethod("SetActiveToolStrip", Internal);
+        private static readonly System.Reflection.MethodInfo dismiss = typeof(ToolStrip).GetMethod("Dismiss", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(ToolStripDropDownCloseReason) }, null);
+        private System.Collections.Generic.List<ToolStripDropDown> released = new System.Collections.Generic.List<ToolStripDropDown>();
 
         public bool PreFilterMessage(ref Message m)
         {
             // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN; WM_KEYDOWN
-            bool click = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207, onOwner = false;
-            if (!click && m.Msg != 0x100)
+            // WM_LBUTTONUP, WM_RBUTTONUP, WM_MBUTTONUP
+            bool click = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207, release = m.Msg == 0x202 || m.Msg == 0x205 || m.Msg == 0x208, onOwner = false;
+            Control target = Control.FromHandle(m.HWnd);
+            ToolStrip strip = target as ToolStrip;
+            // WM_MOUSEMOVE: Mono closes a bar's open chevron drop-down when the pointer comes onto the chevron, and the click then opens it again
+            if (m.Msg == 0x200)
+                return strip != null && strip.OverflowButton != null && strip.OverflowButton.DropDown.Visible && strip.OverflowButton.Bounds.Contains((short)(int)m.LParam, (short)((int)m.LParam >> 16));
+            if (!click && !release && m.Msg != 0x100)
                 return false;
             var all = (System.Collections.Generic.List<System.WeakReference>)toolStrips.GetValue(null);
             var open = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderByDescending(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(all, r => r.Target as ToolStripDropDown), d => d != null && d.Visible), Depth));
-            Control target = Control.FromHandle(m.HWnd);
+            if (release)
+            {
+                released = open;
+                return false;
+            }
             if (click && target != null)
             {
                 Point point = target.PointToScreen(new Point((short)(int)m.LParam, (short)((int)m.LParam >> 16)));
@@ -384,7 +396,13 @@ namespace ValviLix
                     ToolStripItem owner = open[0].OwnerItem;
                     ToolStrip bar = owner == null ? null : owner.GetCurrentParent();
                     onOwner = bar != null && !(bar is ToolStripDropDown) && bar.RectangleToScreen(owner.Bounds).Contains(point);
+                    // a drop-down that the pointer opened on its way to the bar item stays open for the click
+                    if (onOwner && !released.Contains(open[0]))
+                        break;
                     open[0].Close(ToolStripDropDownCloseReason.AppClicked);
+                    // the bar leaves the menu mode in which the pointer opens its items
+                    if (bar != null && !(bar is ToolStripDropDown))
+                        dismiss.Invoke(bar, new object[] { ToolStripDropDownCloseReason.AppClicked });
                 }
             }
             if (open.Count > 0 && keyboardCapture.GetValue(null) != open[0])

@@ -68,12 +68,17 @@ namespace ValviLix.Tests
             Raise(items, "OnMouseUp", mouse);
         }
 
-        /// <summary>A press and release of the left mouse button at the control's point, posted as the window system sends them.</summary>
+        private static Control pointerOn;
+
+        /// <summary>The pointer's leaving the control it was on and its move to the control's point, then a press and release of the left mouse button there, posted as the window system sends them.</summary>
         internal static void Press(Control control, Point point)
         {
             Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
             MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
-            foreach (int message in new[] { 0x201, 0x202 })
+            if (pointerOn != null && pointerOn != control && pointerOn.IsHandleCreated)
+                post.Invoke(null, new object[] { pointerOn.Handle, Enum.ToObject(msg, 0x2a3), IntPtr.Zero, IntPtr.Zero });
+            pointerOn = control;
+            foreach (int message in new[] { 0x200, 0x201, 0x202 })
                 post.Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, message), (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(point.Y << 16 | point.X) });
             App.Pump();
         }
@@ -250,7 +255,7 @@ namespace ValviLix.Tests
                 var panels = form.ToolStripMenuItem_PROFILE_Panels;
                 foreach (Control outside in new Control[] { form.TabControl_PROFILE_Hardware, form.MenuStrip_PROFILE })
                 {
-                    panels.ShowDropDown();
+                    Press(form.MenuStrip_PROFILE, new Point(panels.Bounds.X + 5, panels.Bounds.Y + 5));
                     form.ToolStripMenuItem_Enviroment.ShowDropDown();
                     form.ToolStripMenuItem_Graphics.PerformClick();
                     Assert.True(panels.DropDown.Visible);
@@ -258,6 +263,43 @@ namespace ValviLix.Tests
                     Assert.False(form.ToolStripMenuItem_Enviroment.DropDown.Visible);
                     Assert.False(panels.DropDown.Visible);
                 }
+            });
+        }
+
+        [Fact]
+        public void AClickOnABarItemOpensItsMenuWhateverClosedTheLastOneAndASecondClickClosesIt()
+        {
+            App.Reset();
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_WIZARD;
+                App.Pump();
+                var saved = form.ToolStripMenuItem_WIZARD_WhenProfileIsSaved;
+                var done = form.ToolStripMenuItem_WIZARD_WhenWizardIsDoneGoTo;
+                Action<ToolStripItem> press = item => Press(item.GetCurrentParent(), new Point(item.Bounds.X + 5, item.Bounds.Y + 5));
+                press(saved);
+                Assert.True(saved.DropDown.Visible);
+                Press(form.TabPage_WIZARD, new Point(400, 400));
+                Assert.False(saved.DropDown.Visible);
+                press(done);
+                Assert.True(done.DropDown.Visible);
+                press(saved);
+                Assert.True(saved.DropDown.Visible);
+                Assert.False(done.DropDown.Visible);
+                press(saved);
+                Assert.False(saved.DropDown.Visible);
+                press(done);
+                Assert.True(done.DropDown.Visible);
+
+                form.TabControl_MAIN.SelectedTab = form.TabPage_All_Games;
+                App.Pump();
+                var chevron = form.MenuStrip_MAIN.OverflowButton;
+                press(chevron);
+                press(form.ToolStripButton_MAIN_SortBy);
+                Assert.True(form.ToolStripButton_MAIN_SortBy.DropDown.Visible);
+                press(chevron);
+                Assert.False(form.ToolStripButton_MAIN_SortBy.DropDown.Visible);
+                Assert.False(chevron.DropDown.Visible);
             });
         }
 
