@@ -374,11 +374,12 @@ namespace ValviLix
             // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN; WM_KEYDOWN
             // WM_LBUTTONUP, WM_RBUTTONUP, WM_MBUTTONUP
             bool click = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207, release = m.Msg == 0x202 || m.Msg == 0x205 || m.Msg == 0x208, onOwner = false;
-            Control target = Control.FromHandle(m.HWnd);
-            ToolStrip strip = target as ToolStrip;
             // WM_MOUSEMOVE: Mono closes a bar's open chevron drop-down when the pointer comes onto the chevron, and the click then opens it again
             if (m.Msg == 0x200)
+            {
+                ToolStrip strip = Control.FromHandle(m.HWnd) as ToolStrip;
                 return strip != null && strip.OverflowButton != null && strip.OverflowButton.DropDown.Visible && strip.OverflowButton.Bounds.Contains((short)(int)m.LParam, (short)((int)m.LParam >> 16));
+            }
             if (!click && !release && m.Msg != 0x100)
                 return false;
             var all = (System.Collections.Generic.List<System.WeakReference>)toolStrips.GetValue(null);
@@ -388,6 +389,7 @@ namespace ValviLix
                 released = open;
                 return false;
             }
+            Control target = Control.FromHandle(m.HWnd);
             if (click && target != null)
             {
                 Point point = target.PointToScreen(new Point((short)(int)m.LParam, (short)((int)m.LParam >> 16)));
@@ -395,13 +397,14 @@ namespace ValviLix
                 {
                     ToolStripItem owner = open[0].OwnerItem;
                     ToolStrip bar = owner == null ? null : owner.GetCurrentParent();
-                    onOwner = bar != null && !(bar is ToolStripDropDown) && bar.RectangleToScreen(owner.Bounds).Contains(point);
+                    bool onBar = bar != null && !(bar is ToolStripDropDown);
+                    onOwner = onBar && bar.RectangleToScreen(owner.Bounds).Contains(point);
                     // a drop-down that the pointer opened on its way to the bar item stays open for the click
                     if (onOwner && !released.Contains(open[0]))
                         break;
                     open[0].Close(ToolStripDropDownCloseReason.AppClicked);
                     // the bar leaves the menu mode in which the pointer opens its items
-                    if (bar != null && !(bar is ToolStripDropDown))
+                    if (onBar)
                         dismiss.Invoke(bar, new object[] { ToolStripDropDownCloseReason.AppClicked });
                 }
             }
