@@ -260,6 +260,31 @@ namespace ValviLix
                 CurrentCell = current.OwningColumn.Visible ? current : current.OwningRow.Cells[System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<DataGridViewColumn>(Columns), c => c.Visible).Index];
         }
 
+        /// <summary>
+        /// A cell made current that is wholly shown leaves the grid where it is, as on .NET; Mono
+        /// counts the hidden columns' widths in the shown ones and scrolls to a cell it takes for
+        /// lying past the right edge. A cell partly or not shown is still scrolled into view.
+        /// </summary>
+        public new DataGridViewCell CurrentCell
+        {
+            get { return base.CurrentCell; }
+            set
+            {
+                System.Reflection.FieldInfo firstColumn = typeof(DataGridView).GetField("first_col_index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                System.Drawing.Rectangle column = value == null ? System.Drawing.Rectangle.Empty : GetColumnDisplayRectangle(value.ColumnIndex, false);
+                bool shown = column.Width > 0 && column.Right <= ClientSize.Width - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
+                object first = firstColumn.GetValue(this);
+                int offset = HorizontalScrollingOffset;
+                base.CurrentCell = value;
+                if (shown && offset != HorizontalScrollingOffset)
+                {
+                    firstColumn.SetValue(this, first);
+                    HorizontalScrollingOffset = HorizontalScrollBar.Value = offset;
+                    Invalidate();
+                }
+            }
+        }
+
         private System.Drawing.Point entered = new System.Drawing.Point(-2, -2);
 
         /// <summary>

@@ -202,6 +202,28 @@ namespace ValviLix.Tests
         }
 
         [Fact]
+        public void AClickOnAWhollyShownCellLeavesTheGridWhereItIsAndAPartlyShownOneIsBroughtIntoView()
+        {
+            App.Reset();
+            App.WriteProfile("Alpha", "Publisher", "Pub A");
+            App.WriteProfile("Beta", "Publisher", "Pub B");
+            App.WriteProfile("Gamma", "Publisher", "Pub C");
+            App.Run(form =>
+            {
+                var grid = form.DataGridView_MAIN_LIST;
+                int publisher = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible && c.HeaderText == "Publisher").Index;
+                Click(grid, publisher, 2);
+                Assert.Equal("Gamma", Current(form));
+                Assert.Equal(0, grid.HorizontalScrollingOffset);
+                form.Width = 700;
+                App.Pump();
+                Click(grid, publisher, 1);
+                Assert.Equal("Beta", Current(form));
+                Assert.NotEqual(0, grid.HorizontalScrollingOffset);
+            });
+        }
+
+        [Fact]
         public void AClickOnAnIconMakesItsProfileCurrent()
         {
             App.Reset();
