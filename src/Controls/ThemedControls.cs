@@ -265,12 +265,13 @@ namespace ValviLix
         /// counts the hidden columns' widths in the shown ones and scrolls to a cell it takes for
         /// lying past the right edge. A cell partly or not shown is still scrolled into view.
         /// </summary>
+        private static readonly System.Reflection.FieldInfo firstColumn = typeof(DataGridView).GetField("first_col_index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
         public new DataGridViewCell CurrentCell
         {
             get { return base.CurrentCell; }
             set
             {
-                System.Reflection.FieldInfo firstColumn = typeof(DataGridView).GetField("first_col_index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 System.Drawing.Rectangle column = value == null ? System.Drawing.Rectangle.Empty : GetColumnDisplayRectangle(value.ColumnIndex, false);
                 bool shown = column.Width > 0 && column.Right <= ClientSize.Width - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
                 object first = firstColumn.GetValue(this);
