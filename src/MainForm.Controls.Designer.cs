@@ -7700,8 +7700,11 @@ namespace ValviLix
                 split.Panel1.VisibleChanged += (sender, e) => { if (split.Panel1Collapsed && split.Panel2Collapsed) split.Panel2Collapsed = false; };
                 split.Panel2.VisibleChanged += (sender, e) => { if (split.Panel1Collapsed && split.Panel2Collapsed) split.Panel1Collapsed = false; };
             }
-            Application.RemoveMessageFilter(DropDownCloser.Instance);
-            Application.AddMessageFilter(DropDownCloser.Instance);
+            if (System.Type.GetType("Mono.Runtime") != null)
+            {
+                Application.RemoveMessageFilter(DropDownCloser.Instance);
+                Application.AddMessageFilter(DropDownCloser.Instance);
+            }
         }
 
         /// <summary>The check-state images of the multi-edit tree: 1 partly checked, 2 checked, 3 unchecked.</summary>

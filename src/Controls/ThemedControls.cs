@@ -45,13 +45,14 @@ namespace ValviLix
         /// <summary>
         /// A page that already has a window, added while the tab control has none yet, keeps its
         /// window under Mono's parking window and never shows; its window is put under the tab
-        /// control's once that is made, as .NET does (Mono's own call for it is internal).
+        /// control's once that is made, as .NET does; Mono's own call for it is internal, so it is
+        /// made only under Mono.
         /// </summary>
         protected override void OnHandleCreated(System.EventArgs e)
         {
             base.OnHandleCreated(e);
             foreach (TabPage page in TabPages)
-                if (page.IsHandleCreated)
+                if (page.IsHandleCreated && System.Type.GetType("Mono.Runtime") != null)
                     typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SetParent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { page.Handle, Handle });
         }
 
@@ -264,14 +265,20 @@ namespace ValviLix
         /// A cell made current that is wholly shown leaves the grid where it is, as on .NET; Mono
         /// counts the hidden columns' widths in the shown ones and scrolls to a cell it takes for
         /// lying past the right edge. A cell partly or not shown is still scrolled into view.
+        /// Elsewhere than under Mono the grid's own CurrentCell runs.
         /// </summary>
-        private static readonly System.Reflection.FieldInfo firstColumn = typeof(DataGridView).GetField("first_col_index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        private static readonly System.Reflection.FieldInfo firstColumn = System.Type.GetType("Mono.Runtime") == null ? null : typeof(DataGridView).GetField("first_col_index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
         public new DataGridViewCell CurrentCell
         {
             get { return base.CurrentCell; }
             set
             {
+                if (firstColumn == null)
+                {
+                    base.CurrentCell = value;
+                    return;
+                }
                 System.Drawing.Rectangle column = value == null ? System.Drawing.Rectangle.Empty : GetColumnDisplayRectangle(value.ColumnIndex, false);
                 bool shown = column.Width > 0 && column.Right <= ClientSize.Width - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
                 object first = firstColumn.GetValue(this);
@@ -382,7 +389,8 @@ namespace ValviLix
     /// Before Mono's menus see a mouse button or a key, a click closes every open drop-down it falls
     /// outside of, the innermost first, and the innermost one left open takes the capture, as on .NET.
     /// A click on the bar's item that opened the drop-down only closes it (Mono would open it again,
-    /// or close it as a choice, which the program may cancel).
+    /// or close it as a choice, which the program may cancel). It reads Mono's own members, so the
+    /// main form adds it only under Mono.
     /// </summary>
     public class DropDownCloser : IMessageFilter
     {
