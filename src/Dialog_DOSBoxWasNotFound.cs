@@ -26,7 +26,6 @@ namespace ValviLix
         }
         private void Dialog5_FormClosed(object sender, FormClosedEventArgs e)
         {
-            this.Show();
 
         }
         private void Button1_Click(object sender, EventArgs e)
