@@ -327,7 +327,7 @@ namespace ValviLix
                             switch (Convert.ToString(ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.SelectedItem))
                             {
                                 case "Floppy A":
-                                    DriveNo = "1";
+                                    DriveNo = "0";
                                     // The "-size" text is sector size, sectors per track, heads,
                                     // tracks; for example "-fs none -size 512,18,2,80".
                                     HardwareInfo = "-fs none -size " + NumericUpDown_DRIVES_IMAGEFILE_FloppySectorSize.Value + "," + NumericUpDown_DRIVES_IMAGEFILE_FloppySectorsPerTrack.Value + "," + NumericUpDown_DRIVES_IMAGEFILE_FloppyHeads.Value + "," + NumericUpDown_DRIVES_IMAGEFILE_FloppyTracks.Value;

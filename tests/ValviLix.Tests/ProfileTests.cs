@@ -794,6 +794,28 @@ namespace ValviLix.Tests
                 form.ToolStripButton_PROFILE_Save.PerformClick();
                 Assert.Equal(saved, Gcon("NewProfile"));
             });
+
+            // After a boot image on the master disk, an image for the first floppy is attached as drive 0.
+            App.Reset();
+            Directory.CreateDirectory(Path.GetDirectoryName(iso));
+            File.WriteAllText(iso, "");
+            App.Answer = dialog => AnswerFileDialog(dialog, iso);
+            App.Run(form =>
+            {
+                form.ToolStripButton_PROFILE_NewProfile_DOSDosboxDefault.PerformClick();
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Show(form.Button_PROFILE_DRIVES_AddToList);
+                form.TabControl_PROFILE_DRIVES_MountingType.SelectedTab = form.TabPage_DRIVES_ImageFile;
+                Select(form.ComboBox_DRIVES_IMAGEFILE_ImageType, "Boot");
+                foreach (string slot in new[] { "Master", "Floppy A" })
+                {
+                    Select(form.ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave, slot);
+                    form.Button_DRIVES_IMAGEFILE_AddImage.PerformClick();
+                    form.Button_PROFILE_DRIVES_AddToList.PerformClick();
+                }
+                form.ToolStripButton_PROFILE_Save.PerformClick();
+                Assert.Equal(new[] { "BOOT", "IMGMOUNT 0" }, Gcon("NewProfile").Split('\n').Where(l => l.StartsWith("mount=")).Select(l => l.Substring(6, l.IndexOf(" \"") - 6)));
+            });
         }
 
         [Fact]
