@@ -472,6 +472,7 @@ namespace ValviLix
             {
                 filename = GetFileNameFromPath(s);
                 // UTF-8 is detected per file. Other files fall back to the system ANSI code page.
+                if (inMemoryCopy[totalprofilecount] == null) { inMemoryCopy[totalprofilecount] = new LiquidEngine.Tools.MemoryTributary(new byte[0]); }
                 bool streamisutf8 = memoryStreamIsEncodedInUTF8(inMemoryCopy[totalprofilecount]);
                 if (streamisutf8 == true)
                 {
