@@ -715,10 +715,12 @@ namespace ValviLix
 					Update_DataGridViewCurrentCell_AfterSaving(null, @as + ".gcon", TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text, GetOSVersionFrom_MAIN_LIST_Column3(), ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Text, ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileParameters.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileParameters.Text, Label_PROFILE_PROFILESETUP_ProgramFiles_ProgramDirectory.Text, Convert.ToString(PictureBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileICON.Tag), Convert.ToString(PictureBox_PROFILE_PROFILESETUP_PictureAndIcon_Picture.Tag), TextBox_PROFILE_PROFILESETUP_ProgramFiles_ReadMeFile.Text, Convert.ToString(NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Value), ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Language1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Rating1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Developer1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Publisher1.Text, Convert.ToString(CheckBox_PROFILE_PROFILESETUP_Information_Favourite.Checked).ToLower(), ComboBox_PROFILE_PROFILESETUP_Information_WWW1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Location1.Text, richTextBox_PROFILE_PROFILESETUP_Information_Comment.Text, ct, cu, Convert.ToString(CheckBox_PROFILE_DOSBOX_ShowConsoleWindow.Checked).ToLower(), Convert.ToString(CheckBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALL_RunInWindows.Checked).ToLower(), MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text));
 							return true;
 				}
-				// When the save fails, the new file is deleted and the old one gets its extension
+				// When the save fails after a rename, the new file is deleted and the old one gets its extension
 				// back. On this path the captures folder has not been moved.
-				RemoveProfileFilesFromDisk(@as + ".gcon", null);
-				ChangeFileExtensionsOfProfileFilesToTemporary(co + ".gcon", false);
+				if (cp) {
+					RemoveProfileFilesFromDisk(@as + ".gcon", null);
+					ChangeFileExtensionsOfProfileFilesToTemporary(co + ".gcon", false);
+				}
 				TemporaryDoNotLoadGconFile = false;
 				return false;
 		}
