@@ -334,7 +334,7 @@ namespace ValviLix
                         {
                             // Reading through a stream that is closed after cloning frees the file
                             // right away.
-                            using (FileStream TempfileStream = new FileStream(FileName, FileMode.Open))
+                            using (FileStream TempfileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                             {
                                 using (Bitmap TempBitmap = new Bitmap(TempfileStream))
                                 {
