@@ -100,9 +100,9 @@ namespace ValviLix {
 					bool bQuoteFound_Boolean = false;
 					// A boot command starts in quote mode, so the first token is cut at a quote
 					// instead of a space. For boot "a b.img" -l A, the tokens come out as boot, a
-					// b.img, -l and A. With no quote in the line, InStr returns 0, the Left length
-					// is -1, and the whole line goes into one token.
-					if (Strings.Left(Strings.LCase(mount), 4) == "boot")
+					// b.img, -l and A. With no quote in the line, quote mode is not used and the
+					// first token is cut at a space like any other.
+					if (Strings.Left(Strings.LCase(mount), 4) == "boot" && Strings.InStr(mount, "\"") > 0)
 					{
 						bQuoteFound_Boolean = true;
 					}

@@ -816,6 +816,15 @@ namespace ValviLix.Tests
                 form.ToolStripButton_PROFILE_Save.PerformClick();
                 Assert.Equal(new[] { "BOOT", "IMGMOUNT 0" }, Gcon("NewProfile").Split('\n').Where(l => l.StartsWith("mount=")).Select(l => l.Substring(6, l.IndexOf(" \"") - 6)));
             });
+
+            // A boot line written by hand without quotes is read as one with them.
+            App.Reset();
+            App.WriteProfile("Doom", "mount", "BOOT a.img -l A");
+            App.Run(form =>
+            {
+                form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
+                Assert.Equal(new object[] { "BOOT \"a.img\" -l A" }, form.ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Cast<ListViewItem>().Select(i => i.Tag));
+            });
         }
 
         [Fact]
