@@ -137,7 +137,7 @@ namespace ValviLix
 					AddNewProfileTemplateMenuItem(Filename);
 					Update_Groups_AfterSavingOrRenaming(OldFilename, Filename);
 				}
-			} else if (SaveGcon) {
+			} else if (SaveGcon && IsRenamed) {
 				RemoveProfileFilesFromDisk(Filename + ".gcon", null);
 				ChangeFileExtensionsOfProfileFilesToTemporary(OldFilename + ".gcon", false);
 			}
