@@ -718,12 +718,12 @@ namespace ValviLix
 
 		private void Textbox_Comment_PROFILE_Clear()
 		{
-			richTextBox_MAIN_Comment.TextChanged -= new EventHandler(TextBox_Comment_TextChanged);
+			richTextBox_PROFILE_PROFILESETUP_Information_Comment.TextChanged -= new EventHandler(TextBox_Comment_PROFILE_TextChanged);
 			richTextBox_PROFILE_PROFILESETUP_Information_Comment.Clear();
-			Textbox_Comment_MAIN_Undo = null;
-			Textbox_Comment_MAIN_Undo = new string[0];
-			Textbox_Comment_MAIN_Redo = null;
-			Textbox_Comment_MAIN_Redo = new string[0];
+			Textbox_Comment_PROFILE_Undo = null;
+			Textbox_Comment_PROFILE_Undo = new string[0];
+			Textbox_Comment_PROFILE_Redo = null;
+			Textbox_Comment_PROFILE_Redo = new string[0];
 
 			CommentUndoButtonIsEnabled(false);
 			CommentRedoButtonIsEnabled(false);
