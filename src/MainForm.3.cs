@@ -614,9 +614,9 @@ namespace ValviLix
                                 try
                                 {
                                     RegistryKey key =
-                                        Registry.CurrentUser.OpenSubKey(
+                                        Registry.CurrentUser.CreateSubKey(
                                             "Software\\\\Microsoft\\\\Windows NT\\\\CurrentVersion\\\\AppCompatFlags\\\\Layers",
-                                            true);
+                                            RegistryKeyPermissionCheck.ReadWriteSubTree);
                                     // The value name is the full executable path and its data is
                                     // the whole compatibility string.
                                     key.SetValue(
@@ -636,9 +636,9 @@ namespace ValviLix
                                 try
                                 {
                                     RegistryKey Key =
-                                        Registry.CurrentUser.OpenSubKey(
+                                        Registry.CurrentUser.CreateSubKey(
                                             "Software\\\\Microsoft\\\\Windows NT\\\\CurrentVersion\\\\AppCompatFlags\\\\Layers",
-                                            true);
+                                            RegistryKeyPermissionCheck.ReadWriteSubTree);
                                     Key.SetValue(
                                         MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(
                                             ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Text),
@@ -657,9 +657,9 @@ namespace ValviLix
                             try
                             {
                                 RegistryKey key =
-                                    Registry.CurrentUser.OpenSubKey(
+                                    Registry.CurrentUser.CreateSubKey(
                                         "Software\\\\Microsoft\\\\Windows NT\\\\CurrentVersion\\\\AppCompatFlags\\\\Layers",
-                                        true);
+                                        RegistryKeyPermissionCheck.ReadWriteSubTree);
                                 key.SetValue(
                                     MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(
                                         ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName.Text),

@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace ValviLix.Tests
@@ -49,13 +50,16 @@ namespace ValviLix.Tests
             App.Reset();
             App.WriteSettings("DefaultGameDirectory", "Games");
             string game = Game("Win", "GAME.EXE", "#!/bin/sh\necho \"$@\" > ARGS.TXT\n", true);
-            App.WriteProfile("Win", "OS", "WINDOWS", "GamePath", "Win", "GameExe", "Win\\GAME.EXE", "GameParameters", "-x 1");
+            App.WriteProfile("Win", "OS", "WINDOWS", "GamePath", "Win", "GameExe", "Win\\GAME.EXE", "GameParameters", "-x 1", "WinCompatibility", "WIN98");
             App.Run(form =>
             {
                 form.ToolStripMenuItem_RunGame.PerformClick();
                 Assert.True(App.EndPrograms(10));
             });
             Assert.Equal("-x 1", File.ReadAllText(Path.Combine(game, "ARGS.TXT")).Trim());
+            // The compatibility mode is set for the program also where the user's Layers key did not exist yet.
+            using (var layers = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Layers"))
+                Assert.Contains(layers.GetValueNames(), name => name.EndsWith(@"Win\GAME.EXE") && (string)layers.GetValue(name) == "WIN98");
         }
 
         [Fact]
