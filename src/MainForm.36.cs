@@ -130,7 +130,7 @@ namespace ValviLix
                             // does not resolve leaves the default in place.
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -169,7 +169,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -199,7 +199,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -232,7 +232,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -262,7 +262,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -292,7 +292,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -323,7 +323,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -354,7 +354,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -386,7 +386,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -416,7 +416,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -446,7 +446,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -476,7 +476,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -506,7 +506,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -536,7 +536,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
@@ -566,7 +566,7 @@ namespace ValviLix
                         {
                             if (!stringColorCode.Contains(","))
                             {
-                                if (Color.FromName(stringColorCode) != Color.FromArgb(0, 0, 0, 0)) colorFromCode = Color.FromName(stringColorCode);
+                                if (Color.FromName(stringColorCode).IsKnownColor) colorFromCode = Color.FromName(stringColorCode);
                             }
                             else
                             {
