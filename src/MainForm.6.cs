@@ -482,7 +482,7 @@ namespace ValviLix
 					ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.RemoveAt(i);
 				}
 				ListBox_DRIVES_IMAGEFILE_ImagesToMount.Height = ListBox_DRIVES_IMAGEFILE_ImagesToMount.ItemHeight + 4;
-				Panel_DRIVES_IMAGEFILE_HarddiskCHSGeometry.Visible = false;
+				Panel_DRIVES_IMAGEFILE_HarddiskCHSGeometry.Visible = Convert.ToString(ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem) == "Harddisk";
 				Label_DRIVES_IMAGEFILE_ImagesToMountHINT.Visible = false;
 				ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Visible = false;
 				ComboBox_DRIVES_IMAGEFILE_DriveLetter.Visible = true;
