@@ -37,7 +37,7 @@ namespace ValviLix
                         // The browser tab is disabled while a listing is built, so another folder
                         // cannot be picked until RunWorkerCompleted (or the catch below) enables
                         // it again.
-                        TabPage_EXPLORER_Left_Browser.Enabled = false;
+                        TabPage_EXPLORER_Left_Browser.Enabled = splash.Visible;
                         var backgroundWorker = new System.ComponentModel.BackgroundWorker();
                         backgroundWorker.WorkerSupportsCancellation = true;
                         // The items are built off the UI thread into this list. They are handed to
