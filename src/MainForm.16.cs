@@ -327,7 +327,7 @@ namespace ValviLix
 				if (SaveGcon_Special_WithBackup(s, c, false)) {
 							try {
 								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[17].Value = ProfileRating;
-								ListView_MAIN_LIST.Items[DataGridView_MAIN_LIST.CurrentCell.RowIndex].SubItems[4].Text = ProfileRating;
+								FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).SubItems[4].Text = ProfileRating;
 							} catch {
 							}
 							UpdateFilterItems();
@@ -518,7 +518,7 @@ namespace ValviLix
 								// The column index is the value of the named constant
 								// COLOR_HIGHLIGHTTEXT, used here as a plain number.
 								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[COLOR_HIGHLIGHTTEXT].Value = ProfileYear;
-								ListView_MAIN_LIST.Items[DataGridView_MAIN_LIST.CurrentCell.RowIndex].SubItems[3].Text = ProfileYear;
+								FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).SubItems[3].Text = ProfileYear;
 							} catch {
 							}
 							UpdateFilterItems();
@@ -690,7 +690,7 @@ namespace ValviLix
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[2].Value = NewProfileName;
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[1].Value = @as + ".gcon";
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[WM_ACTIVATEAPP].Value = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text);
-							ListView_MAIN_LIST.Items[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Text = NewProfileName;
+							FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).Text = NewProfileName;
 							// Only after a rename are the temporary old files deleted and the
 							// template menu and groups renamed.
 							if (cp) {

@@ -638,9 +638,10 @@ namespace ValviLix
 				// Selection errors, such as an empty list, are ignored, so the flag restore below
 				// always runs.
 				ListView_MAIN_LIST.SelectedIndices.Clear();
-				ListView_MAIN_LIST.Items[DataGridView_MAIN_LIST.CurrentRow.Index].Selected = true;
-				ListView_MAIN_LIST.Items[DataGridView_MAIN_LIST.CurrentRow.Index].Focused = true;
-				ListView_MAIN_LIST.EnsureVisible(DataGridView_MAIN_LIST.CurrentRow.Index);
+				ListViewItem CurrentItem = FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.CurrentRow.Cells[0].Value);
+				CurrentItem.Selected = true;
+				CurrentItem.Focused = true;
+				ListView_MAIN_LIST.EnsureVisible(CurrentItem.Index);
 			}catch{
 			}
 			

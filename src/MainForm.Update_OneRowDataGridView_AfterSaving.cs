@@ -6,9 +6,8 @@ namespace ValviLix
     public partial class MainForm
     {
         /// <summary>
-        /// Writes the saved profile back into the current grid row and the ListView item with the
-        /// same index. This assumes both share row positions, which only holds when nothing is
-        /// filtered out.
+        /// Writes the saved profile back into the current grid row and the ListView item whose tag
+        /// matches that row's line, when that item is currently listed.
         /// </summary>
         private void Update_DataGridViewCurrentCell_AfterSaving(string RowLine, string FileName, string GameName, string OS, string GameExe, string GameSetup, string GameUninstall, string GameParameters, string GameSetupParameters, string GameUninstallParameters, string GamePath, string GameIcon, string GamePicture, string ReadMeFile, string Year, string Genre, string GameLanguage, string Rating, string Developer, string Publisher, string Favorite, string WWW, string GameLocation, string Comment, string DosCompatibilty, string WinCompatibilty, string ShowConsoleWindow, string GameUninstall_RunInWindows, string CapturesDirectory)
         {
@@ -17,13 +16,14 @@ namespace ValviLix
 
             // Get the current row as row2edit
             int Row2Edit = DataGridView_MAIN_LIST.CurrentCell.RowIndex;
+            ListViewItem ListItem2Edit = FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[Row2Edit].Cells[0].Value);
 
             // Row Line
             if (!string.IsNullOrEmpty(RowLine))
             {
                 // Store value in cell
                 DataGridView_MAIN_LIST.Rows[Row2Edit].Cells[0].Value = RowLine;
-                ListView_MAIN_LIST.Items[Row2Edit].Tag = RowLine;
+                if (ListItem2Edit != null) ListItem2Edit.Tag = RowLine;
             }
 
             // File Name
@@ -34,7 +34,7 @@ namespace ValviLix
             try
             {
                 // Store name of item in ListView too
-                ListView_MAIN_LIST.Items[Row2Edit].Text = GameName;
+                if (ListItem2Edit != null) ListItem2Edit.Text = GameName;
             }
             catch
             {
@@ -45,7 +45,7 @@ namespace ValviLix
             {
                 ItemStoredChanged = true;
                 DataGridView_MAIN_LIST.Rows[Row2Edit].Cells[3].Value = OS;
-                ListView_MAIN_LIST.Items[Row2Edit].SubItems[1].Text = System.Convert.ToString(OS);
+                if (ListItem2Edit != null) ListItem2Edit.SubItems[1].Text = System.Convert.ToString(OS);
             }
 
             // Game EXE
@@ -74,7 +74,7 @@ namespace ValviLix
             if ((string)DataGridView_MAIN_LIST.Rows[Row2Edit].Cells[10].Value != GamePath)
             {
                 DataGridView_MAIN_LIST.Rows[Row2Edit].Cells[10].Value = GamePath;
-                ListView_MAIN_LIST.Items[Row2Edit].SubItems[5].Text = GamePath;
+                if (ListItem2Edit != null) ListItem2Edit.SubItems[5].Text = GamePath;
             }
 
             // Game favicon
@@ -232,6 +232,18 @@ namespace ValviLix
 
             // Update ListView_MAIN_LIST - for visible items only
             Updatde_ListView_MAIN_LIST_AfterFiltering();
+        }
+
+        private ListViewItem FindListViewItem_ByRowLine(object rowLine)
+        {
+            foreach (ListViewItem item in ListView_MAIN_LIST.Items)
+            {
+                if (System.Convert.ToString(item.Tag) == System.Convert.ToString(rowLine))
+                {
+                    return item;
+                }
+            }
+            return null;
         }
     }
 }

@@ -1151,7 +1151,7 @@ namespace ValviLix
                 {
                     DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[15].Value =
                         ProfileGenre;
-                    ListView_MAIN_LIST.Items[DataGridView_MAIN_LIST.CurrentCell.RowIndex].SubItems[2].Text =
+                    FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).SubItems[2].Text =
                         ProfileGenre;
                 }
                 catch

@@ -744,6 +744,24 @@ namespace ValviLix.Tests
                 Assert.Contains("Year=1993", Gcon("Doom"));
                 Assert.Equal("Shooter", form.DataGridView_MAIN_LIST[15, 0].Value);
             });
+
+            // Under a filter the list shows fewer items than the grid has rows: the edit reaches the edited profile's own item.
+            App.Reset();
+            App.WriteProfile("Alpha", "Genre", "Puzzle");
+            App.WriteProfile("Beta", "Genre", "Action");
+            App.WriteProfile("Gamma", "Genre", "Action");
+            App.Run(form =>
+            {
+                ListTests.Click(form.TreeView_MainFilter, form.TreeView_MainFilter.Nodes[4].Nodes.Cast<TreeNode>().First(n => n.Text == "Action"));
+                ListTests.Select(form, "Beta");
+                var grid = form.DataGridView_MAIN_GameInfo;
+                grid.CurrentCell = grid[0, 6];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "5";
+                grid.CurrentCell = grid[0, 7];
+                Assert.Equal(new[] { "Beta 5", "Gamma " }, form.ListView_MAIN_LIST.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[4].Text));
+                Assert.Equal(new[] { "Beta" }, form.ListView_MAIN_LIST.SelectedItems.Cast<ListViewItem>().Select(i => i.Text));
+            });
         }
 
         [Fact]
