@@ -202,6 +202,9 @@ namespace ValviLix
                 .ToArray();
         }
 
+        // The worker of the most recent gallery load, or null when none is pending.
+        private BackgroundWorker galleryImageLoader;
+
         // Determining which directory to search in, what extensions to search for, and then search!
         private void PreparationToReadGalleryItems(string ExtensionFilter = null)
         {
@@ -273,6 +276,12 @@ namespace ValviLix
                 }
             }
 
+            if (galleryImageLoader != null)
+            {
+                galleryImageLoader.CancelAsync();
+                galleryImageLoader = null;
+            }
+
             // Clear ListViews
             ImageList_GALLERY.Images.Clear();
             // All three lists and the shared image list are cleared, even though only one list is
@@ -317,6 +326,7 @@ namespace ValviLix
                         var imageLoader = new BackgroundWorker();
                         imageLoader.WorkerSupportsCancellation = true;
                         var listOfFiles = new List<ListViewItem>();
+                        var images = new List<System.Drawing.Image>();
 
                         // While the splash screen is visible, the worker is never started.
                         if (!splash.Visible)
@@ -326,6 +336,11 @@ namespace ValviLix
                                 {
                                     foreach (var t in filesPath)
                                     {
+                                        if (imageLoader.CancellationPending)
+                                        {
+                                            eventArgs.Cancel = true;
+                                            return;
+                                        }
                                         // The Temp variables are captured from the enclosing
                                         // method, so they are shared by every iteration of the
                                         // worker.
@@ -345,7 +360,7 @@ namespace ValviLix
                                         gList1.Tag = t;
                                         listOfFiles.Add(gList1);
 
-                                        ImageList_GALLERY.Images.Add(GetPictureFromFile(t));
+                                        images.Add(GetPictureFromFile(t));
 
                                         TempCount++;
                                     }
@@ -355,6 +370,19 @@ namespace ValviLix
                             // order is by name and not by search order.
                             imageLoader.RunWorkerCompleted += (s, eventArgs) =>
                             {
+                                if (imageLoader != galleryImageLoader)
+                                {
+                                    if (galleryImageLoader == null || !galleryImageLoader.IsBusy)
+                                    {
+                                        TabPage_ListOfProfiles.Enabled = true;
+                                    }
+                                    return;
+                                }
+                                galleryImageLoader = null;
+                                foreach (var image in images)
+                                {
+                                    ImageList_GALLERY.Images.Add(image);
+                                }
                                 selectedListView.BeginUpdate();
                                 selectedListView.Items.Clear();
                                 selectedListView.Items.AddRange(listOfFiles.ToArray());
@@ -364,7 +392,12 @@ namespace ValviLix
                                 selectedListView.EndUpdate();
                                 TabPage_ListOfProfiles.Enabled = true;
                             };
+                            galleryImageLoader = imageLoader;
                             imageLoader.RunWorkerAsync();
+                        }
+                        else
+                        {
+                            TabPage_ListOfProfiles.Enabled = true;
                         }
                     }
                     catch (Exception processException)
