@@ -79,7 +79,7 @@ public partial class MainForm : myForm {
 					//
 					//* Integer - exe_Information_Year
  					if (!string.IsNullOrEmpty(DataGridView_MAIN_GameInfo_EnteredValue)) {
-						if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(COLOR_HIGHLIGHTTEXT)) {
+						if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(14)) {
 							if (!PreparationToWriteContentOfGconfFiles_Year(DataGridView_MAIN_GameInfo_EnteredValue)) {
 							} else {
 								// A year that is not in the cell's item list makes IndexOf return

@@ -436,7 +436,7 @@ namespace ValviLix
             MinimizeBox = false;
             IntPtr hSysMenu;
             hSysMenu = GetSystemMenu(this.Handle, false);
-            EnableMenuItem(hSysMenu, 0xF060, 0x2);
+            EnableMenuItem(hSysMenu, SC_CLOSE, 0x2);
             Dialog_Loading Dialog_Loading_obj = new Dialog_Loading();
             Dialog_Loading_obj.Owner = this;
             // 100 steps for the background read, plus one step per profile parsed.

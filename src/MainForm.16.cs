@@ -515,9 +515,7 @@ namespace ValviLix
 						}
 				if (SaveGcon_Special_WithBackup(s, c, false)) {
 							try {
-								// The column index is the value of the named constant
-								// COLOR_HIGHLIGHTTEXT, used here as a plain number.
-								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[COLOR_HIGHLIGHTTEXT].Value = ProfileYear;
+								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[14].Value = ProfileYear;
 								FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).SubItems[3].Text = ProfileYear;
 							} catch {
 							}
@@ -689,7 +687,7 @@ namespace ValviLix
 							}
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[2].Value = NewProfileName;
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[1].Value = @as + ".gcon";
-							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[WM_ACTIVATEAPP].Value = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text);
+							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[28].Value = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text);
 							FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).Text = NewProfileName;
 							// Only after a rename are the temporary old files deleted and the
 							// template menu and groups renamed.
@@ -823,7 +821,7 @@ namespace ValviLix
 										// "-noconsole".
 										e = e + "-noconsole";
 									}
-									i = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(Convert.ToString(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[WM_ACTIVATEAPP].Value));
+									i = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(Convert.ToString(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[28].Value));
 									if (string.IsNullOrEmpty(i)) {
 										// When the row has no captures path, the default is a
 										// folder named after the profile inside CapturesDirectory.

@@ -29,7 +29,7 @@ namespace ValviLix {
 			btnCancel.Text="Cancel";
 			btnOK.DialogResult=DialogResult.OK;
 			btnCancel.DialogResult=DialogResult.Cancel;
-			lbl.SetBounds(9, 20, 372, COLOR_HIGHLIGHT);
+			lbl.SetBounds(9, 20, 372, 13);
 			txt.SetBounds(12, 36, 372, 20);
 			btnOK.SetBounds(228, 72, 75, 23);
 			btnCancel.SetBounds(309, 72, 75, 23);

@@ -168,7 +168,7 @@ namespace ValviLix
 				}
 
 				// 13	ReadMeFilename
-				if (!String.IsNullOrEmpty(Get_MAIN_LIST_CurrentCellValueFromColumn(COLOR_HIGHLIGHT)))
+				if (!String.IsNullOrEmpty(Get_MAIN_LIST_CurrentCellValueFromColumn(13)))
 				{
 					ToolStripMenuItem_ShowReadMeFile.Enabled = true;
 					ToolStripButton_MAIN_ShowReadMe.Enabled = true;
@@ -521,16 +521,15 @@ namespace ValviLix
 				DataGridView_MAIN_GameInfo.Rows.Add(new object[] {String.Empty});
 			}
 
-			// The row headers come from consecutive translation entries, 7 to 18 in order; rows 6
-			// and 7 use the COLOR_HIGHLIGHT and COLOR_HIGHLIGHTTEXT constants as their indexes.
+			// The row headers come from consecutive translation entries, 7 to 18 in order.
 			DataGridView_MAIN_GameInfo.Rows[0].HeaderCell.Value = StringToBeTranslated[7];
 			DataGridView_MAIN_GameInfo.Rows[1].HeaderCell.Value = StringToBeTranslated[8];
 			DataGridView_MAIN_GameInfo.Rows[2].HeaderCell.Value = StringToBeTranslated[9];
 			DataGridView_MAIN_GameInfo.Rows[3].HeaderCell.Value = StringToBeTranslated[10];
 			DataGridView_MAIN_GameInfo.Rows[4].HeaderCell.Value = StringToBeTranslated[11];
 			DataGridView_MAIN_GameInfo.Rows[5].HeaderCell.Value = StringToBeTranslated[12];
-			DataGridView_MAIN_GameInfo.Rows[6].HeaderCell.Value = StringToBeTranslated[COLOR_HIGHLIGHT];
-			DataGridView_MAIN_GameInfo.Rows[7].HeaderCell.Value = StringToBeTranslated[COLOR_HIGHLIGHTTEXT];
+			DataGridView_MAIN_GameInfo.Rows[6].HeaderCell.Value = StringToBeTranslated[13];
+			DataGridView_MAIN_GameInfo.Rows[7].HeaderCell.Value = StringToBeTranslated[14];
 			DataGridView_MAIN_GameInfo.Rows[8].HeaderCell.Value = StringToBeTranslated[15];
 			DataGridView_MAIN_GameInfo.Rows[9].HeaderCell.Value = StringToBeTranslated[16];
 			DataGridView_MAIN_GameInfo.Rows[10].HeaderCell.Value = StringToBeTranslated[17];
