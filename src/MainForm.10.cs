@@ -29,7 +29,7 @@ public partial class MainForm : myForm {
 			DataGridViewComboBoxCell DataGridView_MAIN_GameInfo_ComboBoxCell = (DataGridViewComboBoxCell)DataGridView_MAIN_GameInfo.Rows[e.RowIndex].Cells[0];
 			//
 			switch (e.RowIndex) {
-				case (int)0:
+				case 0:
 					//
 					//* String - exe_Comment
 					if (!string.IsNullOrEmpty(DataGridView_MAIN_GameInfo_EnteredValue)) {
@@ -43,7 +43,7 @@ public partial class MainForm : myForm {
 					}
 					//
 					break;
-				case (int)2:
+				case 2:
 					//
 					//* String - exe_Information_WWW
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(21)) {
@@ -59,7 +59,7 @@ public partial class MainForm : myForm {
 						}
 					}
 					break;
-				case (int)3:
+				case 3:
 					//
 					//* String - exe_Information_Genre
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(15)) {
@@ -75,7 +75,7 @@ public partial class MainForm : myForm {
 						}
 					}
 					break;
-				case (int)4:
+				case 4:
 					//
 					//* Integer - exe_Information_Year
  					if (!string.IsNullOrEmpty(DataGridView_MAIN_GameInfo_EnteredValue)) {
@@ -98,7 +98,7 @@ public partial class MainForm : myForm {
 				// The display text is first turned back into "true" or "false", so it can be
 				// compared with the lower-cased value of list column 20 and passed to the writer
 				// in that form.
-				case (int)5:
+				case 5:
 					//* True/False - exe_Favorite
 					if (DataGridView_MAIN_GameInfo_EnteredValue == "1") {
 						DataGridView_MAIN_GameInfo_EnteredValue = "true";
@@ -142,7 +142,7 @@ public partial class MainForm : myForm {
 						}
 					}
 					break;
-				case (int)6:
+				case 6:
 					//
      					//* String - exe_Information_Rating
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(17)) {
@@ -159,7 +159,7 @@ public partial class MainForm : myForm {
 					}
 
 					break;
-				case (int)7:
+				case 7:
 					//* String - exe_Information_Developer
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(18)) {
 						if (!PreparationToWriteContentOfGconfFiles_Developer(DataGridView_MAIN_GameInfo_EnteredValue)) {
@@ -174,7 +174,7 @@ public partial class MainForm : myForm {
 						}
 					}
 					break;
-				case (int)8:
+				case 8:
 					//* String - exe_Information_Publisher
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(19)) {
 						if (!PreparationToWriteContentOfGconfFiles_Publisher(DataGridView_MAIN_GameInfo_EnteredValue)) {
@@ -189,7 +189,7 @@ public partial class MainForm : myForm {
 						}
 					}
 					break;
-				case (int)9:
+				case 9:
 					//* String - exe_Information_Location
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(22   )) {
 						if (!PreparationToWriteContentOfGconfFiles_Location(DataGridView_MAIN_GameInfo_EnteredValue)) {
@@ -204,7 +204,7 @@ public partial class MainForm : myForm {
 						}
 					}
                     				break;
-				case (int)10:
+				case 10:
 					//* String - exe_Information_Language
 					if (DataGridView_MAIN_GameInfo_EnteredValue != Get_MAIN_LIST_CurrentCellValueFromColumn(16)) {
 						if (!PreparationToWriteContentOfGconfFiles_Language(DataGridView_MAIN_GameInfo_EnteredValue)) {
@@ -246,7 +246,7 @@ public partial class MainForm : myForm {
 				switch (e.RowIndex) {
 					// The Year row is checked against the same limits as the Year control on the
 					// profile page, so both editors accept the same range.
-					case (int)4:
+					case 4:
 						//* Integer
 						if (!Strings.IsNumeric(DataGridView_MAIN_GameInfo_EnteredValue) || (decimal)Strings.Val(DataGridView_MAIN_GameInfo_EnteredValue) > NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Maximum | (decimal)Strings.Val(DataGridView_MAIN_GameInfo_EnteredValue) < NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Minimum) {
 							DataGridView_MAIN_GameInfo.Rows[e.RowIndex].ErrorText = "Value you have entered is not in valid numeric format." + Environment.NewLine + "Number must be greater than " + Convert.ToString(NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Minimum) + " and less than " + Convert.ToString(NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Maximum) + ".";
@@ -263,7 +263,7 @@ public partial class MainForm : myForm {
 					// Favorite input becomes one of two display strings: "1", "true" in any case,
 					// or StringToBeTranslated[20] all give StringToBeTranslated[20], and any other
 					// text gives StringToBeTranslated[19].
-					case (int)5:
+					case 5:
 						//* True/False
 						if (DataGridView_MAIN_GameInfo_EnteredValue == "1") {
 							DataGridView_MAIN_GameInfo_EnteredValue = StringToBeTranslated[20];
@@ -307,15 +307,15 @@ public partial class MainForm : myForm {
 				//
 				if (_ComboBox != null) {
 					switch (DataGridView_MAIN_GameInfo.CurrentCellAddress.Y) {
-						case (int)0:
-						case (int)11:
+						case 0:
+						case 11:
 							// exe_Comment
 							//* String
 							_ComboBox.DropDownStyle = ComboBoxStyle.Simple;
 							// Clearing the items leaves the free-text rows without suggestions.
 							_ComboBox.Items.Clear();
 							return;
-						case (int)5:
+						case 5:
 							// exe_Information_Favorite
 							//* True/False
 							_ComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -552,51 +552,51 @@ public partial class MainForm : myForm {
 			}
 			//
 			switch (MainListCurrentlySortedColumn) {
-				case (int)18:
+				case 18:
 					//* Developer
 					ToolStripMenuItem_MAIN_SortBy_Developer.Checked = true;
 					break;
-				case (int)15:
+				case 15:
 					//* Genre
 					ToolStripMenuItem_MAIN_SortBy_Genre.Checked = true;
 					break;
-				case (int)16:
+				case 16:
 					//* Language
 					ToolStripMenuItem_MAIN_SortBy_Language.Checked = true;
 					break;
-				case (int)22:
+				case 22:
 					//* Location
 					ToolStripMenuItem_MAIN_SortBy_Location.Checked = true;
 					break;
-				case (int)2:
+				case 2:
 					//* Name
 					ToolStripMenuItem_MAIN_SortBy_Name.Checked = true;
 					break;
-				case (int)3:
+				case 3:
 					//* OS
 					ToolStripMenuItem_MAIN_SortBy_OS.Checked = true;
 					break;
-				case (int)10:
+				case 10:
 					//* Path
 					ToolStripMenuItem_MAIN_SortBy_Path.Checked = true;
 					break;
-				case (int)19:
+				case 19:
 					//* Publisher
 					ToolStripMenuItem_MAIN_SortBy_Publisher.Checked = true;
 					break;
-				case (int)17:
+				case 17:
 					//* Rating
 					ToolStripMenuItem_MAIN_SortBy_Rating.Checked = true;
 					break;
-				case (int)21:
+				case 21:
 					//* www
 					ToolStripMenuItem_MAIN_SortBy_www.Checked = true;
 					break;
-				case (int)14:
+				case 14:
 					//* Year
 					ToolStripMenuItem_MAIN_SortBy_Year.Checked = true;
 					break;
-				case (int)20:
+				case 20:
 					//* Favorite
 					ToolStripMenuItem_MAIN_SortBy_Favorite.Checked = true;
 					break;

@@ -20,7 +20,7 @@ namespace ValviLix
             if (SelectedTabName == TabPage_DRIVES_Harddrive.Name)
             {
                 // Do nothing if there is no drive letter (such as if there are no harddisks menas there are no drive letters left)!
-                if (ComboBox_DRIVES_HARDDRIVE_DriveLetter.Items.Count == (int)0)
+                if (ComboBox_DRIVES_HARDDRIVE_DriveLetter.Items.Count == 0)
                 {
                     // With an empty letter list SelectedItem is null, so nothing after this could
                     // build a command; the method stops here.
@@ -60,7 +60,7 @@ namespace ValviLix
                     ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag = ("MOUNT " + Convert.ToString(ComboBox_DRIVES_HARDDRIVE_DriveLetter.SelectedItem).Left(1) + " " + "\"" + MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(TextBox_DRIVES_HARDDRIVE_MountedFolder.Text) + "\" -t dir " + LabelInfo + " " + FreeSpaceInfo);
                     // The tooltip repeats the stored command so the user can read what will run.
                     ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ToolTipText = Convert.ToString(ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag);
-                    ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = (int)0;
+                    ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
 
                     // The inputs are cleared so the next drive starts from empty fields.
                     TextBox_DRIVES_HARDDRIVE_MountedFolder.Text = null;
@@ -104,7 +104,7 @@ namespace ValviLix
             if (SelectedTabName == TabPage_DRIVES_Cdrom.Name)
             {
                 // Do nothing if there is no drive letter (such as if there are no cdroms menas there are no drive letters left)!
-                if (ComboBox_DRIVES_CDROM_DriveLetter.Items.Count == (int)0)
+                if (ComboBox_DRIVES_CDROM_DriveLetter.Items.Count == 0)
                 {
                     new ShowMessage().Show(StringToBeTranslated[104], StringToBeTranslated[105], enumMessageButton.OK, enumMessageIcon.Information);
                     return;
@@ -170,7 +170,7 @@ namespace ValviLix
                     // Example: MOUNT E "D:\CD" -t cdrom -label GAMECD -ioctl
                     ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag = ("MOUNT " + Convert.ToString(ComboBox_DRIVES_CDROM_DriveLetter.SelectedItem).Left(1) + " \"" + MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(TextBox_DRIVES_CDROM_MountedFolder.Text) + "\" -t cdrom " + LabelInfo + " " + CdirverTypeInfo);
                     ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ToolTipText = Convert.ToString(ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag);
-                    ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = (int)0;
+                    ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
 
                     TextBox_DRIVES_CDROM_MountedFolder.Text = string.Empty;
                     TextBox_DRIVES_CDROM_DriveLabel.Text = string.Empty;
@@ -207,7 +207,7 @@ namespace ValviLix
             if (SelectedTabName == TabPage_DRIVES_Floppy.Name)
             {
                 // Do nothing if there is no drive letter (such as if there are no floppies menas there are no drive letters left)!
-                if (ComboBox_DRIVES_FLOPPY_DriveLetter.Items.Count == (int)0)
+                if (ComboBox_DRIVES_FLOPPY_DriveLetter.Items.Count == 0)
                 {
                     new ShowMessage().Show(StringToBeTranslated[104], StringToBeTranslated[105], enumMessageButton.OK, enumMessageIcon.Information);
                     return;
@@ -230,7 +230,7 @@ namespace ValviLix
                     // label is given).
                     ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag = ("MOUNT " + Convert.ToString(ComboBox_DRIVES_FLOPPY_DriveLetter.SelectedItem).Left(1) + " \"" + MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(TextBox_DRIVES_FLOPPY_MountedFolder.Text) + "\" -t floppy " + LabelInfo + " " + FreeSpaceInfo);
                     ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ToolTipText = Convert.ToString(ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag);
-                    ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = (int)0;
+                    ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
 
                     TextBox_DRIVES_FLOPPY_MountedFolder.Text = string.Empty;
                     TextBox_DRIVES_FLOPPY_DriveLabel.Text = string.Empty;
@@ -268,14 +268,14 @@ namespace ValviLix
             if (SelectedTabName == TabPage_DRIVES_ImageFile.Name)
             {
                 // Do nothing if there is no drive letter (such as if there are no imagees means there are no drive letters left)!
-                if ((ComboBox_DRIVES_IMAGEFILE_DriveLetter.Items.Count == (int)0) && (Convert.ToString(ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem) != "Boot"))
+                if ((ComboBox_DRIVES_IMAGEFILE_DriveLetter.Items.Count == 0) && (Convert.ToString(ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem) != "Boot"))
                 {
                     new ShowMessage().Show(StringToBeTranslated[104], StringToBeTranslated[105], enumMessageButton.OK, enumMessageIcon.Information);
                     return;
                 }
 
                 // Do nothing if it is a boot image and no more DriveLetterSlotForBootImage is left.
-                if ((ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Count == (int)0) && ((string)ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem == "Boot"))
+                if ((ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Count == 0) && ((string)ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem == "Boot"))
                 {
                     new ShowMessage().Show(StringToBeTranslated[113], StringToBeTranslated[105], enumMessageButton.OK, enumMessageIcon.Information);
                     return;
@@ -283,10 +283,10 @@ namespace ValviLix
 
                 // This if has no braces, so its body is the boot/non-boot if-else below. The final
                 // else pairs with this if and handles an empty image list.
-                if (ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.Count > (int)0)
+                if (ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.Count > 0)
 
                     // For a boot image
-                    if (((string)ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem == "Boot") && (ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Count > (int)0))
+                    if (((string)ComboBox_DRIVES_IMAGEFILE_ImageType.SelectedItem == "Boot") && (ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Count > 0))
                     {
                         // A PCjr boot entry sets the slot list's Tag to "BOOT/PCjr". After that,
                         // no other boot image is accepted while prompts are on.
@@ -352,7 +352,7 @@ namespace ValviLix
                         string ImagesInfoShowInGui = string.Empty;
                         // With more than one image, the list shows a translated placeholder
                         // instead of a path. The command still lists every image.
-                        if (ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.Count > (int)1)
+                        if (ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.Count > 1)
                         {
                             ImagesInfoShowInGui = StringToBeTranslated[116];
                         }
@@ -367,7 +367,7 @@ namespace ValviLix
                         ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].SubItems.AddRange(new string[] { ImagesInfoShowInGui, TabControl_PROFILE_DRIVES_MountingType.SelectedTab.Text, string.Empty, HardwareInfo});
                         Font Fnt = ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Font;
                         ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Font = new Font(Fnt, FontStyle.Bold);
-                        ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = (int)0;
+                        ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
                         byte x = 0;
                         x = 0;
 
@@ -440,7 +440,7 @@ namespace ValviLix
                         byte SelectedIndex = (byte)ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.SelectedIndex;
                         ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Remove(ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.SelectedItem);
                         {
-                            if (ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Count > (int)0)
+                            if (ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Items.Count > 0)
                             {
                                 try
                                 {
@@ -480,7 +480,7 @@ namespace ValviLix
                             Font Fnt = ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Font;
                             ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Font = new Font(Fnt, FontStyle.Bold);
                             ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag = ("BOOT " + "" + "\"" + MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(Convert.ToString(ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items[0])) + "\"");
-                            ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = (int)0;
+                            ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
                             ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ToolTipText = Convert.ToString(ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Tag);
                             // This Tag value is what the boot branch checks to refuse further boot
                             // entries.
@@ -520,7 +520,7 @@ namespace ValviLix
                             // Add items.
                             //(for none-boot images, the DriveLetter is used for mointings instead of DriveLetter_Master_Slave)
                             string ImagesInfoShowInGui = string.Empty;
-                            if (ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.Count > (int)1)
+                            if (ListBox_DRIVES_IMAGEFILE_ImagesToMount.Items.Count > 1)
                             {
                                 ImagesInfoShowInGui = "Multiple Images";
                             }
@@ -533,7 +533,7 @@ namespace ValviLix
                             // taken here is also removed from the folder tabs below.
                             ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Add((string)ComboBox_DRIVES_IMAGEFILE_DriveLetter.SelectedItem);
                             ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].SubItems.AddRange(new string[] { ImagesInfoShowInGui, TabControl_PROFILE_DRIVES_MountingType.SelectedTab.Text, string.Empty,MountingTypeInfo});
-                            ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = (int)0;
+                            ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
                             byte x = 0;
                             
                             x = 0;
