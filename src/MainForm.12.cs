@@ -369,7 +369,6 @@ namespace ValviLix
                         ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].Font = new Font(Fnt, FontStyle.Bold);
                         ListView_PROFILE_DRIVES_ListOfMountedDrives.Items[ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1].ImageIndex = 0;
                         byte x = 0;
-                        x = 0;
 
                         if (string.IsNullOrEmpty(Convert.ToString(ComboBox_DRIVES_IMAGEFILE_DriveLetter_Master_Slave.Tag)))
                         {

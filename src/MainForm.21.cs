@@ -81,7 +81,6 @@ namespace ValviLix {
 				
 				if (!string.IsNullOrEmpty(mount))
 				{
-					Strings_MountString = null;
 					Strings_MountString = new string[1];
 					string Mount_Type = string.Empty;
 					string Mount_Path = string.Empty;

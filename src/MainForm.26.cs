@@ -707,9 +707,7 @@ namespace ValviLix
 			// empty, not null, because the CanUndo and CanRedo properties read Length.
 			richTextBox_MAIN_Comment.TextChanged -= new EventHandler(TextBox_Comment_TextChanged);
 			richTextBox_MAIN_Comment.Clear();
-			Textbox_Comment_MAIN_Undo = null;
 			Textbox_Comment_MAIN_Undo = new string[0];
-			Textbox_Comment_MAIN_Redo = null;
 			Textbox_Comment_MAIN_Redo = new string[0];
 
 			CommentUndoButtonIsEnabled(false);
@@ -720,9 +718,7 @@ namespace ValviLix
 		{
 			richTextBox_PROFILE_PROFILESETUP_Information_Comment.TextChanged -= new EventHandler(TextBox_Comment_PROFILE_TextChanged);
 			richTextBox_PROFILE_PROFILESETUP_Information_Comment.Clear();
-			Textbox_Comment_PROFILE_Undo = null;
 			Textbox_Comment_PROFILE_Undo = new string[0];
-			Textbox_Comment_PROFILE_Redo = null;
 			Textbox_Comment_PROFILE_Redo = new string[0];
 
 			CommentUndoButtonIsEnabled(false);
@@ -733,9 +729,7 @@ namespace ValviLix
 		{
 			richTextBox_PROFILE_CustomDosboxParameters.TextChanged -= new EventHandler(TextBox_CustomDosboxParameters_TextChanged);
 			richTextBox_PROFILE_CustomDosboxParameters.Clear();
-			Textbox_CustomDosboxParameters_Undo = null;
 			Textbox_CustomDosboxParameters_Undo = new string[0];
-			Textbox_CustomDosboxParameters_Redo = null;
 			Textbox_CustomDosboxParameters_Redo = new string[0];
 
 			CommentUndoButtonIsEnabled(false);
@@ -873,7 +867,6 @@ namespace ValviLix
 			richTextBox richtextbox = richTextBox_PROFILE_CustomDosboxParameters;
 			Array.Resize(ref Textbox_CustomDosboxParameters_Undo, Textbox_CustomDosboxParameters_Undo.Length + 1);
 			Textbox_CustomDosboxParameters_Undo.SetValue(richtextbox.Text, Textbox_CustomDosboxParameters_Undo.Length - 1);
-			Textbox_CustomDosboxParameters_Redo = null;
 			Textbox_CustomDosboxParameters_Redo = new string[0];
 			CommentRedoButtonIsEnabled(Textbox_CustomDosboxParameters_CanRedo);
 			CommentUndoButtonIsEnabled(Textbox_CustomDosboxParameters_CanUndo);
@@ -906,7 +899,6 @@ namespace ValviLix
 			richTextBox richtextbox = richTextBox_MAIN_Comment;
 			Array.Resize(ref Textbox_Comment_MAIN_Undo, Textbox_Comment_MAIN_Undo.Length + 1);
 			Textbox_Comment_MAIN_Undo.SetValue(richtextbox.Text, Textbox_Comment_MAIN_Undo.Length - 1);
-			Textbox_Comment_MAIN_Redo = null;
 			Textbox_Comment_MAIN_Redo = new string[0];
 			CommentRedoButtonIsEnabled(Textbox_Comment_MAIN_CanRedo);
 			CommentUndoButtonIsEnabled(Textbox_Comment_MAIN_CanUndo);

@@ -229,7 +229,6 @@ namespace ValviLix
             Remember_captures = string.Empty;
             // The mount list is replaced by a one-slot array whose only entry is null, not an
             // empty array. Code that reads it has to allow for that null item.
-            Remember_mount = null;
             Remember_mount = new ListViewItem[1];
             Remember_Autoexec_DOSVariables = string.Empty;
             Remember_Autoexec = string.Empty;

@@ -191,7 +191,6 @@ namespace ValviLix
 			AskMeOnErrorOrADecisionIsNeeded = false;
 			if (!programDriveMounted && ComboBox_DRIVES_HARDDRIVE_DriveLetter.Items.Count > 0)
 			{
-				index = 0;
 				index = ComboBox_DRIVES_HARDDRIVE_DriveLetter.FindString("C:");
 				if (index >= 0)
 				{

@@ -99,12 +99,10 @@ namespace ValviLix
                     // not count as an edit.
                     richTextBox_MAIN_Comment.TextChanged += TextBox_Comment_TextChanged;
 
-                    Textbox_Comment_MAIN_Undo = null; // Undo Memory
                     // The undo stack starts with the loaded text as its only entry, and the redo
                     // stack starts empty.
                     Textbox_Comment_MAIN_Undo = new[] { richTextBox_MAIN_Comment.Text };
 
-                    Textbox_Comment_MAIN_Redo = null; // Redo Memory
                     Textbox_Comment_MAIN_Redo = new string[0];
 
                     return;

@@ -661,7 +661,6 @@ namespace ValviLix
 					// lines before mounting, the main commands, and lines after.
 					text = text + "[autoexec]" + Environment.NewLine;
 					num = 0;
-					lines = null;
 					lines = TextBox_PROFILE_DOSBOX_AUTOEXEC_DOSVariables.Lines;
 					num = 0;
 					while (num <= lines.GetUpperBound(0))
@@ -670,7 +669,6 @@ namespace ValviLix
 						num++;
 					}
 					num = 0;
-					lines = null;
 					lines = TextBox_PROFILE_DOSBOX_AUTOEXEC_Autoexec.Lines;
 					num = 0;
 					while (num <= lines.GetUpperBound(0))
@@ -679,7 +677,6 @@ namespace ValviLix
 						num++;
 					}
 					num = 0;
-					lines = null;
 					lines = TextBox_PROFILE_DOSBOX_AUTOEXEC_AtTheEnd.Lines;
 					num = 0;
 					while (num <= lines.GetUpperBound(0))
@@ -769,7 +766,6 @@ namespace ValviLix
 					if (ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count > 0)
 					{
 						byte b = 0;
-						b = 0;
 						while ((int)b <= ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Count - 1)
 						{
 							// With the relative-path option on, the command is split into words so
