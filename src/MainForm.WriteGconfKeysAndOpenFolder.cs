@@ -23,80 +23,80 @@ namespace ValviLix
 		/// </summary>
 		private void PreparationToWriteContentOfGconfFiles_Picture(string PicturePathFileName)
 		{
-			bool cr = true;
+			bool trueValue = true;
 				// Returns without a warning when no profile is selected, because false is passed.
 				if (!IsSelectedSomeProfile(false)) {
 					return;
 				}
-				string c = null;
-				string e = null;
-				ushort g = 0;
-				ushort i = 0;
-				string[] m = new string[1];
-				bool p = false;
-				bool r = false;
+				string newContent = null;
+				string line = null;
+				ushort lineCount = 0;
+				ushort lineIndex = 0;
+				string[] keptLines = new string[1];
+				bool valuePending = false;
+				bool valueWritten = false;
 				// The profile file name comes from column 1 of the current main list row, so the
 				// selection decides which file is rewritten.
-				string s = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
-				System.Text.Encoding x = System.Text.Encoding.Default;
+				string profileFile = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
+				System.Text.Encoding encoding = System.Text.Encoding.Default;
 				// The file is read back in the encoding it was written in, so non-ASCII text in
 				// other fields survives the rewrite. Files that are not UTF-8 use the system ANSI
 				// code page.
-				bool y = FileIsEncodedInUTF8(s);
-				if (y == cr) {
-					x = System.Text.Encoding.UTF8;
+				bool isUtf8 = FileIsEncodedInUTF8(profileFile);
+				if (isUtf8 == trueValue) {
+					encoding = System.Text.Encoding.UTF8;
 				} else {
-					x = System.Text.Encoding.Default;
+					encoding = System.Text.Encoding.Default;
 				}
 						try {
-							using (System.IO.StreamReader @as = new System.IO.StreamReader(s, x)) {
-								while (!@as.EndOfStream) {
+							using (System.IO.StreamReader reader = new System.IO.StreamReader(profileFile, encoding)) {
+								while (!reader.EndOfStream) {
 									// Lines are trimmed, so leading and trailing spaces are lost
 									// on every line when the file is written back.
-									e = @as.ReadLine().Trim();
+									line = reader.ReadLine().Trim();
 									// The key match is case-insensitive and checks only the line's
 									// prefix. The old key line is never copied, so a second
 									// GamePicture= line is dropped too.
-									if (Strings.Left(e.ToLower(), Strings.Len("GamePicture=")) == "gamepicture=") {
-										// r becomes true once the new value is written, so only
+									if (Strings.Left(line.ToLower(), Strings.Len("GamePicture=")) == "gamepicture=") {
+										// valueWritten becomes true once the new value is written, so only
 										// the first GamePicture= line leads to an insertion. Later
 										// matches are just discarded.
-										if (!r) {
-											p = true;
+										if (!valueWritten) {
+											valuePending = true;
 										}
 									} else {
 										// The new value is not written where the key line was. It
 										// is written just before the next non-key line, so it
 										// stays in the same position among the other lines.
-										if (!p) {
-											m[g] = e;
-											g++;
-											// The array always holds one spare slot at index g, so
-											// the next write never runs past its end. g is a
+										if (!valuePending) {
+											keptLines[lineCount] = line;
+											lineCount++;
+											// The array always holds one spare slot at index lineCount, so
+											// the next write never runs past its end. lineCount is a
 											// ushort, so a file longer than 65535 lines would
 											// overflow the counter.
-											System.Array.Resize(ref m, g + 1);
+											System.Array.Resize(ref keptLines, lineCount + 1);
 											continue;
-										} else if (p == cr) {
+										} else if (valuePending == trueValue) {
 										} else {
 											continue;
 										}
 										try {
-											m[g] = "GamePicture=" + PicturePathFileName;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "GamePicture=" + PicturePathFileName;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										} catch {
-											m[g] = "GamePicture=";
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "GamePicture=";
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										}
 										// The line that ended the pending state still has to be
 										// kept. It goes after the inserted value.
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
-										p = false;
-										r = true;
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
+										valuePending = false;
+										valueWritten = true;
 									}
 								}
 							}
@@ -111,27 +111,27 @@ namespace ValviLix
 						}
 						// Appends the key if it never appeared, or if it was the last line of the
 						// file, since then nothing followed it to trigger the insertion.
-						if (!r) {
+						if (!valueWritten) {
 							try {
-								m[g] = "GamePicture=" + PicturePathFileName;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "GamePicture=" + PicturePathFileName;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "GamePicture=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "GamePicture=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
-						// Joins the kept lines with NewLine. The spare slot at index g is left
+						// Joins the kept lines with NewLine. The spare slot at index lineCount is left
 						// out, so the file ends with exactly one line break.
-						i = 0;
-						for (; i <= g - 1; i++) {
-							c = c + m[i] + System.Environment.NewLine;
+						lineIndex = 0;
+						for (; lineIndex <= lineCount - 1; lineIndex++) {
+							newContent = newContent + keptLines[lineIndex] + System.Environment.NewLine;
 						}
 				// The list cell, the left picture box and the large-icon image are refreshed only
 				// after the file is saved. A failure while loading the image leaves the file
 				// already updated.
-				if (SaveGcon_Special_WithBackup(s, c, false)) {
+				if (SaveGcon_Special_WithBackup(profileFile, newContent, false)) {
 							try {
 								PicturePathFileName = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(PicturePathFileName);
 								DataGridView_MAIN_LIST.CurrentRow.Cells[12].Value = PicturePathFileName;
@@ -140,8 +140,8 @@ namespace ValviLix
 									// Column 0 holds the row's image index in the large image
 									// list. Val returns 0 for text that is not numeric, which
 									// would replace image 0.
-									i = (ushort)Conversion.Val(DataGridView_MAIN_LIST.CurrentRow.Cells[0].Value);
-									ImageList_MAIN_List_Large.Images[i] = (Image)GetPictureFromFile(PicturePathFileName);
+									lineIndex = (ushort)Conversion.Val(DataGridView_MAIN_LIST.CurrentRow.Cells[0].Value);
+									ImageList_MAIN_List_Large.Images[lineIndex] = (Image)GetPictureFromFile(PicturePathFileName);
 								} catch {
 								}
 							} catch {
@@ -155,57 +155,57 @@ namespace ValviLix
 		/// </summary>
 		private bool PreparationToWriteContentOfGconfFiles_Publisher(string Publisher)
 		{
-			bool cq = true;
+			bool trueValue = true;
 				if (!IsSelectedSomeProfile(false)) {
 					return false;
 				}
-				string c = null;
-				string e = null;
-				ushort g = 0;
-				ushort i = 0;
-				string[] m = new string[1];
-				bool p = false;
-				bool r = false;
-				string s = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
-				System.Text.Encoding x = System.Text.Encoding.Default;
-				bool y = FileIsEncodedInUTF8(s);
-				if (y == cq) {
-					x = System.Text.Encoding.UTF8;
+				string newContent = null;
+				string line = null;
+				ushort lineCount = 0;
+				ushort lineIndex = 0;
+				string[] keptLines = new string[1];
+				bool valuePending = false;
+				bool valueWritten = false;
+				string profileFile = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
+				System.Text.Encoding encoding = System.Text.Encoding.Default;
+				bool isUtf8 = FileIsEncodedInUTF8(profileFile);
+				if (isUtf8 == trueValue) {
+					encoding = System.Text.Encoding.UTF8;
 				} else {
-					x = System.Text.Encoding.Default;
+					encoding = System.Text.Encoding.Default;
 				}
 						try {
-							using (System.IO.StreamReader @as = new System.IO.StreamReader(s, x)) {
-								while (!@as.EndOfStream) {
-									e = @as.ReadLine().Trim();
-									if (Strings.Left(e.ToLower(), Strings.Len("Publisher=")) == "Publisher=".ToLower()) {
-										if (!r) {
-											p = true;
+							using (System.IO.StreamReader reader = new System.IO.StreamReader(profileFile, encoding)) {
+								while (!reader.EndOfStream) {
+									line = reader.ReadLine().Trim();
+									if (Strings.Left(line.ToLower(), Strings.Len("Publisher=")) == "Publisher=".ToLower()) {
+										if (!valueWritten) {
+											valuePending = true;
 										}
 									} else {
-										if (!p) {
-											m[g] = e;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+										if (!valuePending) {
+											keptLines[lineCount] = line;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 											continue;
-										} else if (p == cq) {
+										} else if (valuePending == trueValue) {
 										} else {
 											continue;
 										}
 										try {
-											m[g] = "Publisher=" + Publisher;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "Publisher=" + Publisher;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										} catch {
-											m[g] = "Publisher=";
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "Publisher=";
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										}
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
-										p = false;
-										r = true;
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
+										valuePending = false;
+										valueWritten = true;
 									}
 								}
 							}
@@ -215,22 +215,22 @@ namespace ValviLix
 							SaveAll(GetOSVersionFrom_MAIN_LIST_Column3(), true, true, true, true);
 							return true;
 						}
-						if (!r) {
+						if (!valueWritten) {
 							try {
-								m[g] = "Publisher=" + Publisher;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Publisher=" + Publisher;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "Publisher=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Publisher=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
-						i = 0;
-						for (; i <= g - 1; i++) {
-							c = c + m[i] + System.Environment.NewLine;
+						lineIndex = 0;
+						for (; lineIndex <= lineCount - 1; lineIndex++) {
+							newContent = newContent + keptLines[lineIndex] + System.Environment.NewLine;
 						}
-				if (SaveGcon_Special_WithBackup(s, c, false)) {
+				if (SaveGcon_Special_WithBackup(profileFile, newContent, false)) {
 							try {
 								// Column 19 shows the publisher. The filter lists are rebuilt
 								// afterwards so that the new publisher can be selected in them.
@@ -249,57 +249,57 @@ namespace ValviLix
 		/// </summary>
 		private bool PreparationToWriteContentOfGconfFiles_Rating(string ProfileRating)
 		{
-			bool cq = true;
+			bool trueValue = true;
 				if (!IsSelectedSomeProfile(false)) {
 					return false;
 				}
-				string c = null;
-				string e = null;
-				ushort g = 0;
-				ushort i = 0;
-				string[] m = new string[1];
-				bool p = false;
-				bool r = false;
-				string s = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
-				System.Text.Encoding x = System.Text.Encoding.Default;
-				bool y = FileIsEncodedInUTF8(s);
-				if (y == cq) {
-					x = System.Text.Encoding.UTF8;
+				string newContent = null;
+				string line = null;
+				ushort lineCount = 0;
+				ushort lineIndex = 0;
+				string[] keptLines = new string[1];
+				bool valuePending = false;
+				bool valueWritten = false;
+				string profileFile = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
+				System.Text.Encoding encoding = System.Text.Encoding.Default;
+				bool isUtf8 = FileIsEncodedInUTF8(profileFile);
+				if (isUtf8 == trueValue) {
+					encoding = System.Text.Encoding.UTF8;
 				} else {
-					x = System.Text.Encoding.Default;
+					encoding = System.Text.Encoding.Default;
 				}
 						try {
-							using (System.IO.StreamReader @as = new System.IO.StreamReader(s, x)) {
-								while (!@as.EndOfStream) {
-									e = @as.ReadLine().Trim();
-									if (Strings.Left(e.ToLower(), Strings.Len("Rating=")) == "rating=") {
-										if (!r) {
-											p = true;
+							using (System.IO.StreamReader reader = new System.IO.StreamReader(profileFile, encoding)) {
+								while (!reader.EndOfStream) {
+									line = reader.ReadLine().Trim();
+									if (Strings.Left(line.ToLower(), Strings.Len("Rating=")) == "rating=") {
+										if (!valueWritten) {
+											valuePending = true;
 										}
 									} else {
-										if (!p) {
-											m[g] = e;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+										if (!valuePending) {
+											keptLines[lineCount] = line;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 											continue;
-										} else if (p == cq) {
+										} else if (valuePending == trueValue) {
 										} else {
 											continue;
 										}
 										try {
-											m[g] = "Rating=" + ProfileRating;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "Rating=" + ProfileRating;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										} catch {
-											m[g] = "Rating=";
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "Rating=";
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										}
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
-										p = false;
-										r = true;
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
+										valuePending = false;
+										valueWritten = true;
 									}
 								}
 							}
@@ -309,22 +309,22 @@ namespace ValviLix
 							SaveAll(GetOSVersionFrom_MAIN_LIST_Column3(), true, true, true, true);
 							return true;
 						}
-						if (!r) {
+						if (!valueWritten) {
 							try {
-								m[g] = "Rating=" + ProfileRating;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Rating=" + ProfileRating;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "Rating=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Rating=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
-						i = 0;
-						for (; i <= g - 1; i++) {
-							c = c + m[i] + System.Environment.NewLine;
+						lineIndex = 0;
+						for (; lineIndex <= lineCount - 1; lineIndex++) {
+							newContent = newContent + keptLines[lineIndex] + System.Environment.NewLine;
 						}
-				if (SaveGcon_Special_WithBackup(s, c, false)) {
+				if (SaveGcon_Special_WithBackup(profileFile, newContent, false)) {
 							try {
 								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[17].Value = ProfileRating;
 								FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).SubItems[4].Text = ProfileRating;
@@ -341,57 +341,57 @@ namespace ValviLix
 		/// </summary>
 		private bool PreparationToWriteContentOfGconfFiles_www(string WWWPath)
 		{
-			bool cq = true;
+			bool trueValue = true;
 				if (!IsSelectedSomeProfile(false)) {
 					return false;
 				}
-				string c = null;
-				string e = null;
-				ushort g = 0;
-				ushort i = 0;
-				string[] m = new string[1];
-				bool p = false;
-				bool r = false;
-				string s = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
-				System.Text.Encoding x = System.Text.Encoding.Default;
-				bool y = FileIsEncodedInUTF8(s);
-				if (y == cq) {
-					x = System.Text.Encoding.UTF8;
+				string newContent = null;
+				string line = null;
+				ushort lineCount = 0;
+				ushort lineIndex = 0;
+				string[] keptLines = new string[1];
+				bool valuePending = false;
+				bool valueWritten = false;
+				string profileFile = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
+				System.Text.Encoding encoding = System.Text.Encoding.Default;
+				bool isUtf8 = FileIsEncodedInUTF8(profileFile);
+				if (isUtf8 == trueValue) {
+					encoding = System.Text.Encoding.UTF8;
 				} else {
-					x = System.Text.Encoding.Default;
+					encoding = System.Text.Encoding.Default;
 				}
 						try {
-							using (System.IO.StreamReader @as = new System.IO.StreamReader(s, x)) {
-								while (!@as.EndOfStream) {
-									e = @as.ReadLine().Trim();
-									if (Strings.Left(e.ToLower(), Strings.Len("www=")) == "www=") {
-										if (!r) {
-											p = true;
+							using (System.IO.StreamReader reader = new System.IO.StreamReader(profileFile, encoding)) {
+								while (!reader.EndOfStream) {
+									line = reader.ReadLine().Trim();
+									if (Strings.Left(line.ToLower(), Strings.Len("www=")) == "www=") {
+										if (!valueWritten) {
+											valuePending = true;
 										}
 									} else {
-										if (!p) {
-											m[g] = e;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+										if (!valuePending) {
+											keptLines[lineCount] = line;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 											continue;
-										} else if (p == cq) {
+										} else if (valuePending == trueValue) {
 										} else {
 											continue;
 										}
 										try {
-											m[g] = "www=" + WWWPath;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "www=" + WWWPath;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										} catch {
-											m[g] = "www=";
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "www=";
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										}
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
-										p = false;
-										r = true;
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
+										valuePending = false;
+										valueWritten = true;
 									}
 								}
 							}
@@ -401,22 +401,22 @@ namespace ValviLix
 							SaveAll(GetOSVersionFrom_MAIN_LIST_Column3(), true, true, true, true);
 							return true;
 						}
-						if (!r) {
+						if (!valueWritten) {
 							try {
-								m[g] = "www=" + WWWPath;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "www=" + WWWPath;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "www=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "www=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
-						i = 0;
-						for (; i <= g - 1; i++) {
-							c = c + m[i] + System.Environment.NewLine;
+						lineIndex = 0;
+						for (; lineIndex <= lineCount - 1; lineIndex++) {
+							newContent = newContent + keptLines[lineIndex] + System.Environment.NewLine;
 						}
-				if (SaveGcon_Special_WithBackup(s, c, false)) {
+				if (SaveGcon_Special_WithBackup(profileFile, newContent, false)) {
 							try {
 								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[21].Value = WWWPath;
 							} catch {
@@ -431,57 +431,57 @@ namespace ValviLix
 		/// </summary>
 		private bool PreparationToWriteContentOfGconfFiles_Year(string ProfileYear)
 		{
-			bool cr = true;
+			bool trueValue = true;
 				if (!IsSelectedSomeProfile(false)) {
 					return false;
 				}
-				string c = null;
-				string e = null;
-				ushort g = 0;
-				ushort i = 0;
-				string[] m = new string[1];
-				bool p = false;
-				bool r = false;
-				string s = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
-				System.Text.Encoding x = System.Text.Encoding.Default;
-				bool y = FileIsEncodedInUTF8(s);
-				if (y == cr) {
-					x = System.Text.Encoding.UTF8;
+				string newContent = null;
+				string line = null;
+				ushort lineCount = 0;
+				ushort lineIndex = 0;
+				string[] keptLines = new string[1];
+				bool valuePending = false;
+				bool valueWritten = false;
+				string profileFile = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
+				System.Text.Encoding encoding = System.Text.Encoding.Default;
+				bool isUtf8 = FileIsEncodedInUTF8(profileFile);
+				if (isUtf8 == trueValue) {
+					encoding = System.Text.Encoding.UTF8;
 				} else {
-					x = System.Text.Encoding.Default;
+					encoding = System.Text.Encoding.Default;
 				}
 						try {
-							using (System.IO.StreamReader @as = new System.IO.StreamReader(s, x)) {
-								while (!@as.EndOfStream) {
-									e = @as.ReadLine().Trim();
-									if (Strings.Left(e.ToLower(), Strings.Len("Year=")) == "year=") {
-										if (!r) {
-											p = true;
+							using (System.IO.StreamReader reader = new System.IO.StreamReader(profileFile, encoding)) {
+								while (!reader.EndOfStream) {
+									line = reader.ReadLine().Trim();
+									if (Strings.Left(line.ToLower(), Strings.Len("Year=")) == "year=") {
+										if (!valueWritten) {
+											valuePending = true;
 										}
 									} else {
-										if (!p) {
-											m[g] = e;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+										if (!valuePending) {
+											keptLines[lineCount] = line;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 											continue;
-										} else if (p == cr) {
+										} else if (valuePending == trueValue) {
 										} else {
 											continue;
 										}
 										try {
-											m[g] = "Year=" + ProfileYear;
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "Year=" + ProfileYear;
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										} catch {
-											m[g] = "Year=";
-											g++;
-											System.Array.Resize(ref m, g + 1);
+											keptLines[lineCount] = "Year=";
+											lineCount++;
+											System.Array.Resize(ref keptLines, lineCount + 1);
 										}
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
-										p = false;
-										r = true;
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
+										valuePending = false;
+										valueWritten = true;
 									}
 								}
 							}
@@ -498,22 +498,22 @@ namespace ValviLix
 							SaveAll(GetOSVersionFrom_MAIN_LIST_Column3(), true, true, true, true);
 							return true;
 						}
-						if (!r) {
+						if (!valueWritten) {
 							try {
-								m[g] = "Year=" + ProfileYear;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Year=" + ProfileYear;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "Year=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Year=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
-						i = 0;
-						for (; i <= g - 1; i++) {
-							c = c + m[i] + System.Environment.NewLine;
+						lineIndex = 0;
+						for (; lineIndex <= lineCount - 1; lineIndex++) {
+							newContent = newContent + keptLines[lineIndex] + System.Environment.NewLine;
 						}
-				if (SaveGcon_Special_WithBackup(s, c, false)) {
+				if (SaveGcon_Special_WithBackup(profileFile, newContent, false)) {
 							try {
 								DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[14].Value = ProfileYear;
 								FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).SubItems[3].Text = ProfileYear;
@@ -532,86 +532,86 @@ namespace ValviLix
 		/// </summary>
 		private bool PreparationToWriteContentOfGconFiles_ProfileName(string NewProfileName)
 		{
-			bool db = true;
+			bool trueValue = true;
 				if (!IsSelectedSomeProfile(false)) {
 					return false;
 				}
-				string c = null;
-				string e = null;
-				ushort g = 0;
-				ushort i = 0;
-				string[] m = new string[1];
-				bool p = false;
-				bool r = false;
-				bool s = false;
-				bool x = false;
-				string y = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
-				string @as = null;
-				string by = null;
-				// Loads the captures path from column 28 first, so that "by" holds it relative to
+				string newContent = null;
+				string line = null;
+				ushort lineCount = 0;
+				ushort lineIndex = 0;
+				string[] keptLines = new string[1];
+				bool namePending = false;
+				bool nameWritten = false;
+				bool capturesPending = false;
+				bool capturesWritten = false;
+				string profileFile = ProfilesDirectory + "\\" + GetGconFileNameFrom_MAIN_LIST_Column1();
+				string newFileName = null;
+				string capturesPath = null;
+				// Loads the captures path from column 28 first, so that capturesPath holds it relative to
 				// the application directory when possible.
 				TextBox_PROFILE_DOSBOX_captures.Text = GetCapturesDirectoryFrom_MAIN_LIST_Column28();
 				TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text = NewProfileName;
-				@as = TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileFileNAME.Text;
-				by = MakePathRelativeOrFull_To_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text);
-				// Non-DOS profiles start with x already true, so no Captures= line is rewritten or
+				newFileName = TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileFileNAME.Text;
+				capturesPath = MakePathRelativeOrFull_To_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text);
+				// Non-DOS profiles start with capturesWritten already true, so no Captures= line is rewritten or
 				// appended for them.
 				if (GetOSVersionFrom_MAIN_LIST_Column3() != "DOS") {
-					x = true;
+					capturesWritten = true;
 				}
-				System.Text.Encoding cn = System.Text.Encoding.Default;
-			bool cr = FileIsEncodedInUTF8(y);
-				if (cr == db) {
-					cn = System.Text.Encoding.UTF8;
+				System.Text.Encoding encoding = System.Text.Encoding.Default;
+			bool isUtf8 = FileIsEncodedInUTF8(profileFile);
+				if (isUtf8 == trueValue) {
+					encoding = System.Text.Encoding.UTF8;
 				} else {
-					cn = System.Text.Encoding.Default;
+					encoding = System.Text.Encoding.Default;
 				}
 						try {
-							using (System.IO.StreamReader cs = new System.IO.StreamReader(y, cn)) {
-								while (!cs.EndOfStream) {
-									e = cs.ReadLine().Trim();
-									if (Strings.Left(e.ToLower(), Strings.Len("GameName=")) == "gamename=") {
-										if (!r) {
-											p = true;
+							using (System.IO.StreamReader reader = new System.IO.StreamReader(profileFile, encoding)) {
+								while (!reader.EndOfStream) {
+									line = reader.ReadLine().Trim();
+									if (Strings.Left(line.ToLower(), Strings.Len("GameName=")) == "gamename=") {
+										if (!nameWritten) {
+											namePending = true;
 										}
-									} else if (Strings.Left(e.ToLower(), Strings.Len("Captures=")) == "captures=") {
-										if (!x) {
-											s = true;
+									} else if (Strings.Left(line.ToLower(), Strings.Len("Captures=")) == "captures=") {
+										if (!capturesWritten) {
+											capturesPending = true;
 										}
-									} else if (!p && !s) {
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
+									} else if (!namePending && !capturesPending) {
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
 									} else {
-										if (p && p == db) {
+										if (namePending && namePending == trueValue) {
 											try {
-												m[g] = "GameName=" + NewProfileName;
-												g++;
-												System.Array.Resize(ref m, g + 1);
+												keptLines[lineCount] = "GameName=" + NewProfileName;
+												lineCount++;
+												System.Array.Resize(ref keptLines, lineCount + 1);
 											} catch {
-												m[g] = "GameName=";
-												g++;
-												System.Array.Resize(ref m, g + 1);
+												keptLines[lineCount] = "GameName=";
+												lineCount++;
+												System.Array.Resize(ref keptLines, lineCount + 1);
 											}
-											p = false;
-											r = true;
+											namePending = false;
+											nameWritten = true;
 										}
-										if (s && s == db) {
+										if (capturesPending && capturesPending == trueValue) {
 											try {
-												m[g] = "Captures=" + by;
-												g++;
-												System.Array.Resize(ref m, g + 1);
+												keptLines[lineCount] = "Captures=" + capturesPath;
+												lineCount++;
+												System.Array.Resize(ref keptLines, lineCount + 1);
 											} catch {
-												m[g] = "Captures=";
-												g++;
-												System.Array.Resize(ref m, g + 1);
+												keptLines[lineCount] = "Captures=";
+												lineCount++;
+												System.Array.Resize(ref keptLines, lineCount + 1);
 											}
-											s = false;
-											x = true;
+											capturesPending = false;
+											capturesWritten = true;
 										}
-										m[g] = e;
-										g++;
-										System.Array.Resize(ref m, g + 1);
+										keptLines[lineCount] = line;
+										lineCount++;
+										System.Array.Resize(ref keptLines, lineCount + 1);
 									}
 								}
 							}
@@ -621,103 +621,103 @@ namespace ValviLix
 							SaveAll(GetOSVersionFrom_MAIN_LIST_Column3(), true, true, true, true);
 							return true;
 						}
-						if (!r) {
+						if (!nameWritten) {
 							try {
-								m[g] = "GameName=" + NewProfileName;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "GameName=" + NewProfileName;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "GameName=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "GameName=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
 						// A DOS profile file that had no Captures= line, or whose Captures= line
 						// was last, gets one appended here.
-						if (!x) {
+						if (!capturesWritten) {
 							try {
-								m[g] = "Captures=" + by;
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Captures=" + capturesPath;
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							} catch {
-								m[g] = "Captures=";
-								g++;
-								System.Array.Resize(ref m, g + 1);
+								keptLines[lineCount] = "Captures=";
+								lineCount++;
+								System.Array.Resize(ref keptLines, lineCount + 1);
 							}
 						}
-						i = 0;
-						for (; i <= g - 1; i++) {
-							c = c + m[i] + System.Environment.NewLine;
+						lineIndex = 0;
+						for (; lineIndex <= lineCount - 1; lineIndex++) {
+							newContent = newContent + keptLines[lineIndex] + System.Environment.NewLine;
 						}
 				// Stops the form from reloading the profile file while it is being renamed and
 				// saved. Every path below clears this flag again.
 				TemporaryDoNotLoadGconFile = true;
-				string co = GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1());
-				bool cp = false;
-				bool cq = false;
-						if (co != @as) {
+				string oldFileName = GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1());
+				bool isRenamed = false;
+				bool changeCaptures = false;
+						if (oldFileName != newFileName) {
 							// The old files are moved to temporary names before the save, so they
 							// can be deleted on success or restored on failure.
-							ChangeFileExtensionsOfProfileFilesToTemporary(co + ".gcon", true);
-							y = ProfilesDirectory + "\\" + @as + ".gcon";
-							if (System.IO.File.Exists(y)) {
+							ChangeFileExtensionsOfProfileFilesToTemporary(oldFileName + ".gcon", true);
+							profileFile = ProfilesDirectory + "\\" + newFileName + ".gcon";
+							if (System.IO.File.Exists(profileFile)) {
 								// A profile with the target name already exists, so a free name is
 								// used. The captures directory and the list then take that
 								// adjusted name.
-								y = GetNonExistingFileNameInDirectory(y);
-								@as = GetFileNamePathWithoutFileNameExtension(y);
+								profileFile = GetNonExistingFileNameInDirectory(profileFile);
+								newFileName = GetFileNamePathWithoutFileNameExtension(profileFile);
 							}
-							cp = true;
+							isRenamed = true;
 							// The captures folder is renamed along with the file only when its
 							// folder name matched the new file name. For example, the new name
 							// "doom" and the captures folder "doom" would match.
-							if (@as.ToLower() == GetDirectoryNameFromPath(MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text)).ToLower()) {
-								cq = true;
+							if (newFileName.ToLower() == GetDirectoryNameFromPath(MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text)).ToLower()) {
+								changeCaptures = true;
 							}
 						}
-				if (SaveGcon_Special_WithBackup(y, c, true)) {
-							if (cq) {
+				if (SaveGcon_Special_WithBackup(profileFile, newContent, true)) {
+							if (changeCaptures) {
 								try {
 									// The captures folder is moved inside its own parent
 									// directory. If the move fails, the folder stays where it was
 									// and no error is shown.
-									System.IO.Directory.Move(GetCapturesDirectoryFrom_MAIN_LIST_Column28(), System.IO.Directory.GetParent(GetCapturesDirectoryFrom_MAIN_LIST_Column28()) + "\\" + @as);
+									System.IO.Directory.Move(GetCapturesDirectoryFrom_MAIN_LIST_Column28(), System.IO.Directory.GetParent(GetCapturesDirectoryFrom_MAIN_LIST_Column28()) + "\\" + newFileName);
 								} catch {
 								}
 							}
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[2].Value = NewProfileName;
-							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[1].Value = @as + ".gcon";
+							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[1].Value = newFileName + ".gcon";
 							DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[28].Value = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text);
 							FindListViewItem_ByRowLine(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[0].Value).Text = NewProfileName;
 							// Only after a rename are the temporary old files deleted and the
 							// template menu and groups renamed.
-							if (cp) {
-								RemoveProfileFilesFromDisk(co + ".gcon", ".temp");
-								RemoveNewProfileTemplateMenuItems(co);
-								AddNewProfileTemplateMenuItem(@as);
-								Update_Groups_AfterSavingOrRenaming(co, @as);
+							if (isRenamed) {
+								RemoveProfileFilesFromDisk(oldFileName + ".gcon", ".temp");
+								RemoveNewProfileTemplateMenuItems(oldFileName);
+								AddNewProfileTemplateMenuItem(newFileName);
+								Update_Groups_AfterSavingOrRenaming(oldFileName, newFileName);
 							}
 							TemporaryDoNotLoadGconFile = false;
 							PreparationToReadFromGconf();
 
-					string ct = string.Empty;
+					string dosCompatibility = string.Empty;
 					if (ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedIndex != 0) {
 						// Strips the leading "DOS " from the selected compatibility entry. For
 						// example, "DOS 6.22" gives "6.22".
-						ct = Strings.Right(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem), Strings.Len(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem)) - Strings.Len("DOS "));
+						dosCompatibility = Strings.Right(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem), Strings.Len(Convert.ToString(ComboBox_PROFILE_PROFILESETUP_Misc_OSVersionCompatibilityDOS.SelectedItem)) - Strings.Len("DOS "));
 					} else {
-						ct = "default";
+						dosCompatibility = "default";
 					}
-					string cu = string.Empty;
-					cu = GetWindowsCompatibilityRegistryString();
-					Update_DataGridViewCurrentCell_AfterSaving(null, @as + ".gcon", TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text, GetOSVersionFrom_MAIN_LIST_Column3(), ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Text, ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileParameters.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileParameters.Text, Label_PROFILE_PROFILESETUP_ProgramFiles_ProgramDirectory.Text, Convert.ToString(PictureBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileICON.Tag), Convert.ToString(PictureBox_PROFILE_PROFILESETUP_PictureAndIcon_Picture.Tag), TextBox_PROFILE_PROFILESETUP_ProgramFiles_ReadMeFile.Text, Convert.ToString(NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Value), ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Language1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Rating1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Developer1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Publisher1.Text, Convert.ToString(CheckBox_PROFILE_PROFILESETUP_Information_Favourite.Checked).ToLower(), ComboBox_PROFILE_PROFILESETUP_Information_WWW1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Location1.Text, richTextBox_PROFILE_PROFILESETUP_Information_Comment.Text, ct, cu, Convert.ToString(CheckBox_PROFILE_DOSBOX_ShowConsoleWindow.Checked).ToLower(), Convert.ToString(CheckBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALL_RunInWindows.Checked).ToLower(), MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text));
+					string winCompatibility = string.Empty;
+					winCompatibility = GetWindowsCompatibilityRegistryString();
+					Update_DataGridViewCurrentCell_AfterSaving(null, newFileName + ".gcon", TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileNAME.Text, GetOSVersionFrom_MAIN_LIST_Column3(), ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text, ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileName.Text, ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileName.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileParameters.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramSETUPFileParameters.Text, TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALLFileParameters.Text, Label_PROFILE_PROFILESETUP_ProgramFiles_ProgramDirectory.Text, Convert.ToString(PictureBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileICON.Tag), Convert.ToString(PictureBox_PROFILE_PROFILESETUP_PictureAndIcon_Picture.Tag), TextBox_PROFILE_PROFILESETUP_ProgramFiles_ReadMeFile.Text, Convert.ToString(NumericUpDown_PROFILE_PROFILESETUP_Information_Year.Value), ComboBox_PROFILE_PROFILESETUP_Information_Genre1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Language1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Rating1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Developer1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Publisher1.Text, Convert.ToString(CheckBox_PROFILE_PROFILESETUP_Information_Favourite.Checked).ToLower(), ComboBox_PROFILE_PROFILESETUP_Information_WWW1.Text, ComboBox_PROFILE_PROFILESETUP_Information_Location1.Text, richTextBox_PROFILE_PROFILESETUP_Information_Comment.Text, dosCompatibility, winCompatibility, Convert.ToString(CheckBox_PROFILE_DOSBOX_ShowConsoleWindow.Checked).ToLower(), Convert.ToString(CheckBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramUNINSTALL_RunInWindows.Checked).ToLower(), MakePath_Full_FromPathRelativeTo_ApplicationDirectory(TextBox_PROFILE_DOSBOX_captures.Text));
 							return true;
 				}
 				// When the save fails after a rename, the new file is deleted and the old one gets its extension
 				// back. On this path the captures folder has not been moved.
-				if (cp) {
-					RemoveProfileFilesFromDisk(@as + ".gcon", null);
-					ChangeFileExtensionsOfProfileFilesToTemporary(co + ".gcon", false);
+				if (isRenamed) {
+					RemoveProfileFilesFromDisk(newFileName + ".gcon", null);
+					ChangeFileExtensionsOfProfileFilesToTemporary(oldFileName + ".gcon", false);
 				}
 				TemporaryDoNotLoadGconFile = false;
 				return false;
@@ -734,25 +734,25 @@ namespace ValviLix
 			if (ShowWarningMessage && !IsSelectedSomeProfile(true)) {
 				return;
 			}
-				string c = null;
-				string e = null;
+				string exeFile = null;
+				string folder = null;
 						try {
 							if (string.IsNullOrEmpty(PathToOpen)) {
 								if (DataGridView_MAIN_LIST.CurrentCell.RowIndex >= 0) {
-									c = MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(Get_MAIN_LIST_CurrentCellValueFromColumn(4, -1));
-									e = MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(Get_MAIN_LIST_CurrentCellValueFromColumn(10, -1));
+									exeFile = MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(Get_MAIN_LIST_CurrentCellValueFromColumn(4, -1));
+									folder = MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(Get_MAIN_LIST_CurrentCellValueFromColumn(10, -1));
 								}
-								if (!System.IO.Directory.Exists(e)) {
-									e = GetPathFromPathWithFileName(c);
+								if (!System.IO.Directory.Exists(folder)) {
+									folder = GetPathFromPathWithFileName(exeFile);
 								}
 							} else {
-								e = PathToOpen;
+								folder = PathToOpen;
 							}
-							if (!System.IO.Directory.Exists(e)) {
+							if (!System.IO.Directory.Exists(folder)) {
 								return;
 							}
 									System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo() {
-										FileName = e,
+										FileName = folder,
 										UseShellExecute = true,
 										Verb = "open"
 									});
@@ -773,74 +773,74 @@ namespace ValviLix
 				AddProfileToGroup(null);
 				return;
 			}
-				string c = null;
-				string e = null;
-				string g = null;
-				string i = null;
-				string m = GetOSVersionFrom_MAIN_LIST_Column3().ToUpper();
+				string confFile = null;
+				string parameters = null;
+				string exeFile = null;
+				string capturesFolder = null;
+				string os = GetOSVersionFrom_MAIN_LIST_Column3().ToUpper();
 						try {
-							g = Get_MAIN_LIST_CurrentCellValueFromColumn(4, -1);
+							exeFile = Get_MAIN_LIST_CurrentCellValueFromColumn(4, -1);
 							if (!string.IsNullOrEmpty(GetGconFileNameFrom_MAIN_LIST_Column1())) {
 								// Windows profiles run the executable from column 4 with the
 								// parameters from column 7. Any other OS value is started through
 								// DOSBox.
-								if (m == "WINDOWS" || m == "WIN") {
-									if (!string.IsNullOrEmpty(g)) {
-										e = Get_MAIN_LIST_CurrentCellValueFromColumn(7, -1);
+								if (os == "WINDOWS" || os == "WIN") {
+									if (!string.IsNullOrEmpty(exeFile)) {
+										parameters = Get_MAIN_LIST_CurrentCellValueFromColumn(7, -1);
 										// Compatibility settings from column 25 are applied only
 										// on XP or later, and not after Save and Run, which has
 										// already saved them.
 										if (isRunningXPOrLater && !ButtonSaveAndRunNWasPressed) {
 											ApplyWindowsCompatibility(Get_MAIN_LIST_CurrentCellValueFromColumn(25, -1));
 										}
-										RunWindowsApplication(g, e, false);
+										RunWindowsApplication(exeFile, parameters, false);
 									}
 								} else {
-									c = ProfilesDirectory + "\\conf\\" + GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1()) + ".conf";
+									confFile = ProfilesDirectory + "\\conf\\" + GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1()) + ".conf";
 									// A read-only config file is replaced by a copy in the temp
 									// folder. FileInfo throws if the profile name contains invalid
 									// characters, and that error is swallowed below.
-									if (new System.IO.FileInfo(c).IsReadOnly) {
-										c = System.IO.Path.GetTempPath() + "\\" + GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1()) + ".conf";
+									if (new System.IO.FileInfo(confFile).IsReadOnly) {
+										confFile = System.IO.Path.GetTempPath() + "\\" + GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1()) + ".conf";
 									}
 									if (!ButtonSaveAndRunNWasPressed) {
 										// The config is regenerated when it is missing, or always
 										// when the option to save before launching is set. If
 										// saving fails, the launch is abandoned.
-										if (!System.IO.File.Exists(c) || CheckBox_OPTIONS_AdvancedOptions_SaveProfilesBeforeLaunching.Checked) {
+										if (!System.IO.File.Exists(confFile) || CheckBox_OPTIONS_AdvancedOptions_SaveProfilesBeforeLaunching.Checked) {
 											try {
 												PreparationToReadFromGconf();
-												SaveAll(m, false, true, false, false);
+												SaveAll(os, false, true, false, false);
 											} catch {
 												return;
 											}
 										}
 									}
 									if (Get_MAIN_LIST_CurrentCellValueFromColumn(26, -1).Trim().ToLower() == "false") {
-										// Here e is still null, so the argument is exactly
+										// Here parameters is still null, so the argument is exactly
 										// "-noconsole".
-										e = e + "-noconsole";
+										parameters = parameters + "-noconsole";
 									}
-									i = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(Convert.ToString(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[28].Value));
-									if (string.IsNullOrEmpty(i)) {
+									capturesFolder = MakePath_Full_FromPathRelativeTo_ApplicationDirectory(Convert.ToString(DataGridView_MAIN_LIST.Rows[DataGridView_MAIN_LIST.CurrentCell.RowIndex].Cells[28].Value));
+									if (string.IsNullOrEmpty(capturesFolder)) {
 										// When the row has no captures path, the default is a
 										// folder named after the profile inside CapturesDirectory.
-										i = CapturesDirectory + "\\" + GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1());
+										capturesFolder = CapturesDirectory + "\\" + GetFileNamePathWithoutFileNameExtension(GetGconFileNameFrom_MAIN_LIST_Column1());
 									}
-									if (!System.IO.Directory.Exists(i)) {
+									if (!System.IO.Directory.Exists(capturesFolder)) {
 										try {
-											System.IO.Directory.CreateDirectory(i);
+											System.IO.Directory.CreateDirectory(capturesFolder);
 										} catch {
 										}
 									}
 									if (ShowCloseDosboxShortcutWhenProfileStarts) {
-										myForm p = Dialog_CloseDosboxShortcut.dialog_CloseDosboxShortcutRef;
-										p.Owner = this;
-										centerToParent(this, p);
-										p.TopMost = true;
+										myForm shortcutDialog = Dialog_CloseDosboxShortcut.dialog_CloseDosboxShortcutRef;
+										shortcutDialog.Owner = this;
+										centerToParent(this, shortcutDialog);
+										shortcutDialog.TopMost = true;
 										// The one dialog is shown again and again: its box shows the current setting.
 										Dialog_CloseDosboxShortcut.dialog_CloseDosboxShortcutRef.checkBox_DoNotShowThisMessageAgain.Checked = !ShowCloseDosboxShortcutWhenProfileStarts;
-										if (p.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
+										if (shortcutDialog.ShowDialog(this) == System.Windows.Forms.DialogResult.OK) {
 											// The reminder keeps showing until the user ticks "do
 											// not show again" and confirms with OK. The menu check
 											// mirrors that setting.
@@ -848,7 +848,7 @@ namespace ValviLix
 											ToolStripMenuItem_showInfoAboutSpecialKeysAtProfileStartup.Checked = ShowCloseDosboxShortcutWhenProfileStarts;
 										}
 									}
-									RunDOSBOX(c, e, null);
+									RunDOSBOX(confFile, parameters, null);
 								}
 							}
 						} catch {
