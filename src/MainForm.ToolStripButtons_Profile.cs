@@ -166,15 +166,15 @@ namespace ValviLix
 
 		private void ToolStripButton_PROFILE_Save_Click(object sender, EventArgs e)
 		{
-			bool g = true;
+			bool trueValue = true;
 			// In multi-edit mode all selected profiles are saved through MultiSave. Otherwise only
 			// the current profile is saved, using the OS type from column 3.
 			if (IsSelectedSomeProfile(true))
 			{
-				bool c = CheckBox_MultiEdit.Checked;
-				if (c)
+				bool multiEdit = CheckBox_MultiEdit.Checked;
+				if (multiEdit)
 				{
-					if ((c == g))
+					if ((multiEdit == trueValue))
 					{
 						this.MultiSave();
 						return;
@@ -316,8 +316,8 @@ namespace ValviLix
 
 		private void ToolStripMenuItem_EXPLORER_NewProfile_AddProfileFromCurrentFile_Click(object sender, EventArgs e)
 		{
-			bool x = true;
-			bool c = false;
+			bool trueValue = true;
+			bool saved = false;
 			
 			// Profile fields are cleared first, so nothing from the profile shown before leaks
 			// into the new one. The icon Tag is set to empty, not null.
@@ -334,33 +334,33 @@ namespace ValviLix
 			this.TextBox_PROFILE_DOSBOX_captures.Text = string.Empty;
 			// Index 0 of "run in" lets the extension decide. Any other index always makes a
 			// Windows profile.
-			int g = ComboBox_EXPLORER_ExecutableFilesRunIn.SelectedIndex;
-			if (g == 0)
+			int selectedIndex = ComboBox_EXPLORER_ExecutableFilesRunIn.SelectedIndex;
+			if (selectedIndex == 0)
 			{
 				// The file path is kept in the Tag of the first selected list item. This assumes
 				// at least one item is selected.
-				string i = GetExtensionFromFilename(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)).ToLower();
+				string extension = GetExtensionFromFilename(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)).ToLower();
 				// Only .exe, .com and .bat (compared in lower case) get a DOS profile. Every other
 				// file gets a Windows profile.
-				if (i == ".exe" || i == ".com" || i == ".bat")
+				if (extension == ".exe" || extension == ".com" || extension == ".bat")
 				{
 					// The default DOSBox configuration is used when the CPU power index is not 0
 					// to 3, for example -1 when nothing is chosen.
-					byte[] m = ValviLix.Properties.Resources.dosbox_conf;
-					g = this.ComboBox_EXPLORER_CPUPower.SelectedIndex;
-					switch (g)
+					byte[] template = ValviLix.Properties.Resources.dosbox_conf;
+					selectedIndex = this.ComboBox_EXPLORER_CPUPower.SelectedIndex;
+					switch (selectedIndex)
 					{
 						case 0:
-							m = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_LOW_CPU;
+							template = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_LOW_CPU;
 							break;
 						case 1:
-							m = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_NORMAL_CPU;
+							template = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_NORMAL_CPU;
 							break;
 						case 2:
-							m = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_HIGHER_CPU;
+							template = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_HIGHER_CPU;
 							break;
 						case 3:
-							m = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_MAX_CPU;
+							template = ValviLix.Properties.Resources.DOS_DEFAULT_TEMPLATE_MAX_CPU;
 							break;
 					}
 					try
@@ -368,7 +368,7 @@ namespace ValviLix
 						// The DOS template goes into a temp file with a .dte extension; the
 						// Windows branch uses .wte. A failed write is ignored, and
 						// AddProgramToList then reads whatever file is already there.
-						File.WriteAllBytes((Path.GetTempPath() + "\\_ValviLix_DefaultWindowsTemplate.dte"), m);
+						File.WriteAllBytes((Path.GetTempPath() + "\\_ValviLix_DefaultWindowsTemplate.dte"), template);
 					}
 					catch 
 					{
@@ -382,9 +382,9 @@ namespace ValviLix
 					// file name. Moving it earlier would use the empty value set above.
 					this.TextBox_PROFILE_DOSBOX_captures.Text = this.MakePathRelativeOrFull_To_ApplicationDirectory(this.CapturesDirectory) + "\\" + this.TextBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileFileNAME.Text;
 					this.Label_PROFILE_PROFILESETUP_ProgramFiles_ProgramDirectory.Text = this.MakePathRelativeOrFull_To_DefaultGameDirectory(this.GetPathFromPathWithFileName(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)));
-					g = this.ComboBox_EXPLORER_Mode.SelectedIndex;
+					selectedIndex = this.ComboBox_EXPLORER_Mode.SelectedIndex;
 					// Mode index 0 means windowed; any other index means fullscreen.
-					if (g == 0)
+					if (selectedIndex == 0)
 					{
 						this.CheckBox_PROFILE_SDL_fullscreen.Checked = false;
 					}
@@ -392,9 +392,9 @@ namespace ValviLix
 					{
 						this.CheckBox_PROFILE_SDL_fullscreen.Checked = true;
 					}
-					g = this.ComboBox_EXPLORER_WhenProgramEnds.SelectedIndex;
+					selectedIndex = this.ComboBox_EXPLORER_WhenProgramEnds.SelectedIndex;
 					// "When program ends" index 0 closes DOSBox on exit.
-					if (g == 0)
+					if (selectedIndex == 0)
 					{
 						this.CheckBox_PROFILE_DOSBOX_CloseOnExit.Checked = true;
 					}
@@ -402,7 +402,7 @@ namespace ValviLix
 					{
 						this.CheckBox_PROFILE_DOSBOX_CloseOnExit.Checked = false;
 					}
-					c = this.SaveAll("DOS", true, true, true, true);
+					saved = this.SaveAll("DOS", true, true, true, true);
 				}
 				else
 				{
@@ -419,7 +419,7 @@ namespace ValviLix
 					// For Windows profiles the icon Tag holds the full path of the executable, so
 					// the icon can be taken from it.
 					this.PictureBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileICON.Tag = this.MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(this.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text);
-					c = this.SaveAll("WINDOWS", true, true, true, true);
+					saved = this.SaveAll("WINDOWS", true, true, true, true);
 				}
 			}
 			else
@@ -435,12 +435,12 @@ namespace ValviLix
 				this.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text = this.MakePathRelativeOrFull_To_DefaultGameDirectory(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag));
 				this.Label_PROFILE_PROFILESETUP_ProgramFiles_ProgramDirectory.Text = this.MakePathRelativeOrFull_To_DefaultGameDirectory(this.GetPathFromPathWithFileName(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)));
 				this.PictureBox_PROFILE_PROFILESETUP_ProgramFiles_ProfileICON.Tag = this.MakePath_Full_FromPathRelativeTo_DefaultGameDirectory(this.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text);
-				c = this.SaveAll("WINDOWS", true, true, true, true);
+				saved = this.SaveAll("WINDOWS", true, true, true, true);
 			}
 			// SaveAll's result picks the message: text 158 on success and text 159 on failure.
-			if (c)
+			if (saved)
 			{
-				if (c == x)
+				if (saved == trueValue)
 				{
                     new ShowMessage().Show(StringToBeTranslated[158], "Message Box", enumMessageButton.OK, enumMessageIcon.Information);
 				}
@@ -465,13 +465,13 @@ namespace ValviLix
 			this.TextBox_WIZARD_AddNewProfileStep1_ProgramExeFileName.Text = this.MakePathRelativeOrFull_To_DefaultGameDirectory(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag));
 			this.ComboBox_PROFILE_PROFILESETUP_ProgramFiles_ProgramExeFileNAME.Text = this.MakePathRelativeOrFull_To_DefaultGameDirectory(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag));
 			TextBox_WIZARD_AddNewProfileStep1_ProfileName.Text = GetFileNameFromPath(GetPathFromPathWithFileName(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)));
-			int c = this.ComboBox_EXPLORER_ExecutableFilesRunIn.SelectedIndex;
-			if (c == 0)
+			int selectedIndex = this.ComboBox_EXPLORER_ExecutableFilesRunIn.SelectedIndex;
+			if (selectedIndex == 0)
 			{
 				// The same extension rule as direct profile creation: index 0 of the OS list is
 				// DOS and index 1 is Windows.
-				string g = Strings.LCase(GetExtensionFromFilename(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)));
-				if (g == ".exe" || g == ".com" || g == ".bat")
+				string extension = Strings.LCase(GetExtensionFromFilename(Convert.ToString(this.ListView_EXPLORER_FolderFiles.SelectedItems[0].Tag)));
+				if (extension == ".exe" || extension == ".com" || extension == ".bat")
 				{
 					this.ComboBox_WIZARD_AddNewProfileStep1_SelectOS.SelectedIndex = 0;
 					return;
