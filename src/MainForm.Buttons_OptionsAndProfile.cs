@@ -338,9 +338,9 @@ namespace ValviLix
 			SaveFileDialog_save.Filter = StringToBeTranslated[88];
 			SaveFileDialog_save.FilterIndex = 1;
 			SaveFileDialog_save.DefaultExt = "bat";
-			// With CheckPathExists off, the dialog accepts a path whose folder does not exist.
-			// WriteAllText will then throw for that path.
-			SaveFileDialog_save.CheckPathExists = false;
+			// With CheckPathExists on, the dialog refuses a path whose folder does not exist, which
+			// WriteAllText would throw on.
+			SaveFileDialog_save.CheckPathExists = true;
 			SaveFileDialog_save.SupportMultiDottedExtensions = true;
 
 			if (SaveFileDialog_save.ShowDialog() == DialogResult.OK)

@@ -7704,6 +7704,8 @@ namespace ValviLix
             {
                 Application.RemoveMessageFilter(DropDownCloser.Instance);
                 Application.AddMessageFilter(DropDownCloser.Instance);
+                // Mono's save dialog takes a typed path whose folder does not exist, whatever CheckPathExists says.
+                SaveFileDialog_save.FileOk += (sender, e) => e.Cancel |= SaveFileDialog_save.CheckPathExists && !System.IO.Directory.Exists(System.IO.Path.GetDirectoryName(SaveFileDialog_save.FileName));
             }
         }
 

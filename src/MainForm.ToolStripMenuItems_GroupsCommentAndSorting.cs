@@ -462,9 +462,9 @@ namespace ValviLix {
 			SaveFileDialog_save.Filter=StringToBeTranslated[149];
 			SaveFileDialog_save.FilterIndex=1;
 			SaveFileDialog_save.DefaultExt="txt";
-			// With CheckPathExists off, the dialog accepts a path whose folder may not exist, and
-			// writing to it can then throw.
-			SaveFileDialog_save.CheckPathExists=false;
+			// With CheckPathExists on, the dialog refuses a path whose folder does not exist, which
+			// the write below would throw on.
+			SaveFileDialog_save.CheckPathExists=true;
 			SaveFileDialog_save.SupportMultiDottedExtensions=true;
 			DialogResult dlgRes=SaveFileDialog_save.ShowDialog();
 			if (dlgRes==DialogResult.OK) {

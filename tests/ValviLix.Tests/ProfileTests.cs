@@ -593,7 +593,10 @@ namespace ValviLix.Tests
             App.WriteProfile("Keen");
             string notes = Path.Combine(App.DataDirectory, "notes.txt");
             File.WriteAllText(notes, " and notes");
-            App.Answer = dialog => AnswerFileDialog(dialog, notes);
+            string saved = Path.Combine(App.DataDirectory, "comment.txt");
+            // The save dialog refuses a folder that does not exist and stays open for the next path.
+            var paths = new System.Collections.Generic.Queue<string>(new[] { notes, Path.Combine(App.DataDirectory, "Missing", "comment.txt"), saved });
+            App.Answer = dialog => AnswerFileDialog(dialog, paths.Dequeue());
             App.Run(form =>
             {
                 foreach (var name in new[] { "Keen.gcon", "Doom.gcon" })
@@ -611,6 +614,8 @@ namespace ValviLix.Tests
                 Assert.Equal("New and notes", comment.Text);
                 form.ToolStripMenuItem_MAIN_Comment_FILE_Save.PerformClick();
                 Assert.Contains("Comment=New and notes", Gcon("Doom"));
+                form.ToolStripMenuItem_MAIN_Comment_FILE_SaveAs.PerformClick();
+                Assert.Equal("New and notes", File.ReadAllText(saved));
             });
         }
 
@@ -621,7 +626,9 @@ namespace ValviLix.Tests
             App.WriteProfile("Doom", "Comment", "Old", "autoexec", "old autoexec", "customDOSBoxParameters", "old=1");
             string batch = Path.Combine(App.DataDirectory, "start.bat");
             File.WriteAllText(batch, "cls");
-            App.Answer = dialog => AnswerFileDialog(dialog, batch);
+            string saved = Path.Combine(App.DataDirectory, "saved.bat");
+            var paths = new System.Collections.Generic.Queue<string>(new[] { batch, Path.Combine(App.DataDirectory, "Missing", "saved.bat"), saved });
+            App.Answer = dialog => AnswerFileDialog(dialog, paths.Dequeue());
             App.Run(form =>
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
@@ -649,6 +656,8 @@ namespace ValviLix.Tests
                 Assert.Equal("", autoexec.Text);
                 form.Button_PROFILE_DOSBOX_AUTOEXEC_LoadFile.PerformClick();
                 Assert.Equal("cls", autoexec.Text);
+                form.Button_PROFILE_DOSBOX_AUTOEXEC_SaveAs.PerformClick();
+                Assert.Equal("cls", File.ReadAllText(saved));
             });
         }
 
