@@ -19,6 +19,8 @@ namespace ValviLix
         {
             InitializeComponent();
             MainForm.mainFormRef.applySelectedTheme(this);
+            // Each translation builds the dialog anew; the settings save reads the user's choice from the newest.
+            if (Dialog_DOSBoxWasNotFoundRef != null) CheckBox1.Checked = Dialog_DOSBoxWasNotFoundRef.CheckBox1.Checked;
             Dialog_DOSBoxWasNotFoundRef = this;
             FormClosed += Dialog5_FormClosed;
             Load += Dialog5_Load;

@@ -46,7 +46,13 @@ namespace ValviLix.Tests
                 return true;
             };
             App.Answer = chooseFolder;
-            App.Run(form => Assert.Equal(App.DOSBoxDirectory, form.DOSBoxDirectory));
+            App.Run(form =>
+            {
+                Assert.Equal(App.DOSBoxDirectory, form.DOSBoxDirectory);
+                // A language chosen afterwards builds the dialogs anew.
+                form.ListBox_OPTIONS_Languages.SelectedItem = "German";
+                App.Click(form.ListBox_OPTIONS_Languages);
+            });
             App.Run(form => { });
             string ini = File.ReadAllText(Ini);
             Assert.Contains("DOSBoxDirectory=" + App.DOSBoxDirectory, ini);
