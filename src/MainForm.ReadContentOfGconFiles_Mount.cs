@@ -561,14 +561,15 @@ namespace ValviLix {
 							}
 							break;
 						case "imgmount":
-							// The image tab is picked by both the type and the -fs value. A floppy
-							// image with no -fs value matches no case here, so it is not added.
+							// The image tab is picked by both the type and the -fs value. An image
+							// with no -fs value is FAT, as DOSBox takes it.
 							TabControl_PROFILE_DRIVES_MountingType.SelectedTab = TabPage_DRIVES_ImageFile;
 							switch (Mount_Type)
 							{
 								case "Floppy":
 									switch (Mount_FileSystem_iFtype)
 									{
+										case "":
 										case "fat":
 										case "iso":
 											try

@@ -844,13 +844,13 @@ namespace ValviLix.Tests
                 Assert.Equal(new[] { "BOOT", "IMGMOUNT 0" }, Gcon("NewProfile").Split('\n').Where(l => l.StartsWith("mount=")).Select(l => l.Substring(6, l.IndexOf(" \"") - 6)));
             });
 
-            // A boot line written by hand without quotes is read as one with them.
+            // A boot line written by hand without quotes is read as one with them; a floppy image without -fs is FAT.
             App.Reset();
-            App.WriteProfile("Doom", "mount", "BOOT a.img -l A");
+            App.WriteProfile("Doom", "mount", "BOOT a.img -l A\nmount=IMGMOUNT B \"b.img\" -t floppy");
             App.Run(form =>
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
-                Assert.Equal(new object[] { "BOOT \"a.img\" -l A" }, form.ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Cast<ListViewItem>().Select(i => i.Tag));
+                Assert.Equal(new object[] { "BOOT \"a.img\" -l A", "IMGMOUNT B \"b.img\" -t floppy -fs fat" }, form.ListView_PROFILE_DRIVES_ListOfMountedDrives.Items.Cast<ListViewItem>().Select(i => i.Tag));
             });
         }
 
