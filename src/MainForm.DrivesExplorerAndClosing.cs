@@ -489,7 +489,8 @@ namespace ValviLix {
             SaveValviLix_ini();
 
             //**** Delete all unnecessary *.conf files in Temp Directory From ValviLix ****
-            string[] filesInFolder = Directory.GetFiles(Path.GetTempPath() + "\\", "*.conf", SearchOption.TopDirectoryOnly);
+            // Only the copies this program wrote there: other programs keep their own .conf files in the same folder.
+            var filesInFolder = tempConfFiles;
             // Deletion stops at the first file that cannot be removed, and the error is ignored.
             try {
                 foreach (var fileInFolder in filesInFolder) {

@@ -192,6 +192,7 @@ namespace ValviLix
 
                     var list = new System.Collections.Generic.List<object>();
                     list.Add(Path.GetTempPath() + "\\" + SaveName);
+                    tempConfFiles.Add(Path.GetTempPath() + "\\" + SaveName);
                     list.Add(Result);
                     list.Add(SaveInThisTextEncoding);
 

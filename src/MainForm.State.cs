@@ -114,6 +114,8 @@ namespace ValviLix
         private bool backgroundWorker2IsCanceling;
         internal bool prolongedOperationIsRunning;
         private bool savedSuccessfully;
+        // The .conf copies SaveGconf wrote to the temp folder; the closing deletes these alone.
+        private readonly System.Collections.Generic.HashSet<string> tempConfFiles = new System.Collections.Generic.HashSet<string>();
         private LiquidEngine.Tools.MemoryTributary[] inMemoryCopy;
         #endregion Background work
 

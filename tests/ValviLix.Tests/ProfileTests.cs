@@ -211,6 +211,8 @@ namespace ValviLix.Tests
         {
             App.Reset();
             App.WriteProfile("Doom", "GameExe", @"\Doom\DOOM.EXE", "GameSetup", @"\Doom\SETUP.EXE", "GameUninstall", @"\Doom\UNINST.EXE", "Genre", "Action");
+            string other = Path.Combine(Path.GetTempPath(), "other.conf");
+            File.WriteAllText(other, "[sdl]");
             App.Run(form =>
             {
                 form.TabControl_MAIN.SelectedTab = form.TabPage_PROFILE;
@@ -224,7 +226,12 @@ namespace ValviLix.Tests
                 foreach (var conf in new[] { @"conf/Doom.conf", @"setup_conf/setup_Doom.conf", @"uninstall_conf/uninstall_Doom.conf" })
                     Assert.Contains("fullscreen=true", File.ReadAllText(Path.Combine(profiles, conf)));
                 Assert.Equal("Shooter", form.DataGridView_MAIN_LIST[15, 0].Value);
+                Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "Doom.conf")));
             });
+            // The closing deletes its own copies in the temp folder, not another program's .conf.
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "Doom.conf")));
+            Assert.True(File.Exists(other));
+            File.Delete(other);
         }
 
         [Fact]
